@@ -8,7 +8,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.Zip;
-using XLBIMModel;
+using CALDEZAModel;
 using QuavoRia.UI;
 using QuavoRia.UI.View;
 using Newtonsoft.Json;

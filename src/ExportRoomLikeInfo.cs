@@ -13,6 +13,7 @@ using System.Windows.Forms;
 
 using Newtonsoft.Json;
 using CALDEZAModel;
+using Line = Autodesk.Revit.DB.Line;
 using Newtonsoft.Json.Linq;
 
 

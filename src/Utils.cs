@@ -283,9 +283,8 @@ namespace QuavoRia
                 {
                     ComboBox cb = ctrl as ComboBox;
                     int nIndex = cb.Items.IndexOf(strVal);
-                    // Index 0 is never selected by this check, so a value that matches the first
-                    // item leaves the selection as it was.
-                    if(nIndex > 0)
+                    // A value that matches no item leaves the selection as it was.
+                    if(nIndex >= 0)
                     {
                         cb.SelectedIndex = nIndex;
                     }

@@ -970,7 +970,7 @@ namespace QuavoRia.UI.View
             this.checkBoxShengguangBaoJing.Name = "checkBoxShengguangBaoJing";
             this.checkBoxShengguangBaoJing.Size = new System.Drawing.Size(276, 16);
             this.checkBoxShengguangBaoJing.TabIndex = 3;
-            this.checkBoxShengguangBaoJing.Text = "在确认火灾后启动建筑内的所有火灾声光报警器";
+            this.checkBoxShengguangBaoJing.Text = "再确认火灾后启动建筑内的所有火灾声光报警器";
             this.checkBoxShengguangBaoJing.UseVisualStyleBackColor = true;
             // 
             // comboBoxJieDiType

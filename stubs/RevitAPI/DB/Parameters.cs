@@ -1,0 +1,408 @@
+// Stand-in for Revit's API (Autodesk.Revit.DB parameters, definitions, bindings, global parameters): just what the add-in calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class Parameter
+    {
+        internal object m_value;
+
+        internal Parameter(Element element, Definition definition, StorageType storageType)
+        {
+            Element = element;
+            Definition = definition;
+            StorageType = storageType;
+        }
+
+        public Element Element { get; }
+        public Definition Definition { get; }
+        public StorageType StorageType { get; }
+        public bool IsReadOnly { get; internal set; }
+
+        public string AsString() => StorageType == StorageType.String ? m_value as string : null;
+        public int AsInteger() => m_value is int i ? i : 0;
+        public double AsDouble() => m_value is double d ? d : (m_value is int i ? i : 0);
+        public ElementId AsElementId() => m_value as ElementId ?? ElementId.InvalidElementId;
+
+        /// <summary>The value as shown in a Chinese Revit: numbers in the document's display unit.</summary>
+        public string AsValueString()
+        {
+            if (m_value == null) return null;
+            switch (StorageType)
+            {
+                case StorageType.Integer:
+                    if (Definition.ParameterType == ParameterType.YesNo) return AsInteger() != 0 ? "是" : "否";
+                    return AsInteger().ToString();
+                case StorageType.Double:
+                    double v = AsDouble();
+                    UnitType? ut = Units.UnitTypeOf(Definition.ParameterType);
+                    if (ut != null && Element.Document != null)
+                    {
+                        v = Units.ToDisplay(v, Element.Document.GetUnits().GetFormatOptions(ut.Value).DisplayUnits);
+                    }
+                    return Math.Round(v, 3).ToString(CultureInfo.InvariantCulture);
+                case StorageType.ElementId:
+                    Element e = Element.Document?.GetElement(AsElementId());
+                    return e != null ? e.Name : "";
+                default:
+                    return m_value as string;
+            }
+        }
+
+        public bool Set(int value) => SetValue(StorageType == StorageType.Double ? (object)(double)value : value);
+        public bool Set(double value) => SetValue(StorageType == StorageType.Integer ? (object)(int)value : value);
+        public bool Set(string value) => SetValue(value);
+        public bool Set(ElementId value) => SetValue(value);
+
+        private bool SetValue(object value)
+        {
+            if (IsReadOnly) return false;
+            object old = m_value;
+            m_value = value;
+            Element.Document?.Record(() => m_value = old);
+            return true;
+        }
+
+        internal static StorageType StorageOf(ParameterType type)
+        {
+            switch (type)
+            {
+                case ParameterType.Text:
+                case ParameterType.URL:
+                case ParameterType.MultilineText:
+                case ParameterType.LoadClassification:
+                case ParameterType.ReinforcementCover:
+                case ParameterType.PipeSize:
+                case ParameterType.PipeDimension:
+                case ParameterType.HVACDuctSize:
+                case ParameterType.SectionDimension:
+                case ParameterType.SectionProperty:
+                case ParameterType.ElectricalConduitSize:
+                case ParameterType.Invalid:
+                    return StorageType.String;
+                case ParameterType.Integer:
+                case ParameterType.YesNo:
+                case ParameterType.NumberOfPoles:
+                    return StorageType.Integer;
+                case ParameterType.Material:
+                case ParameterType.FamilyType:
+                    return StorageType.ElementId;
+                default:
+                    return StorageType.Double;
+            }
+        }
+    }
+
+    public class ParameterSet : IEnumerable<Parameter>
+    {
+        private readonly List<Parameter> m_items;
+        internal ParameterSet(IEnumerable<Parameter> items)
+        {
+            m_items = items.ToList();
+        }
+        public IEnumerator<Parameter> GetEnumerator() => m_items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => m_items.GetEnumerator();
+    }
+
+    public class ParameterMap : IEnumerable<Parameter>
+    {
+        private readonly List<Parameter> m_items = new List<Parameter>();
+        internal ParameterMap(IEnumerable<Parameter> items)
+        {
+            foreach (var p in items)
+            {
+                if (!Contains(p.Definition.Name)) m_items.Add(p);
+            }
+        }
+        public bool Contains(string key) => m_items.Any(p => p.Definition.Name == key);
+        public Parameter this[string key]
+        {
+            get
+            {
+                Parameter p = m_items.FirstOrDefault(x => x.Definition.Name == key);
+                if (p == null) throw new KeyNotFoundException(key);
+                return p;
+            }
+        }
+        public IEnumerator<Parameter> GetEnumerator() => m_items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => m_items.GetEnumerator();
+    }
+
+    public abstract class Definition
+    {
+        public string Name { get; internal set; }
+        public ParameterType ParameterType { get; internal set; }
+        public BuiltInParameterGroup ParameterGroup { get; internal set; } = BuiltInParameterGroup.INVALID;
+    }
+
+    public class InternalDefinition : Definition
+    {
+        public BuiltInParameter BuiltInParameter { get; internal set; } = BuiltInParameter.INVALID;
+    }
+
+    public class ExternalDefinition : Definition
+    {
+        public Guid GUID { get; internal set; }
+    }
+
+    public class Definitions : IEnumerable<Definition>
+    {
+        internal readonly List<Definition> m_items = new List<Definition>();
+        public IEnumerator<Definition> GetEnumerator() => m_items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => m_items.GetEnumerator();
+    }
+
+    public class DefinitionGroup
+    {
+        public string Name { get; internal set; }
+        public Definitions Definitions { get; } = new Definitions();
+    }
+
+    public class DefinitionGroups : IEnumerable<DefinitionGroup>
+    {
+        internal readonly List<DefinitionGroup> m_items = new List<DefinitionGroup>();
+        public DefinitionGroup this[string name] => m_items.FirstOrDefault(g => g.Name == name);
+        public IEnumerator<DefinitionGroup> GetEnumerator() => m_items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => m_items.GetEnumerator();
+    }
+
+    /// <summary>A shared parameter file as the add-in writes it: tab-separated GROUP and PARAM lines.</summary>
+    public class DefinitionFile
+    {
+        public DefinitionGroups Groups { get; } = new DefinitionGroups();
+
+        internal static DefinitionFile Read(string path)
+        {
+            var file = new DefinitionFile();
+            var ids = new Dictionary<string, DefinitionGroup>();
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] f = line.Split('\t');
+                if (f[0] == "GROUP" && f.Length >= 3)
+                {
+                    var g = new DefinitionGroup { Name = f[2] };
+                    ids[f[1]] = g;
+                    file.Groups.m_items.Add(g);
+                }
+                else if (f[0] == "PARAM" && f.Length >= 5)
+                {
+                    DefinitionGroup g;
+                    if (!ids.TryGetValue(f[4], out g)) continue;
+                    string type = f[3].Replace("_", "");
+                    var pt = Enum.GetValues(typeof(ParameterType)).Cast<ParameterType>()
+                        .FirstOrDefault(t => string.Equals(t.ToString(), type, StringComparison.OrdinalIgnoreCase));
+                    g.Definitions.m_items.Add(new ExternalDefinition
+                    {
+                        GUID = new Guid(f[1]), Name = f[2], ParameterType = pt,
+                    });
+                }
+            }
+            return file;
+        }
+    }
+
+    public class CategorySet : IEnumerable<Category>
+    {
+        private readonly List<Category> m_items = new List<Category>();
+        public bool Insert(Category category)
+        {
+            if (category == null || Contains(category)) return false;
+            m_items.Add(category);
+            return true;
+        }
+        public bool Contains(Category category) => m_items.Any(c => c.Id == category.Id);
+        public IEnumerator<Category> GetEnumerator() => m_items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => m_items.GetEnumerator();
+    }
+
+    public abstract class Binding
+    {
+    }
+
+    public abstract class ElementBinding : Binding
+    {
+        public CategorySet Categories { get; set; }
+    }
+
+    public class InstanceBinding : ElementBinding
+    {
+        public InstanceBinding(CategorySet categories)
+        {
+            Categories = categories;
+        }
+    }
+
+    public class TypeBinding : ElementBinding
+    {
+        public TypeBinding(CategorySet categories)
+        {
+            Categories = categories;
+        }
+    }
+
+    /// <summary>
+    /// Project and shared parameters bound to categories. Inserting gives every element (instance binding) or
+    /// type (type binding) of the categories the parameter, empty; removing takes it away again.
+    /// </summary>
+    public class BindingMap
+    {
+        private readonly Document m_doc;
+        internal readonly List<KeyValuePair<Definition, Binding>> m_items = new List<KeyValuePair<Definition, Binding>>();
+
+        internal BindingMap(Document doc)
+        {
+            m_doc = doc;
+        }
+
+        private int IndexOf(Definition d) => m_items.FindIndex(kv => Same(kv.Key, d));
+
+        private static bool Same(Definition a, Definition b)
+        {
+            if (a is ExternalDefinition ea && b is ExternalDefinition eb) return ea.GUID == eb.GUID;
+            return a == b || (!(a is ExternalDefinition) && !(b is ExternalDefinition) && a.Name == b.Name);
+        }
+
+        public bool Contains(Definition key) => IndexOf(key) >= 0;
+
+        public bool Insert(Definition key, Binding item, BuiltInParameterGroup parameterGroup)
+        {
+            if (Contains(key)) return false;
+            if (key.ParameterGroup == BuiltInParameterGroup.INVALID) key.ParameterGroup = parameterGroup;
+            var kv = new KeyValuePair<Definition, Binding>(key, item);
+            m_items.Add(kv);
+            var added = new List<Parameter>();
+            var eb = item as ElementBinding;
+            foreach (Element e in m_doc.Elements)
+            {
+                if (e.Category == null || !eb.Categories.Contains(e.Category)) continue;
+                if ((e is ElementType) != (item is TypeBinding)) continue;
+                if (e.get_Parameter(key) != null) continue;
+                added.Add(e.AddParameter(key, Parameter.StorageOf(key.ParameterType)));
+            }
+            m_doc.Record(() =>
+            {
+                m_items.Remove(kv);
+                added.ForEach(p => p.Element.m_params.Remove(p));
+            });
+            return true;
+        }
+
+        public bool Remove(Definition key)
+        {
+            int i = IndexOf(key);
+            if (i < 0) return false;
+            var kv = m_items[i];
+            m_items.RemoveAt(i);
+            var removed = new List<KeyValuePair<int, Parameter>>();
+            foreach (Element e in m_doc.Elements)
+            {
+                int j = e.m_params.FindIndex(p => Same(p.Definition, kv.Key));
+                if (j < 0) continue;
+                removed.Add(new KeyValuePair<int, Parameter>(j, e.m_params[j]));
+                e.m_params.RemoveAt(j);
+            }
+            m_doc.Record(() =>
+            {
+                m_items.Insert(i, kv);
+                removed.ForEach(r => r.Value.Element.m_params.Insert(r.Key, r.Value));
+            });
+            return true;
+        }
+
+        public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(m_items.ToList());
+    }
+
+    public class DefinitionBindingMapIterator : IEnumerator
+    {
+        private readonly List<KeyValuePair<Definition, Binding>> m_items;
+        private int m_pos = -1;
+        internal DefinitionBindingMapIterator(List<KeyValuePair<Definition, Binding>> items)
+        {
+            m_items = items;
+        }
+        public bool MoveNext() => ++m_pos < m_items.Count;
+        public void Reset() => m_pos = -1;
+        public Definition Key => m_items[m_pos].Key;
+        public object Current => m_items[m_pos].Value;
+    }
+
+    public abstract class ParameterValue
+    {
+    }
+
+    public class IntegerParameterValue : ParameterValue
+    {
+        public IntegerParameterValue() { }
+        public IntegerParameterValue(int value)
+        {
+            Value = value;
+        }
+        public int Value { get; set; }
+    }
+
+    public class DoubleParameterValue : ParameterValue
+    {
+        public DoubleParameterValue() { }
+        public DoubleParameterValue(double value)
+        {
+            Value = value;
+        }
+        public double Value { get; set; }
+    }
+
+    public class StringParameterValue : ParameterValue
+    {
+        public StringParameterValue() { }
+        public StringParameterValue(string value)
+        {
+            Value = value;
+        }
+        public string Value { get; set; }
+    }
+
+    public class GlobalParameter : Element
+    {
+        internal InternalDefinition m_definition;
+        internal ParameterValue m_value;
+
+        public override string Name
+        {
+            get => m_definition?.Name ?? "";
+            set { if (m_definition != null) m_definition.Name = value; }
+        }
+
+        public Definition GetDefinition() => m_definition;
+        public ParameterValue GetValue() => m_value;
+
+        public void SetValue(ParameterValue value)
+        {
+            ParameterValue old = m_value;
+            m_value = value;
+            Document?.Record(() => m_value = old);
+        }
+
+        public static GlobalParameter Create(Document document, string name, ParameterType datatype)
+        {
+            var gp = new GlobalParameter { m_definition = new InternalDefinition { Name = name, ParameterType = datatype } };
+            StorageType st = Parameter.StorageOf(datatype);
+            gp.m_value = st == StorageType.Integer ? new IntegerParameterValue() : st == StorageType.Double
+                ? new DoubleParameterValue() : (ParameterValue)new StringParameterValue("");
+            document.AddElement(gp);
+            return gp;
+        }
+    }
+
+    public static class GlobalParametersManager
+    {
+        public static ElementId FindByName(Document document, string name)
+        {
+            Element gp = document.Elements.FirstOrDefault(e => e is GlobalParameter && e.Name == name);
+            return gp?.Id ?? ElementId.InvalidElementId;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for WPF's System.Windows.MessageBox (Mono has no WPF): hands on to Windows Forms.
+namespace System.Windows
+{
+    public enum MessageBoxButton
+    {
+        OK = 0,
+        OKCancel = 1
+    }
+
+    public enum MessageBoxResult
+    {
+        None = 0,
+        OK = 1,
+        Cancel = 2
+    }
+
+    public static class MessageBox
+    {
+        public static MessageBoxResult Show(string messageBoxText, string caption, MessageBoxButton button)
+        {
+            return (MessageBoxResult)Forms.MessageBox.Show(messageBoxText, caption, (Forms.MessageBoxButtons)button);
+        }
+    }
+}
