@@ -170,7 +170,7 @@ namespace QuavoRia
                         records.SetAttribute("necessary", baseParams.bNecessary ? "1" : "0");
                         // Convert.ToString uses the current culture, so doubles round-trip through
                         // LoadConfigPath only under the same culture.
-                        records.SetAttribute("defaultvalue", Convert.ToString(baseParams.defaultValue));
+                        records.SetAttribute("defaultvalue", baseParams.defaultValue is bool b ? (b ? "1" : "0") : Convert.ToString(baseParams.defaultValue));
                         el.AppendChild(records);
                     }
                     root.AppendChild(el);

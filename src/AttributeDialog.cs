@@ -481,7 +481,7 @@ namespace QuavoRia
                 //12290是句号的char值，转换为'.'
                 if(cInput == 12290)
                 {
-                    cInput = '.';
+                    cInput = e.KeyChar = '.';
                 }
                 if(!((cInput >= 48 && cInput <= 57) || cInput == 8 || cInput == '.'))
                 {

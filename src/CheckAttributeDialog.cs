@@ -1172,7 +1172,7 @@ namespace QuavoRia
             else if (p.StorageType == StorageType.Double)
             {
                 //  全角 . 避免输入法导致的不兼容
-                if (key == '。') key = '.';
+                if (key == '。') key = e.KeyChar = '.';
                 if ((key < '0' || key > '9') && key != 8 && key != '.')
                 {
                     e.Handled = true;

@@ -188,43 +188,11 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class TransactionGroup : IDisposable
+    // A group undoes, on RollBack, everything its transactions did.
+    public class TransactionGroup : Transaction
     {
-        private readonly Document m_doc;
-        private int m_mark;
-        private TransactionStatus m_status = TransactionStatus.Uninitialized;
-
-        public TransactionGroup(Document document)
+        public TransactionGroup(Document document, string name) : base(document)
         {
-            m_doc = document;
-        }
-
-        public TransactionGroup(Document document, string name) : this(document)
-        {
-        }
-
-        public TransactionStatus Start()
-        {
-            m_mark = m_doc.UndoMark;
-            m_doc.m_open++;
-            return m_status = TransactionStatus.Started;
-        }
-
-        public TransactionStatus Commit()
-        {
-            m_doc.Close(m_mark, false);
-            return m_status = TransactionStatus.Committed;
-        }
-
-        public TransactionStatus RollBack()
-        {
-            m_doc.Close(m_mark, true);
-            return m_status = TransactionStatus.RolledBack;
-        }
-
-        public void Dispose()
-        {
-            if (m_status == TransactionStatus.Started) RollBack();
         }
     }
 

@@ -295,7 +295,6 @@ namespace Autodesk.Revit.DB
                 foreach (Element e in new FilteredElementCollector(m_doc, view.Id).ToElements())
                 {
                     if (m_context.IsCanceled()) break;
-                    if (e.Id == view.Id) continue;
                     try
                     {
                         if (m_context2D != null)

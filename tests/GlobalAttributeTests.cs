@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using CALDEZAModel;
+using QuavoRia.UI.View;
+using Xunit;
+
+namespace QuavoRia.Tests
+{
+    public class GlobalAttributeTests
+    {
+        static T Get<T>(Form f, string name) where T : Control
+        {
+            return DialogDriver.Find<T>(f, c => c.Name == name);
+        }
+
+        static object Leaf(GlobalParamModel root, string name)
+        {
+            var list = new List<GlobalParamModel>();
+            root.getChildList(ref list);
+            return list.Single(l => l.name == name).Val;
+        }
+
+        [Fact]
+        public void OkSavesBothTabsAndReopeningShowsThemWhileCancelWritesNothing()
+        {
+            var uiapp = TestModel.Open();
+            Document doc = uiapp.ActiveUIDocument.Document;
+            const string alarm = "再确认火灾后启动建筑内的所有火灾声光报警器";
+            DialogDriver.Expect<GlobalAttributeDialog>(f =>
+            {
+                // 气候分区 defaults to its third item, so its first item shows whether it is read back.
+                Get<ComboBox>(f, "comboBoxClimateZone").SelectedIndex = 0;
+                Get<CheckBox>(f, "ckbMajorStru").Checked = true;
+                Get<TextBox>(f, "textBoxBuildingHeight").Text = "12.5";
+                Get<CheckBox>(f, "checkBoxShengguangBaoJing").Checked = true;
+                Get<TextBox>(f, "textBoxClearHeight1").Text = "3.5";
+                DialogDriver.Click(f, "确定");
+            });
+            TestModel.Run(new GlobalAttributeCommand(), uiapp);
+
+            Assert.Equal(1, ((IntegerParameterValue)Utils.getGlobalParameterByName(doc, "结构专业").GetValue()).Value);
+            Assert.Equal("热带地区", ((StringParameterValue)Utils.getGlobalParameterByName(doc, "气候分区").GetValue()).Value);
+            var basic = BasicAttributeDialog.getGlobalParamtersFromDocument(doc);
+            var electric = ElectricDialog.getGlobalParamtersFromDocument(doc);
+            Assert.Equal("热带地区", Leaf(basic, "气候分区"));
+            Assert.Equal(true, Leaf(basic, "结构专业"));
+            Assert.Equal(12.5, (double)Leaf(basic, "建筑高度"), 6);
+            Assert.Equal(true, Leaf(electric, alarm));
+            Assert.Equal(3.5, (double)Leaf(electric, "净高(m)"), 6);
+
+            DialogDriver.Expect<GlobalAttributeDialog>(f =>
+            {
+                Assert.Equal("热带地区", Get<ComboBox>(f, "comboBoxClimateZone").Text);
+                Assert.True(Get<CheckBox>(f, "ckbMajorStru").Checked);
+                Assert.Equal("12.5", Get<TextBox>(f, "textBoxBuildingHeight").Text);
+                Assert.True(Get<CheckBox>(f, "checkBoxShengguangBaoJing").Checked);
+                Assert.Equal("3.5", Get<TextBox>(f, "textBoxClearHeight1").Text);
+                Get<ComboBox>(f, "comboBoxClimateZone").SelectedIndex = 1;
+                Get<CheckBox>(f, "checkBoxShengguangBaoJing").Checked = false;
+                DialogDriver.Click(f, "取消");
+            });
+            TestModel.Run(new GlobalAttributeCommand(), uiapp);
+
+            Assert.Equal("热带地区", Leaf(BasicAttributeDialog.getGlobalParamtersFromDocument(doc), "气候分区"));
+            Assert.Equal(true, Leaf(ElectricDialog.getGlobalParamtersFromDocument(doc), alarm));
+        }
+    }
+}
