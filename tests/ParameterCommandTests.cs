@@ -46,7 +46,7 @@ namespace QuavoRia.Tests
         public void DeleteParameterRemovesOnlyNonSharedBindings()
         {
             var uiapp = TestModel.Open(m => ((JArray)m["bindings"]).Add(new JObject { ["guid"] = Guid.NewGuid().ToString(), ["name"] = "编码",
-                ["type"] = "Text", ["group"] = "PG_DATA", ["typeBinding"] = false, ["categories"] = new JArray("OST_Walls") }));
+                ["type"] = "Text", ["typeBinding"] = false, ["categories"] = new JArray("OST_Walls") }));
             Document doc = uiapp.ActiveUIDocument.Document;
 
             Assert.Equal(Result.Succeeded, TestModel.Run(new DeleteParameter(), uiapp));

@@ -5,7 +5,6 @@ namespace System.Windows.Media.Imaging
 {
     public enum BitmapCacheOption
     {
-        Default = 0,
         OnLoad = 1
     }
 

@@ -3,15 +3,12 @@ namespace System.Windows
 {
     public enum MessageBoxButton
     {
-        OK = 0,
         OKCancel = 1
     }
 
     public enum MessageBoxResult
     {
-        None = 0,
-        OK = 1,
-        Cancel = 2
+        OK = 1
     }
 
     public static class MessageBox

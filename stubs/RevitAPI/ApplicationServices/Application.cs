@@ -6,10 +6,6 @@ namespace Autodesk.Revit.ApplicationServices
 {
     public class Application
     {
-        public Application()
-        {
-        }
-
         public string AllUsersAddinsLocation { get; set; } = "";
         public string SharedParametersFilename { get; set; } = "";
         public Autodesk.Revit.Creation.Application Create { get; } = new Autodesk.Revit.Creation.Application();
@@ -27,10 +23,6 @@ namespace Autodesk.Revit.Creation
 {
     public class Application
     {
-        internal Application()
-        {
-        }
-
         public InstanceBinding NewInstanceBinding(CategorySet categorySet) => new InstanceBinding(categorySet);
         public TypeBinding NewTypeBinding(CategorySet categorySet) => new TypeBinding(categorySet);
     }

@@ -19,19 +19,19 @@ namespace Autodesk.Revit.DB
         private readonly Dictionary<ElementId, Element> m_byId = new Dictionary<ElementId, Element>();
         private readonly List<Action> m_undo = new List<Action>();
         internal int m_open;
-        internal int m_nextId = 100000;
+        private int m_nextId = 100000;
         private readonly Units m_units = new Units();
 
         internal Document(Autodesk.Revit.ApplicationServices.Application app, string path)
         {
             Application = app;
-            PathName = path ?? "";
+            PathName = path;
             ParameterBindings = new BindingMap(this);
         }
 
         public Autodesk.Revit.ApplicationServices.Application Application { get; }
-        public string PathName { get; internal set; }
-        public string Title => PathName.Length == 0 ? "项目1" : Path.GetFileNameWithoutExtension(PathName);
+        public string PathName { get; }
+        public string Title => Path.GetFileNameWithoutExtension(PathName);
         public Settings Settings { get; } = new Settings();
         public BindingMap ParameterBindings { get; }
         public View ActiveView { get; internal set; }
@@ -45,8 +45,6 @@ namespace Autodesk.Revit.DB
             Element e;
             return id != null && m_byId.TryGetValue(id, out e) ? e : null;
         }
-
-        public Element GetElement(string uniqueId) => Elements.FirstOrDefault(e => e.UniqueId == uniqueId);
 
         /// <summary>Gives the element an id (and unique id) unless it has one, and logs it for RollBack.</summary>
         internal void AddElement(Element e)
@@ -89,15 +87,13 @@ namespace Autodesk.Revit.DB
 
         internal int UndoMark => m_undo.Count;
 
-        internal void UndoTo(int mark)
-        {
-            for (int i = m_undo.Count - 1; i >= mark; i--) m_undo[i]();
-            m_undo.RemoveRange(mark, m_undo.Count - mark);
-        }
-
         internal void Close(int mark, bool rollBack)
         {
-            if (rollBack) UndoTo(mark);
+            if (rollBack)
+            {
+                for (int i = m_undo.Count - 1; i >= mark; i--) m_undo[i]();
+                m_undo.RemoveRange(mark, m_undo.Count - mark);
+            }
             m_open--;
             if (m_open == 0) m_undo.Clear();
         }
@@ -139,16 +135,16 @@ namespace Autodesk.Revit.DB
 
     public class ImageExportOptions
     {
-        public ExportRange ExportRange { get; set; } = ExportRange.CurrentView;
+        public ExportRange ExportRange { get; set; }
         public string FilePath { get; set; }
-        public int PixelSize { get; set; } = 512;
+        public int PixelSize { get; set; }
     }
 
     public class Transaction : IDisposable
     {
         private readonly Document m_doc;
         private int m_mark;
-        private TransactionStatus m_status = TransactionStatus.Uninitialized;
+        private bool m_started;
 
         public Transaction(Document document)
         {
@@ -159,32 +155,27 @@ namespace Autodesk.Revit.DB
         {
         }
 
-        public TransactionStatus Start()
+        public void Start(string name = null)
         {
             m_mark = m_doc.UndoMark;
             m_doc.m_open++;
-            return m_status = TransactionStatus.Started;
+            m_started = true;
         }
 
-        public TransactionStatus Start(string name) => Start();
+        public void Commit() => End(false);
 
-        public TransactionStatus Commit()
+        public void RollBack() => End(true);
+
+        private void End(bool rollBack)
         {
-            m_doc.Close(m_mark, false);
-            return m_status = TransactionStatus.Committed;
+            m_doc.Close(m_mark, rollBack);
+            m_started = false;
         }
-
-        public TransactionStatus RollBack()
-        {
-            m_doc.Close(m_mark, true);
-            return m_status = TransactionStatus.RolledBack;
-        }
-
 
         // Like Revit, an uncommitted transaction is rolled back when disposed.
         public void Dispose()
         {
-            if (m_status == TransactionStatus.Started) RollBack();
+            if (m_started) RollBack();
         }
     }
 

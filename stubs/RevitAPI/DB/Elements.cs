@@ -7,7 +7,7 @@ using Autodesk.Revit.DB.ExtensibleStorage;
 
 namespace Autodesk.Revit.DB
 {
-    public class ElementId : IEquatable<ElementId>, IComparable<ElementId>
+    public class ElementId : IEquatable<ElementId>
     {
         public ElementId(int id)
         {
@@ -19,7 +19,6 @@ namespace Autodesk.Revit.DB
         public bool Equals(ElementId other) => !ReferenceEquals(other, null) && other.IntegerValue == IntegerValue;
         public override bool Equals(object obj) => Equals(obj as ElementId);
         public override int GetHashCode() => IntegerValue;
-        public int CompareTo(ElementId other) => IntegerValue.CompareTo(other.IntegerValue);
         public override string ToString() => IntegerValue.ToString();
         public static bool operator ==(ElementId a, ElementId b) => ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
         public static bool operator !=(ElementId a, ElementId b) => !(a == b);
@@ -42,7 +41,7 @@ namespace Autodesk.Revit.DB
 
         public ElementId Id { get; internal set; } = ElementId.InvalidElementId;
         public string UniqueId { get; internal set; }
-        public virtual string Name { get; set; } = "";
+        public string Name { get; internal set; } = "";
         public Category Category { get; internal set; }
         public Document Document { get; internal set; }
         public ElementId LevelId { get; internal set; } = ElementId.InvalidElementId;
@@ -60,7 +59,7 @@ namespace Autodesk.Revit.DB
             return Document.Elements.Where(e => e.GetType() == type.GetType() && e.Category == type.Category).Select(e => e.Id).ToList();
         }
 
-        public ParameterSet Parameters => new ParameterSet(m_params);
+        public IList<Parameter> Parameters => m_params.ToList();
         public ParameterMap ParametersMap => new ParameterMap(m_params);
 
         public Parameter LookupParameter(string name) => m_params.FirstOrDefault(p => p.Definition.Name == name);
@@ -75,21 +74,9 @@ namespace Autodesk.Revit.DB
             return m_params.FirstOrDefault(p => p.Definition == definition) ?? LookupParameter(definition.Name);
         }
 
-        public Parameter get_Parameter(BuiltInParameter parameterId) =>
-            m_params.FirstOrDefault(p => (p.Definition as InternalDefinition)?.BuiltInParameter == parameterId);
-
-        public Parameter get_Parameter(Guid guid) => m_params.FirstOrDefault(p => p.Definition is ExternalDefinition d && d.GUID == guid);
-
         public bool IsHidden(View view) => view.m_hiddenElements.Contains(Id);
 
         public GeometryElement get_Geometry(Options options) => Shape.Count == 0 ? null : new GeometryElement(Shape);
-
-        public ICollection<ElementId> GetMaterialIds(bool returnPaintMaterials)
-        {
-            var ids = new List<ElementId>();
-            if (!returnPaintMaterials && m_materialId != ElementId.InvalidElementId) ids.Add(m_materialId);
-            return ids;
-        }
 
         public void SetEntity(Entity entity)
         {
@@ -140,28 +127,23 @@ namespace Autodesk.Revit.DB
     public class FamilyInstance : Element
     {
         public FamilySymbol Symbol => Document.GetElement(m_typeId) as FamilySymbol;
-        public Element Host => Document.GetElement(m_ownerId);
     }
 
     public class Level : Element
     {
-        public double Elevation { get; set; }
+        public double Elevation { get; internal set; }
     }
 
     public class Material : Element
     {
-        public Color Color { get; set; } = new Color(128, 128, 128);
-        public int Transparency { get; set; }
-        public int Shininess { get; set; } = 64;
-        public int Smoothness { get; set; } = 50;
-        public ElementId AppearanceAssetId { get; set; } = ElementId.InvalidElementId;
+        internal Color Color { get; set; } = new Color(128, 128, 128);
+        internal int Transparency { get; set; }
+        public ElementId AppearanceAssetId { get; internal set; } = ElementId.InvalidElementId;
     }
 
     public class CurveElement : Element
     {
-        public Curve GeometryCurve => (Location as LocationCurve)?.Curve;
         internal ElementId m_lineStyleId = ElementId.InvalidElementId;
-        public Element LineStyle => Document.GetElement(m_lineStyleId);
     }
 
     public class ModelLine : CurveElement
@@ -172,27 +154,23 @@ namespace Autodesk.Revit.DB
     {
     }
 
+    /// <summary>A text in a view at its location point, its baseline along the x axis.</summary>
     public class TextNote : Element
     {
-        public string Text { get; set; } = "";
-        public XYZ Coord { get; internal set; }
-        public XYZ BaseDirection { get; internal set; } = XYZ.BasisX;
-        public XYZ UpDirection { get; internal set; } = XYZ.BasisY;
-        public double Width { get; internal set; }
-        public double Height { get; internal set; }
-        public HorizontalTextAlignment HorizontalAlignment { get; internal set; } = HorizontalTextAlignment.Left;
-        public VerticalTextAlignment VerticalAlignment { get; internal set; } = VerticalTextAlignment.Top;
+        internal string m_text;
+        internal double m_width;
+        internal double m_height;
+        internal HorizontalTextAlignment m_alignment;
     }
 
     public class TextNoteType : ElementType
     {
     }
 
-    /// <summary>A line style: its own category carries colour, pattern and weight.</summary>
+    /// <summary>A line style: its own category carries colour and pattern.</summary>
     public class GraphicsStyle : Element
     {
-        public Category GraphicsStyleCategory { get; internal set; }
-        public GraphicsStyleType GraphicsStyleType => GraphicsStyleType.Projection;
+        internal Category m_category;
     }
 
     public class FilledRegion : Element
@@ -236,13 +214,13 @@ namespace Autodesk.Revit.DB
 
     public class LocationPoint : Location
     {
-        public XYZ Point { get; set; }
+        public XYZ Point { get; internal set; }
         public double Rotation { get; internal set; }
     }
 
     public class LocationCurve : Location
     {
-        public Curve Curve { get; set; }
+        public Curve Curve { get; internal set; }
     }
 
     public class Category
@@ -256,11 +234,8 @@ namespace Autodesk.Revit.DB
         public ElementId Id { get; }
         public string Name { get; }
         public CategoryType CategoryType { get; }
-        public Color LineColor { get; set; } = new Color(0, 0, 0);
+        internal Color m_lineColor = new Color(0, 0, 0);
         internal ElementId m_linePatternId = ElementId.InvalidElementId;
-        internal int? m_lineWeight;
-        public ElementId GetLinePatternId(GraphicsStyleType graphicsStyleType) => m_linePatternId;
-        public int? GetLineWeight(GraphicsStyleType graphicsStyleType) => m_lineWeight;
     }
 
     public class CategoryNameMap : IEnumerable<Category>
@@ -299,29 +274,13 @@ namespace Autodesk.Revit.DB
         public Categories Categories { get; } = new Categories();
     }
 
-    public abstract class ElementFilter
+    public class ElementCategoryFilter
     {
-        internal abstract bool Passes(Element e);
-    }
-
-    public class ElementCategoryFilter : ElementFilter
-    {
-        private readonly ElementId m_id;
+        internal readonly ElementId m_id;
         public ElementCategoryFilter(BuiltInCategory category)
         {
             m_id = new ElementId(category);
         }
-        internal override bool Passes(Element e) => e.Category != null && e.Category.Id == m_id;
-    }
-
-    public class ElementClassFilter : ElementFilter
-    {
-        private readonly Type m_type;
-        public ElementClassFilter(Type type)
-        {
-            m_type = type;
-        }
-        internal override bool Passes(Element e) => m_type.IsInstanceOfType(e);
     }
 
     public class FilteredElementCollector : IEnumerable<Element>
@@ -341,17 +300,13 @@ namespace Autodesk.Revit.DB
         }
 
         public FilteredElementCollector OfCategory(BuiltInCategory category) => WherePasses(new ElementCategoryFilter(category));
-        public FilteredElementCollector OfClass(Type type) => WherePasses(new ElementClassFilter(type));
+        public FilteredElementCollector OfClass(Type type) => Where(type.IsInstanceOfType);
+        public FilteredElementCollector WherePasses(ElementCategoryFilter filter) => Where(e => e.Category != null && e.Category.Id == filter.m_id);
+        public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));
 
-        public FilteredElementCollector WherePasses(ElementFilter filter)
+        private FilteredElementCollector Where(Func<Element, bool> passes)
         {
-            m_items = m_items.Where(filter.Passes).ToList();
-            return this;
-        }
-
-        public FilteredElementCollector WhereElementIsNotElementType()
-        {
-            m_items = m_items.Where(e => !(e is ElementType)).ToList();
+            m_items = m_items.Where(passes).ToList();
             return this;
         }
 

@@ -3,7 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public enum BuiltInCategory
     {
-        INVALID = -1,
         OST_Walls = -2000011,
         OST_Windows = -2000014,
         OST_Doors = -2000023,
@@ -21,24 +20,8 @@ namespace Autodesk.Revit.DB
         OST_DetailComponents = -2002000,
     }
 
-    public enum GraphicsStyleType
-    {
-        Projection = 1, Cut = 2,
-    }
-
-    /// <summary>The built-in parameters the stand-in's own exporter reads from text types.</summary>
-    public enum BuiltInParameter
-    {
-        INVALID = -1,
-        LINE_COLOR = -1001000,
-        TEXT_FONT,
-        TEXT_SIZE,
-        TEXT_WIDTH_SCALE,
-    }
-
     public enum CategoryType
     {
-        Invalid = 0,
         Model = 1,
         Annotation = 2,
     }
@@ -115,24 +98,14 @@ namespace Autodesk.Revit.DB
 
     public enum DisplayUnitType
     {
-        DUT_UNDEFINED = -2, DUT_GENERAL = 0, DUT_MILLIMETERS, DUT_METERS, DUT_SQUARE_METERS, DUT_SQUARE_CENTIMETERS,
+        DUT_GENERAL = 0, DUT_MILLIMETERS, DUT_METERS, DUT_SQUARE_METERS, DUT_SQUARE_CENTIMETERS,
         DUT_CUBIC_METERS, DUT_LITERS, DUT_DECIMAL_DEGREES, DUT_PERCENTAGE, DUT_CURRENCY, DUT_KILOGRAMS_MASS,
         DUT_KILONEWTONS, DUT_KILOGRAMS_PER_CUBIC_METER, DUT_VOLTS, DUT_AMPERES, DUT_WATTS, DUT_HERTZ, DUT_LUX,
         DUT_CELSIUS, DUT_LITERS_PER_SECOND, DUT_METERS_PER_SECOND, DUT_PASCALS, DUT_KILOPASCALS, DUT_PASCALS_PER_METER,
     }
 
-    public enum ViewType
-    {
-        Undefined = 0, FloorPlan, CeilingPlan, Section, ThreeD, DrawingSheet,
-    }
-
     public enum ExportRange
     {
-        CurrentView, VisibleRegionOfCurrentView, SetOfViews,
-    }
-
-    public enum TransactionStatus
-    {
-        Uninitialized, Started, RolledBack, Committed,
+        VisibleRegionOfCurrentView,
     }
 }

@@ -28,7 +28,6 @@ namespace Autodesk.Revit.DB
     public enum DistributionOfNormals
     {
         AtEachPoint = 0,
-        OnePerFace = 1,
         OnEachFacet = 2
     }
 
@@ -41,14 +40,8 @@ namespace Autodesk.Revit.DB
         void OnViewEnd(ElementId elementId);
         RenderNodeAction OnElementBegin(ElementId elementId);
         void OnElementEnd(ElementId elementId);
-        RenderNodeAction OnInstanceBegin(InstanceNode node);
-        void OnInstanceEnd(InstanceNode node);
-        RenderNodeAction OnLinkBegin(LinkNode node);
-        void OnLinkEnd(LinkNode node);
         RenderNodeAction OnFaceBegin(FaceNode node);
         void OnFaceEnd(FaceNode node);
-        void OnRPC(RPCNode node);
-        void OnLight(LightNode node);
         void OnMaterial(MaterialNode node);
         void OnPolymesh(PolymeshTopology node);
     }
@@ -58,10 +51,7 @@ namespace Autodesk.Revit.DB
         RenderNodeAction OnElementBegin2D(ElementNode node);
         void OnElementEnd2D(ElementNode node);
         RenderNodeAction OnFaceEdge2D(FaceEdgeNode node);
-        RenderNodeAction OnFaceSilhouette2D(FaceSilhouetteNode node);
         RenderNodeAction OnCurve(CurveNode node);
-        RenderNodeAction OnPolyline(PolylineNode node);
-        void OnLineSegment(LineSegment segment);
         void OnPolylineSegments(PolylineSegments segments);
         void OnText(TextNode node);
     }
@@ -91,28 +81,15 @@ namespace Autodesk.Revit.DB
         public ElementId ElementId { get; }
     }
 
+    /// <summary>Never handed out: the stand-in's elements hold their geometry in place and its documents no links.</summary>
     public class InstanceNode : RenderNode
     {
-        private readonly Transform m_transform;
-        internal InstanceNode(Transform transform)
-        {
-            m_transform = transform;
-        }
-        public Transform GetTransform() => m_transform;
+        public Transform GetTransform() => null;
     }
 
-    /// <summary>Never handed out: the stand-in's documents hold no links.</summary>
-    public class LinkNode : RenderNode
+    public class LinkNode : InstanceNode
     {
-        private readonly Transform m_transform;
-        private readonly Document m_document;
-        internal LinkNode(Document document, Transform transform)
-        {
-            m_document = document;
-            m_transform = transform;
-        }
-        public Transform GetTransform() => m_transform;
-        public Document GetDocument() => m_document;
+        public Document GetDocument() => null;
     }
 
     public class FaceNode : RenderNode
@@ -165,15 +142,12 @@ namespace Autodesk.Revit.DB
         private readonly IList<UV> m_uvs;
         private readonly IList<PolymeshFacet> m_facets;
 
-        internal PolymeshTopology(Mesh mesh)
+        internal PolymeshTopology(Face face)
         {
-            m_points = mesh.Vertices;
-            m_normals = mesh.m_normals;
-            m_facets = Enumerable.Range(0, mesh.NumTriangles).Select(i =>
-            {
-                var t = mesh.get_Triangle(i);
-                return new PolymeshFacet(t.get_Index(0), t.get_Index(1), t.get_Index(2));
-            }).ToList();
+            m_points = face.m_pts;
+            m_normals = face.m_normals;
+            m_facets = Enumerable.Range(0, face.m_tris.Count / 3)
+                .Select(i => new PolymeshFacet(face.m_tris[3 * i], face.m_tris[3 * i + 1], face.m_tris[3 * i + 2])).ToList();
             // UVs on a plane through the first point, across its normal.
             XYZ n = m_normals.Count > 0 ? m_normals[0] : XYZ.BasisZ;
             XYZ u = (Math.Abs(n.Z) < 0.9 ? XYZ.BasisZ : XYZ.BasisY).CrossProduct(n).Normalize();
@@ -233,7 +207,6 @@ namespace Autodesk.Revit.DB
         }
         public LineProperties LineProperties { get; }
         public IList<XYZ> GetVertices() => m_vertices;
-        public override string ToString() => string.Join(" ", m_vertices);
     }
 
     public class FaceEdgeNode : RenderNode
@@ -275,17 +248,13 @@ namespace Autodesk.Revit.DB
             m_context2D = context as IExportContext2D;
         }
 
-        public bool ShouldStopOnError { get; set; } = true;
+        public bool ShouldStopOnError { get; set; }
         public bool Export2DIncludingAnnotationObjects { get; set; }
         public bool Export2DGeometricObjectsIncludingPatternLines { get; set; }
 
         /// <summary>Walks the elements visible in the view and hands them to the context.</summary>
         public void Export(View view)
         {
-            if (view == null)
-            {
-                throw new Autodesk.Revit.Exceptions.ArgumentNullException("view");
-            }
             if (!m_context.Start())
             {
                 return;
@@ -303,7 +272,7 @@ namespace Autodesk.Revit.DB
                         }
                         else
                         {
-                            Export3D(view, e);
+                            Export3D(e);
                         }
                     }
                     catch (Exception) when (!ShouldStopOnError)
@@ -315,65 +284,30 @@ namespace Autodesk.Revit.DB
             m_context.Finish();
         }
 
-        private GeometryElement GeometryOf(View view, Element e)
+        private void Export3D(Element e)
         {
-            var ge = e.get_Geometry(new Options { View = view, DetailLevel = ViewDetailLevel.Fine });
-            return ge != null && ge.Any() ? ge : null;
-        }
-
-        private void Export3D(View view, Element e)
-        {
-            var ge = GeometryOf(view, e);
+            var ge = GeometryOf(e);
             if (ge == null) return;
             if (m_context.OnElementBegin(e.Id) == RenderNodeAction.Proceed)
             {
-                Export3D(ge);
+                foreach (Face face in ge.OfType<Solid>().SelectMany(solid => solid.Faces))
+                {
+                    var node = new FaceNode();
+                    if (m_context.OnFaceBegin(node) == RenderNodeAction.Proceed && face.m_tris.Count > 0)
+                    {
+                        m_context.OnMaterial(new MaterialNode(face.m_materialId, m_doc.GetElement(face.m_materialId) as Material));
+                        m_context.OnPolymesh(new PolymeshTopology(face));
+                    }
+                    m_context.OnFaceEnd(node);
+                }
             }
             m_context.OnElementEnd(e.Id);
         }
 
-        private void Export3D(GeometryElement ge)
+        private static GeometryElement GeometryOf(Element e)
         {
-            foreach (var o in ge)
-            {
-                if (m_context.IsCanceled()) return;
-                if (o is Solid solid)
-                {
-                    foreach (Face face in solid.Faces)
-                    {
-                        var node = new FaceNode();
-                        if (m_context.OnFaceBegin(node) == RenderNodeAction.Proceed)
-                        {
-                            ExportMesh(face.Triangulate());
-                        }
-                        m_context.OnFaceEnd(node);
-                    }
-                }
-                else if (o is Mesh mesh)
-                {
-                    ExportMesh(mesh);
-                }
-                else if (o is GeometryInstance gi)
-                {
-                    var node = new InstanceNode(gi.Transform);
-                    if (m_context.OnInstanceBegin(node) == RenderNodeAction.Proceed)
-                    {
-                        Export3D(gi.GetSymbolGeometry());
-                    }
-                    m_context.OnInstanceEnd(node);
-                }
-                else if (o is GeometryElement inner)
-                {
-                    Export3D(inner);
-                }
-            }
-        }
-
-        private void ExportMesh(Mesh mesh)
-        {
-            if (mesh.NumTriangles == 0) return;
-            m_context.OnMaterial(new MaterialNode(mesh.MaterialElementId, m_doc.GetElement(mesh.MaterialElementId) as Material));
-            m_context.OnPolymesh(new PolymeshTopology(mesh));
+            var ge = e.get_Geometry(new Options());
+            return ge != null && ge.Any() ? ge : null;
         }
 
         private void Export2D(View view, Element e)
@@ -386,70 +320,50 @@ namespace Autodesk.Revit.DB
                 m_context2D.OnElementEnd2D(node);
                 return;
             }
+            var properties = LinePropertiesOf(e);
             if (e is TextNote text)
             {
                 m_context2D.OnText(TextNodeOf(text));
             }
             else if (e is CurveElement ce)
             {
-                ExportCurve(ce.GeometryCurve, LinePropertiesOf(e));
+                ExportCurve((ce.Location as LocationCurve)?.Curve, properties);
             }
             else if (e is FilledRegion region)
             {
-                var properties = LinePropertiesOf(e);
-                foreach (var loop in region.GetBoundaries())
-                {
-                    foreach (var curve in loop) ExportCurve(curve, properties);
-                }
+                foreach (var curve in region.GetBoundaries().SelectMany(loop => loop)) ExportCurve(curve, properties);
             }
             else
             {
-                var ge = GeometryOf(view, e);
-                if (ge != null)
+                // Model geometry is drawn flat on the view plane; an edge is given once.
+                var seen = new HashSet<string>();
+                foreach (var o in GeometryOf(e) ?? Enumerable.Empty<GeometryObject>())
                 {
-                    // Model geometry is drawn flat on the view plane; an edge is given once.
-                    var seen = new HashSet<string>();
-                    Export2D(view, ge, Transform.Identity, LinePropertiesOf(e), seen);
-                }
-            }
-            m_context2D.OnElementEnd2D(node);
-        }
-
-        private void Export2D(View view, GeometryElement ge, Transform transform, LineProperties properties, HashSet<string> seen)
-        {
-            foreach (var o in ge)
-            {
-                if (o is Curve curve)
-                {
-                    ExportCurve(curve.CreateTransformed(transform), properties);
-                }
-                else if (o is Solid solid)
-                {
-                    foreach (Edge edge in solid.Edges)
+                    if (o is Curve curve)
                     {
-                        var pts = edge.Tessellate().Select(p => Project(view, transform.OfPoint(p))).ToList();
-                        double length = 0;
-                        for (int i = 1; i < pts.Count; i++) length += pts[i].DistanceTo(pts[i - 1]);
-                        if (length < 1e-6) continue;
-                        string key = string.Join(";", pts.Select(Key));
-                        string keyReversed = string.Join(";", Enumerable.Reverse(pts).Select(Key));
-                        if (seen.Contains(key) || seen.Contains(keyReversed)) continue;
-                        seen.Add(key);
-                        if (m_context2D.OnFaceEdge2D(new FaceEdgeNode()) == RenderNodeAction.Proceed)
+                        ExportCurve(curve, properties);
+                    }
+                    else if (o is Solid solid)
+                    {
+                        foreach (var edge in solid.m_edges)
                         {
-                            ExportPoints(pts, properties);
+                            var pts = edge.Select(p => Project(view, p)).ToList();
+                            double length = 0;
+                            for (int i = 1; i < pts.Count; i++) length += pts[i].DistanceTo(pts[i - 1]);
+                            if (length < 1e-6) continue;
+                            string key = string.Join(";", pts.Select(Key));
+                            string keyReversed = string.Join(";", Enumerable.Reverse(pts).Select(Key));
+                            if (seen.Contains(key) || seen.Contains(keyReversed)) continue;
+                            seen.Add(key);
+                            if (m_context2D.OnFaceEdge2D(new FaceEdgeNode()) == RenderNodeAction.Proceed)
+                            {
+                                m_context2D.OnPolylineSegments(new PolylineSegments(pts, properties));
+                            }
                         }
                     }
                 }
-                else if (o is GeometryInstance gi)
-                {
-                    Export2D(view, gi.GetSymbolGeometry(), transform.Multiply(gi.Transform), properties, seen);
-                }
-                else if (o is GeometryElement inner)
-                {
-                    Export2D(view, inner, transform, properties, seen);
-                }
             }
+            m_context2D.OnElementEnd2D(node);
         }
 
         private void ExportCurve(Curve curve, LineProperties properties)
@@ -457,14 +371,9 @@ namespace Autodesk.Revit.DB
             if (curve == null) return;
             if (m_context2D.OnCurve(new ModelCurveNode(curve, properties)) == RenderNodeAction.Proceed)
             {
-                ExportPoints(curve.Tessellate(), properties);
+                // Linework goes out as polyline segments, a straight line as one segment of two points.
+                m_context2D.OnPolylineSegments(new PolylineSegments(curve.Tessellate(), properties));
             }
-        }
-
-        /// <summary>Linework goes out as polyline segments, a straight line as one segment of two points.</summary>
-        private void ExportPoints(IList<XYZ> pts, LineProperties properties)
-        {
-            m_context2D.OnPolylineSegments(new PolylineSegments(pts, properties));
         }
 
         private static string Key(XYZ p) => string.Format("{0:F5},{1:F5},{2:F5}", p.X, p.Y, p.Z);
@@ -480,35 +389,36 @@ namespace Autodesk.Revit.DB
         private LineProperties LinePropertiesOf(Element e)
         {
             Category category = e.Category;
-            if (e is CurveElement ce && ce.LineStyle is GraphicsStyle style && style.GraphicsStyleCategory != null)
+            if (e is CurveElement ce && m_doc.GetElement(ce.m_lineStyleId) is GraphicsStyle style)
             {
-                category = style.GraphicsStyleCategory;
+                category = style.m_category;
             }
             if (category == null)
             {
                 return new LineProperties(new Color(0, 0, 0), ElementId.InvalidElementId);
             }
-            return new LineProperties(category.LineColor, category.GetLinePatternId(GraphicsStyleType.Projection));
+            return new LineProperties(category.m_lineColor, category.m_linePatternId);
         }
 
+        /// <summary>The text with the font of its type, read from the type's parameters by their names in a Chinese Revit.</summary>
         private TextNode TextNodeOf(TextNote note)
         {
-            var type = m_doc.GetElement(note.GetTypeId()) as TextNoteType;
+            Element type = m_doc.GetElement(note.GetTypeId());
             return new TextNode
             {
                 NodeName = note.Name,
-                Text = note.Text,
-                Position = note.Coord,
-                BaseDirection = note.BaseDirection,
-                UpDirection = note.UpDirection,
-                HorizontalAlignment = note.HorizontalAlignment,
-                VerticalAlignment = note.VerticalAlignment,
-                Color = ColorOf(type?.get_Parameter(BuiltInParameter.LINE_COLOR)?.AsInteger() ?? 0),
-                FontName = type?.get_Parameter(BuiltInParameter.TEXT_FONT)?.AsString() ?? "",
-                FontHeight = type?.get_Parameter(BuiltInParameter.TEXT_SIZE)?.AsDouble() ?? 0,
-                WidthScale = type?.get_Parameter(BuiltInParameter.TEXT_WIDTH_SCALE)?.AsDouble() ?? 1,
-                Width = note.Width,
-                Height = note.Height
+                Text = note.m_text,
+                Position = ((LocationPoint)note.Location).Point,
+                BaseDirection = XYZ.BasisX,
+                UpDirection = XYZ.BasisY,
+                HorizontalAlignment = note.m_alignment,
+                VerticalAlignment = VerticalTextAlignment.Top,
+                Color = ColorOf(type?.LookupParameter("颜色")?.AsInteger() ?? 0),
+                FontName = type?.LookupParameter("文字字体")?.AsString() ?? "",
+                FontHeight = type?.LookupParameter("文字大小")?.AsDouble() ?? 0,
+                WidthScale = type?.LookupParameter("宽度系数")?.AsDouble() ?? 1,
+                Width = note.m_width,
+                Height = note.m_height
             };
         }
 

@@ -9,8 +9,8 @@ namespace Autodesk.Revit.DB
     public class XYZ
     {
         public static readonly XYZ Zero = new XYZ(0, 0, 0);
-        public static readonly XYZ BasisX = new XYZ(1, 0, 0);
-        public static readonly XYZ BasisY = new XYZ(0, 1, 0);
+        internal static readonly XYZ BasisX = new XYZ(1, 0, 0);
+        internal static readonly XYZ BasisY = new XYZ(0, 1, 0);
         public static readonly XYZ BasisZ = new XYZ(0, 0, 1);
         internal const double Tolerance = 1e-9;
 
@@ -28,7 +28,6 @@ namespace Autodesk.Revit.DB
         public static XYZ operator -(XYZ a, XYZ b) => new XYZ(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static XYZ operator -(XYZ a) => new XYZ(-a.X, -a.Y, -a.Z);
         public static XYZ operator *(XYZ a, double d) => new XYZ(a.X * d, a.Y * d, a.Z * d);
-        public static XYZ operator *(double d, XYZ a) => a * d;
         public static XYZ operator /(XYZ a, double d) => new XYZ(a.X / d, a.Y / d, a.Z / d);
 
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
@@ -37,12 +36,10 @@ namespace Autodesk.Revit.DB
             double l = GetLength();
             return l < Tolerance ? Zero : this / l;
         }
-        public double DotProduct(XYZ b) => X * b.X + Y * b.Y + Z * b.Z;
-        public XYZ CrossProduct(XYZ b) => new XYZ(Y * b.Z - Z * b.Y, Z * b.X - X * b.Z, X * b.Y - Y * b.X);
+        internal double DotProduct(XYZ b) => X * b.X + Y * b.Y + Z * b.Z;
+        internal XYZ CrossProduct(XYZ b) => new XYZ(Y * b.Z - Z * b.Y, Z * b.X - X * b.Z, X * b.Y - Y * b.X);
         public double DistanceTo(XYZ b) => (this - b).GetLength();
-        public bool IsZeroLength() => GetLength() < Tolerance;
-        public bool IsAlmostEqualTo(XYZ b) => IsAlmostEqualTo(b, 1e-6);
-        public bool IsAlmostEqualTo(XYZ b, double tolerance) => DistanceTo(b) <= tolerance;
+        public bool IsAlmostEqualTo(XYZ b, double tolerance = 1e-6) => DistanceTo(b) <= tolerance;
 
         /// <summary>Angle from this vector to the other one, counter-clockwise about the normal, in [0, 2π).</summary>
         public double AngleOnPlaneTo(XYZ right, XYZ normal)
@@ -53,13 +50,10 @@ namespace Autodesk.Revit.DB
             double angle = Math.Atan2(n.DotProduct(a.CrossProduct(b)), a.DotProduct(b));
             return angle < 0 ? angle + 2 * Math.PI : angle;
         }
-
-        public override string ToString() => string.Format("({0:0.000000000}, {1:0.000000000}, {2:0.000000000})", X, Y, Z);
     }
 
     public class UV
     {
-        public UV() { }
         public UV(double u, double v)
         {
             U = u; V = v;
@@ -73,17 +67,11 @@ namespace Autodesk.Revit.DB
         private Transform() { }
 
         public static Transform Identity => new Transform { Origin = XYZ.Zero, BasisX = XYZ.BasisX, BasisY = XYZ.BasisY, BasisZ = XYZ.BasisZ };
-        public static Transform CreateTranslation(XYZ v)
-        {
-            var t = Identity;
-            t.Origin = v;
-            return t;
-        }
 
-        public XYZ Origin { get; set; }
-        public XYZ BasisX { get; set; }
-        public XYZ BasisY { get; set; }
-        public XYZ BasisZ { get; set; }
+        private XYZ Origin { get; set; }
+        private XYZ BasisX { get; set; }
+        private XYZ BasisY { get; set; }
+        private XYZ BasisZ { get; set; }
         public double Determinant => BasisX.DotProduct(BasisY.CrossProduct(BasisZ));
 
         public XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;
@@ -99,22 +87,10 @@ namespace Autodesk.Revit.DB
         };
     }
 
-    public class Plane : GeometryObject
+    // Only handed to SketchPlane.Create, which keeps nothing of it.
+    public class Plane
     {
-        private Plane(XYZ origin, XYZ normal)
-        {
-            Origin = origin; Normal = normal;
-        }
-        public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin) => new Plane(origin, normal.Normalize());
-
-        public XYZ Origin { get; }
-        public XYZ Normal { get; }
-    }
-
-    public class BoundingBoxXYZ
-    {
-        public XYZ Min { get; set; } = XYZ.Zero;
-        public XYZ Max { get; set; } = XYZ.Zero;
+        public static Plane CreateByNormalAndOrigin(XYZ normal, XYZ origin) => new Plane();
     }
 
     public class Color
@@ -135,7 +111,6 @@ namespace Autodesk.Revit.DB
         internal double m_end;
 
         internal abstract XYZ At(double t);
-        internal abstract Curve Transformed(Transform t);
         internal virtual int TessellationCount => 1;
 
         public XYZ GetEndPoint(int index) => At(index == 0 ? m_start : m_end);
@@ -147,7 +122,6 @@ namespace Autodesk.Revit.DB
             for (int i = 0; i <= n; i++) pts.Add(At(m_start + (m_end - m_start) * i / n));
             return pts;
         }
-        public Curve CreateTransformed(Transform transform) => Transformed(transform);
         internal Curve CreateReversed()
         {
             if (this is Arc)
@@ -173,12 +147,11 @@ namespace Autodesk.Revit.DB
             // Shorter than a millimetre is too short.
             if (l < 1 / 304.8)
             {
-                throw new Autodesk.Revit.Exceptions.ArgumentsInconsistentException("Curve length is too small for Revit's tolerance.");
+                throw new Autodesk.Revit.Exceptions.ArgumentException("Curve length is too small for Revit's tolerance.");
             }
             return new Line(endpoint1, (endpoint2 - endpoint1) / l, 0, l);
         }
         internal override XYZ At(double t) => m_origin + m_dir * t;
-        internal override Curve Transformed(Transform t) => new Line(t.OfPoint(m_origin), t.OfVector(m_dir), m_start, m_end);
     }
 
     public class Arc : Curve
@@ -198,7 +171,7 @@ namespace Autodesk.Revit.DB
             XYZ a = end0, b = pointOnArc, c = end1;
             XYZ ab = b - a, ac = c - a;
             XYZ n = ab.CrossProduct(ac);
-            if (n.IsZeroLength())
+            if (n.GetLength() < XYZ.Tolerance)
             {
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The points are collinear.");
             }
@@ -218,8 +191,6 @@ namespace Autodesk.Revit.DB
 
         internal override int TessellationCount => Math.Max(2, (int)Math.Ceiling((m_end - m_start) / (Math.PI / 24)));
         internal override XYZ At(double t) => m_center + m_x * (m_radius * Math.Cos(t)) + m_y * (m_radius * Math.Sin(t));
-        internal override Curve Transformed(Transform t) =>
-            new Arc(t.OfPoint(m_center), m_radius * t.OfVector(m_x).GetLength(), t.OfVector(m_x).Normalize(), t.OfVector(m_y).Normalize(), m_start, m_end);
     }
 
     public class CurveLoop : IEnumerable<Curve>
@@ -242,7 +213,7 @@ namespace Autodesk.Revit.DB
             }
             m_curves.Add(curve);
         }
-        public bool IsOpen() => m_curves.Count == 0 || !m_curves.Last().GetEndPoint(1).IsAlmostEqualTo(m_curves[0].GetEndPoint(0), 1e-4);
+        internal bool IsOpen() => m_curves.Count == 0 || !m_curves.Last().GetEndPoint(1).IsAlmostEqualTo(m_curves[0].GetEndPoint(0), 1e-4);
 
         public IEnumerator<Curve> GetEnumerator() => m_curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => m_curves.GetEnumerator();

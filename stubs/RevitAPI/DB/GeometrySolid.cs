@@ -8,24 +8,19 @@ namespace Autodesk.Revit.DB
 {
     public enum ViewDetailLevel
     {
-        Undefined = 0,
-        Coarse = 1,
-        Medium = 2,
         Fine = 3
     }
 
     public class Options
     {
-        public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Medium;
-        public View View { get; set; }
+        public ViewDetailLevel DetailLevel { get; set; }
     }
 
     public abstract class GeometryObject
     {
-        internal virtual GeometryObject Transformed(Transform t) => this;
     }
 
-    public class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
+    public class GeometryElement : IEnumerable<GeometryObject>
     {
         private readonly List<GeometryObject> m_objects;
 
@@ -34,39 +29,28 @@ namespace Autodesk.Revit.DB
             m_objects = objects.ToList();
         }
 
-        public GeometryElement GetTransformed(Transform transform) => new GeometryElement(m_objects.Select(o => o.Transformed(transform)));
-        internal override GeometryObject Transformed(Transform t) => GetTransformed(t);
         public IEnumerator<GeometryObject> GetEnumerator() => m_objects.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => m_objects.GetEnumerator();
     }
 
+    /// <summary>Never handed out: the stand-in's elements hold their geometry in place.</summary>
     public class GeometryInstance : GeometryObject
     {
-        private readonly GeometryElement m_symbol;
-
-        internal GeometryInstance(GeometryElement symbolGeometry, Transform transform)
-        {
-            m_symbol = symbolGeometry;
-            Transform = transform;
-        }
-
-        public Transform Transform { get; private set; }
-        public GeometryElement GetSymbolGeometry() => m_symbol;
-        public GeometryElement GetInstanceGeometry() => m_symbol.GetTransformed(Transform);
-        internal override GeometryObject Transformed(Transform t) => new GeometryInstance(m_symbol, t.Multiply(Transform));
+        public GeometryElement GetInstanceGeometry() => null;
     }
 
     public class Solid : GeometryObject
     {
-        internal Solid(List<Face> faces, List<Edge> edges)
+        // The edges as points, for the 2D export.
+        internal readonly List<IList<XYZ>> m_edges;
+
+        internal Solid(List<Face> faces, List<IList<XYZ>> edges)
         {
             Faces = new FaceArray(faces);
-            Edges = new EdgeArray(edges);
+            m_edges = edges;
         }
 
         public FaceArray Faces { get; }
-        public EdgeArray Edges { get; }
-        public double SurfaceArea => Faces.Sum(f => f.Area);
 
         /// <summary>Signed volume of the closed triangle surface (divergence theorem).</summary>
         public double Volume
@@ -85,9 +69,6 @@ namespace Autodesk.Revit.DB
                 return Math.Abs(v);
             }
         }
-
-        internal override GeometryObject Transformed(Transform t) =>
-            new Solid(Faces.Select(f => f.Transformed(t)).ToList(), Edges.Select(e => new Edge(e.AsCurve().CreateTransformed(t))).ToList());
     }
 
     public class FaceArray : IEnumerable<Face>
@@ -99,101 +80,13 @@ namespace Autodesk.Revit.DB
         IEnumerator IEnumerable.GetEnumerator() => m_list.GetEnumerator();
     }
 
-    public class EdgeArray : IEnumerable<Edge>
-    {
-        private readonly List<Edge> m_list;
-        internal EdgeArray(List<Edge> list) { m_list = list; }
-        public int Size => m_list.Count;
-        public IEnumerator<Edge> GetEnumerator() => m_list.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => m_list.GetEnumerator();
-    }
-
-    public class Edge : GeometryObject
-    {
-        private readonly Curve m_curve;
-        internal Edge(Curve curve) { m_curve = curve; }
-        public Curve AsCurve() => m_curve;
-        public IList<XYZ> Tessellate() => m_curve.Tessellate();
-    }
-
-    /// <summary>A face kept as its triangles (points, per-point normals) and its boundary loops.</summary>
-    public abstract class Face : GeometryObject
+    /// <summary>A face kept as its triangles: points, per-point normals and index triples.</summary>
+    public class Face
     {
         internal List<XYZ> m_pts;
         internal List<XYZ> m_normals;
         internal List<int> m_tris;
-
-        public ElementId MaterialElementId { get; internal set; } = ElementId.InvalidElementId;
-
-        public double Area
-        {
-            get
-            {
-                double a = 0;
-                for (int i = 0; i < m_tris.Count; i += 3)
-                {
-                    a += (m_pts[m_tris[i + 1]] - m_pts[m_tris[i]]).CrossProduct(m_pts[m_tris[i + 2]] - m_pts[m_tris[i]]).GetLength() / 2;
-                }
-                return a;
-            }
-        }
-
-        public Mesh Triangulate() => new Mesh(m_pts, m_normals, m_tris) { MaterialElementId = MaterialElementId };
-
-        internal Face Transformed(Transform t)
-        {
-            var f = (Face)MemberwiseClone();
-            f.m_pts = m_pts.Select(t.OfPoint).ToList();
-            f.m_normals = m_normals.Select(n => t.OfVector(n).Normalize()).ToList();
-            if (f is PlanarFace pf)
-            {
-                pf.FaceNormal = t.OfVector(pf.FaceNormal).Normalize();
-            }
-            return f;
-        }
-    }
-
-    public class PlanarFace : Face
-    {
-        internal PlanarFace(XYZ normal)
-        {
-            FaceNormal = normal;
-        }
-        public XYZ FaceNormal { get; internal set; }
-    }
-
-    /// <summary>Side face swept from a curved profile edge.</summary>
-    internal class SweptFace : Face
-    {
-    }
-
-    public class Mesh : GeometryObject
-    {
-        private readonly List<XYZ> m_pts;
-        internal readonly List<XYZ> m_normals;
-        private readonly List<int> m_tris;
-
-        internal Mesh(List<XYZ> pts, List<XYZ> normals, List<int> tris)
-        {
-            m_pts = pts; m_normals = normals; m_tris = tris;
-        }
-
-        public IList<XYZ> Vertices => m_pts;
-        public int NumTriangles => m_tris.Count / 3;
-        public ElementId MaterialElementId { get; internal set; } = ElementId.InvalidElementId;
-        public MeshTriangle get_Triangle(int index) => new MeshTriangle(m_tris[3 * index], m_tris[3 * index + 1], m_tris[3 * index + 2]);
-        internal override GeometryObject Transformed(Transform t) =>
-            new Mesh(m_pts.Select(t.OfPoint).ToList(), m_normals.Select(n => t.OfVector(n).Normalize()).ToList(), m_tris) { MaterialElementId = MaterialElementId };
-    }
-
-    public class MeshTriangle
-    {
-        private readonly int[] m_idx;
-        internal MeshTriangle(int a, int b, int c)
-        {
-            m_idx = new[] { a, b, c };
-        }
-        public int get_Index(int i) => m_idx[i];
+        internal ElementId m_materialId;
     }
 
     public class SolidOptions
@@ -202,19 +95,16 @@ namespace Autodesk.Revit.DB
         {
             MaterialId = materialId;
         }
-        public ElementId MaterialId { get; }
+        internal ElementId MaterialId { get; }
     }
 
     public static class GeometryCreationUtilities
     {
-        public static Solid CreateExtrusionGeometry(IList<CurveLoop> profileLoops, XYZ extrusionDir, double extrusionDist) =>
-            CreateExtrusionGeometry(profileLoops, extrusionDir, extrusionDist, null);
-
         /// <summary>
         /// Closed prism: bottom face on the profile, top face moved by the extrusion, one side face per
-        /// profile curve. The loop with the largest area is the outline, the others are holes.
+        /// profile curve. The profile is the first loop (the callers give one; holes are not made).
         /// </summary>
-        public static Solid CreateExtrusionGeometry(IList<CurveLoop> profileLoops, XYZ extrusionDir, double extrusionDist, SolidOptions options)
+        public static Solid CreateExtrusionGeometry(IList<CurveLoop> profileLoops, XYZ extrusionDir, double extrusionDist, SolidOptions options = null)
         {
             if (profileLoops == null || profileLoops.Count == 0 || profileLoops.Any(l => l.IsOpen()))
             {
@@ -222,42 +112,27 @@ namespace Autodesk.Revit.DB
             }
             if (extrusionDist <= 0)
             {
-                throw new Autodesk.Revit.Exceptions.ArgumentOutOfRangeException("extrusionDist");
+                throw new Autodesk.Revit.Exceptions.ArgumentException("The extrusion distance must be positive.");
             }
             XYZ d = extrusionDir.Normalize();
             XYZ v = d * extrusionDist;
             ElementId material = options?.MaterialId ?? ElementId.InvalidElementId;
 
-            // Each loop as curves and polygon, oriented counter-clockwise about d for the outline and
-            // clockwise for holes, so that (b - a) x d points out of the solid.
-            var loops = profileLoops.Select(l => l.ToList()).ToList();
-            var areas = loops.Select(l => SignedArea(Polygon(l), d)).ToList();
-            int outer = areas.Select(Math.Abs).ToList().IndexOf(areas.Max(a => Math.Abs(a)));
-            for (int i = 0; i < loops.Count; i++)
+            // The loop turned counter-clockwise about d, so that (b - a) x d points out of the solid.
+            var loop = profileLoops[0].ToList();
+            if (SignedArea(Polygon(loop), d) <= 0)
             {
-                if ((i == outer) != (areas[i] > 0))
-                {
-                    var rev = loops[i].Select(c => c.CreateReversed()).ToList();
-                    rev.Reverse();
-                    loops[i] = rev;
-                }
+                loop = loop.Select(c => c.CreateReversed()).Reverse().ToList();
             }
-            if (outer != 0)
-            {
-                var o = loops[outer];
-                loops.RemoveAt(outer);
-                loops.Insert(0, o);
-            }
-            var polys = loops.Select(Polygon).ToList();
-            if (Math.Abs(SignedArea(polys[0], d)) < 1e-12)
+            var pts = Polygon(loop);
+            if (Math.Abs(SignedArea(pts, d)) < 1e-12)
             {
                 throw new Autodesk.Revit.Exceptions.ArgumentException("The profile is not planar to the extrusion or has no area.");
             }
 
             var faces = new List<Face>();
-            var edges = new List<Edge>();
-            var pts = polys.SelectMany(p => p).ToList();
-            var tris = Triangulate(polys, d);
+            var edges = new List<IList<XYZ>>();
+            var tris = Triangulate(pts, d);
 
             // Bottom: normal -d, so triangles reversed.
             var bottomTris = new List<int>();
@@ -265,55 +140,28 @@ namespace Autodesk.Revit.DB
             {
                 bottomTris.Add(tris[i]); bottomTris.Add(tris[i + 2]); bottomTris.Add(tris[i + 1]);
             }
-            faces.Add(new PlanarFace(-d)
-            {
-                m_pts = pts, m_normals = pts.Select(p => -d).ToList(), m_tris = bottomTris,
-                MaterialElementId = material
-            });
-            var translate = Transform.CreateTranslation(v);
-            faces.Add(new PlanarFace(d)
-            {
-                m_pts = pts.Select(p => p + v).ToList(), m_normals = pts.Select(p => d).ToList(), m_tris = tris,
-                MaterialElementId = material
-            });
+            faces.Add(new Face { m_pts = pts, m_normals = pts.Select(p => -d).ToList(), m_tris = bottomTris, m_materialId = material });
+            faces.Add(new Face { m_pts = pts.Select(p => p + v).ToList(), m_normals = pts.Select(p => d).ToList(), m_tris = tris, m_materialId = material });
 
-            for (int li = 0; li < loops.Count; li++)
+            // One side face per profile curve; its bottom, top and first vertical line are edges.
+            foreach (var t in loop.Select(c => c.Tessellate()))
             {
-                for (int ci = 0; ci < loops[li].Count; ci++)
+                var top = t.Select(p => p + v).ToList();
+                edges.Add(t);
+                edges.Add(top);
+                edges.Add(new List<XYZ> { t[0], top[0] });
+
+                int n = t.Count;
+                var sideTris = new List<int>();
+                var normals = new XYZ[n];
+                for (int i = 0; i < n - 1; i++)
                 {
-                    Curve c = loops[li][ci];
-                    XYZ a = c.GetEndPoint(0);
-                    var vertical0 = Line.CreateBound(a, a + v);
-                    edges.Add(new Edge(c));
-                    edges.Add(new Edge(c.CreateTransformed(translate)));
-                    edges.Add(new Edge(vertical0));
-
-                    var t = c.Tessellate();
-                    var sidePts = t.Concat(t.Select(p => p + v)).ToList();
-                    int n = t.Count;
-                    var sideTris = new List<int>();
-                    var normals = new XYZ[n];
-                    for (int i = 0; i < n - 1; i++)
-                    {
-                        sideTris.AddRange(new[] { i, i + 1, n + i + 1, i, n + i + 1, n + i });
-                        XYZ sn = (t[i + 1] - t[i]).CrossProduct(d).Normalize();
-                        normals[i] = normals[i] == null ? sn : (normals[i] + sn).Normalize();
-                        normals[i + 1] = sn;
-                    }
-                    var sideNormals = normals.Concat(normals).ToList();
-                    Face f;
-                    if (c is Line)
-                    {
-                        f = new PlanarFace(normals[0]);
-                    }
-                    else
-                    {
-                        f = new SweptFace();
-                    }
-                    f.m_pts = sidePts; f.m_normals = sideNormals; f.m_tris = sideTris;
-                    f.MaterialElementId = material;
-                    faces.Add(f);
+                    sideTris.AddRange(new[] { i, i + 1, n + i + 1, i, n + i + 1, n + i });
+                    XYZ sn = (t[i + 1] - t[i]).CrossProduct(d).Normalize();
+                    normals[i] = normals[i] == null ? sn : (normals[i] + sn).Normalize();
+                    normals[i + 1] = sn;
                 }
+                faces.Add(new Face { m_pts = t.Concat(top).ToList(), m_normals = normals.Concat(normals).ToList(), m_tris = sideTris, m_materialId = material });
             }
             return new Solid(faces, edges);
         }
@@ -337,63 +185,13 @@ namespace Autodesk.Revit.DB
             return sum.DotProduct(d) / 2;
         }
 
-        /// <summary>
-        /// Ear clipping of the outline with its holes (each hole bridged to the outline first).
-        /// Returns index triples into the concatenated polygon points, counter-clockwise about d.
-        /// </summary>
-        private static List<int> Triangulate(List<List<XYZ>> polys, XYZ d)
+        /// <summary>Ear clipping of the polygon; index triples into its points, counter-clockwise about d.</summary>
+        private static List<int> Triangulate(List<XYZ> poly, XYZ d)
         {
             XYZ ax = (Math.Abs(d.Z) < 0.9 ? XYZ.BasisZ : XYZ.BasisY).CrossProduct(d).Normalize();
             XYZ ay = d.CrossProduct(ax);
-            var all = polys.SelectMany(p => p).ToList();
-            var xy = all.Select(p => new[] { p.DotProduct(ax), p.DotProduct(ay) }).ToList();
-            var offsets = new List<int>();
-            int off = 0;
-            foreach (var p in polys)
-            {
-                offsets.Add(off);
-                off += p.Count;
-            }
-
-            var ring = Enumerable.Range(0, polys[0].Count).ToList();
-            var holes = Enumerable.Range(1, polys.Count - 1)
-                .Select(h => Enumerable.Range(offsets[h], polys[h].Count).ToList())
-                .OrderByDescending(h => h.Max(i => xy[i][0])).ToList();
-            for (int hi = 0; hi < holes.Count; hi++)
-            {
-                var hole = holes[hi];
-                int mPos = hole.IndexOf(hole.OrderByDescending(i => xy[i][0]).First());
-                int m = hole[mPos];
-                int best = -1;
-                double bestDist = double.MaxValue;
-                for (int r = 0; r < ring.Count; r++)
-                {
-                    int p = ring[r];
-                    double dist = Sq(xy[p][0] - xy[m][0]) + Sq(xy[p][1] - xy[m][1]);
-                    if (dist >= bestDist) continue;
-                    bool blocked = false;
-                    foreach (var edges in new[] { ring }.Concat(holes.Skip(hi)))
-                    {
-                        for (int k = 0; k < edges.Count && !blocked; k++)
-                        {
-                            int e0 = edges[k], e1 = edges[(k + 1) % edges.Count];
-                            if (e0 == p || e1 == p || e0 == m || e1 == m) continue;
-                            blocked = Cross(xy[p], xy[m], xy[e0], xy[e1]);
-                        }
-                    }
-                    if (!blocked)
-                    {
-                        best = r;
-                        bestDist = dist;
-                    }
-                }
-                var spliced = new List<int>();
-                spliced.AddRange(ring.Take(best + 1));
-                for (int k = 0; k <= hole.Count; k++) spliced.Add(hole[(mPos + k) % hole.Count]);
-                spliced.AddRange(ring.Skip(best));
-                ring = spliced;
-            }
-
+            var xy = poly.Select(p => new[] { p.DotProduct(ax), p.DotProduct(ay) }).ToList();
+            var ring = Enumerable.Range(0, poly.Count).ToList();
             var tris = new List<int>();
             while (ring.Count > 3)
             {
@@ -420,7 +218,7 @@ namespace Autodesk.Revit.DB
                 ring.RemoveAt(ear);
             }
             tris.AddRange(ring);
-            // Drop degenerate triangles left by the bridges.
+            // Drop degenerate triangles.
             var result = new List<int>();
             for (int i = 0; i < tris.Count; i += 3)
             {
@@ -432,11 +230,7 @@ namespace Autodesk.Revit.DB
             return result;
         }
 
-        private static double Sq(double x) => x * x;
         private static bool Same(double[] a, double[] b) => Math.Abs(a[0] - b[0]) < 1e-12 && Math.Abs(a[1] - b[1]) < 1e-12;
         private static double Orient(double[] a, double[] b, double[] c) => (b[0] - a[0]) * (c[1] - a[1]) - (b[1] - a[1]) * (c[0] - a[0]);
-        /// <summary>Whether the segments p-q and a-b cross properly.</summary>
-        private static bool Cross(double[] p, double[] q, double[] a, double[] b) =>
-            Orient(p, q, a) * Orient(p, q, b) < 0 && Orient(a, b, p) * Orient(a, b, q) < 0;
     }
 }

@@ -11,9 +11,9 @@ namespace Autodesk.Revit.DB
 {
     /// <summary>
     /// { "activeView": id, "elements": [ { "id", "class", "name", "category", "type", "level", "owner", "view",
-    /// "parameters": [ { "name", "type", "group", "storage", "guid", "readOnly", "value" } ], "point", "rotation",
+    /// "parameters": [ { "name", "type", "storage", "guid", "readOnly", "value" } ], "point", "rotation",
     /// "curve": [p0, p1(, pointOnArc)], "profiles": [[p…]…], "direction", "height", "material", "boundaries": [[{ "element",
-    /// "curve" }…]…], class-specific keys … } ], "bindings": [ { "name", "type", "group", "guid", "typeBinding",
+    /// "curve" }…]…], class-specific keys … } ], "bindings": [ { "name", "type", "guid", "typeBinding",
     /// "categories" } ], "schemas": [ { "guid", "name", "fields": [names] } ] }. Lengths in feet, points [x, y, z].
     /// </summary>
     internal static class ModelFile
@@ -72,7 +72,7 @@ namespace Autodesk.Revit.DB
                 {
                     e.Shape.Add(((LocationCurve)e.Location).Curve);
                 }
-                ReadKind(doc, e, o);
+                ReadKind(e, o);
                 doc.AddElement(e);
             }
             foreach (JObject b in root["bindings"] ?? new JArray())
@@ -80,13 +80,13 @@ namespace Autodesk.Revit.DB
                 var cats = new CategorySet();
                 foreach (JToken c in b["categories"]) cats.Insert(doc.Settings.Categories.Find(new ElementId(CategoryId(c))));
                 Binding binding = (bool?)b["typeBinding"] == true ? (Binding)new TypeBinding(cats) : new InstanceBinding(cats);
-                doc.ParameterBindings.Insert(Def(defs, b), binding, Group(b["group"]));
+                doc.ParameterBindings.Insert(Def(defs, b), binding, BuiltInParameterGroup.INVALID);
             }
             doc.ActiveView = doc.GetElement(Id(root["activeView"])) as View;
             return doc;
         }
 
-        private static void ReadKind(Document doc, Element e, JObject o)
+        private static void ReadKind(Element e, JObject o)
         {
             switch (e)
             {
@@ -94,7 +94,7 @@ namespace Autodesk.Revit.DB
                     l.Elevation = (double)o["elevation"];
                     break;
                 case Material m:
-                    m.Color = new Color((byte)o["color"][0], (byte)o["color"][1], (byte)o["color"][2]);
+                    m.Color = Rgb(o["color"]);
                     m.Transparency = (int?)o["transparency"] ?? 0;
                     m.AppearanceAssetId = Id(o["appearanceAsset"]);
                     break;
@@ -105,19 +105,15 @@ namespace Autodesk.Revit.DB
                     }
                     break;
                 case LinePatternElement lp:
-                    lp.m_pattern = new LinePattern(e.Name);
-                    lp.m_pattern.SetSegments(o["segments"].Select(s => new LinePatternSegment(
-                        (LinePatternSegmentType)Enum.Parse(typeof(LinePatternSegmentType), (string)s[0]), (double)s[1])).ToList());
+                    // Each segment is [kind, length]; only the length is read.
+                    lp.m_pattern = new LinePattern { m_segments = o["segments"].Select(s => new LinePatternSegment((double)s[1])).ToList() };
                     break;
                 case GlobalParameter g:
                     var pt = (ParameterType)Enum.Parse(typeof(ParameterType), (string)o["parameterType"]);
-                    g.m_definition = new InternalDefinition { Name = (string)o["name"], ParameterType = pt };
-                    JToken v = o["value"];
-                    StorageType st = Parameter.StorageOf(pt);
-                    g.m_value = st == StorageType.Integer ? new IntegerParameterValue((int)v) : st == StorageType.Double
-                        ? new DoubleParameterValue((double)v) : (ParameterValue)new StringParameterValue((string)v);
+                    g.m_definition = new Definition { Name = e.Name, ParameterType = pt };
+                    g.m_value = ParameterValue.Of(pt, ((JValue)o["value"]).Value);
                     break;
-                case SpatialElement r:
+                case Architecture.Room r:
                     r.m_boundaries = Segments(o["boundaries"]);
                     break;
                 case FilledRegion f:
@@ -125,21 +121,20 @@ namespace Autodesk.Revit.DB
                     f.Shape.AddRange(f.m_boundaries.SelectMany(l => l));
                     break;
                 case GraphicsStyle gs:
-                    gs.GraphicsStyleCategory = new Category(e.Id.IntegerValue, e.Name, CategoryType.Annotation)
+                    gs.m_category = new Category(e.Id.IntegerValue, e.Name, CategoryType.Annotation)
                     {
-                        LineColor = new Color((byte)o["lineColor"][0], (byte)o["lineColor"][1], (byte)o["lineColor"][2]),
-                        m_linePatternId = Id(o["linePattern"]), m_lineWeight = (int?)o["lineWeight"],
+                        m_lineColor = Rgb(o["lineColor"]),
+                        m_linePatternId = Id(o["linePattern"]),
                     };
                     break;
                 case CurveElement ce:
                     ce.m_lineStyleId = Id(o["lineStyle"]);
                     break;
                 case TextNote n:
-                    n.Text = (string)o["text"] ?? "";
-                    n.Coord = P(o["point"]);
-                    n.Width = (double?)o["width"] ?? 0;
-                    n.Height = (double?)o["textHeight"] ?? 0;
-                    if (o["horizontalAlignment"] != null) n.HorizontalAlignment = (HorizontalTextAlignment)Enum.Parse(typeof(HorizontalTextAlignment), (string)o["horizontalAlignment"]);
+                    n.m_text = (string)o["text"] ?? "";
+                    n.m_width = (double?)o["width"] ?? 0;
+                    n.m_height = (double?)o["textHeight"] ?? 0;
+                    if (o["horizontalAlignment"] != null) n.m_alignment = (HorizontalTextAlignment)Enum.Parse(typeof(HorizontalTextAlignment), (string)o["horizontalAlignment"]);
                     break;
                 case View v3:
                     v3.Scale = (int?)o["scale"] ?? 100;
@@ -149,7 +144,6 @@ namespace Autodesk.Revit.DB
                     if (o["origin"] != null) v3.Origin = P(o["origin"]);
                     v3.IsTemplate = (bool?)o["template"] ?? false;
                     v3.CropBoxActive = (bool?)o["cropActive"] ?? false;
-                    v3.m_genLevelId = e.LevelId;
                     foreach (JToken c in o["hiddenCategories"] ?? new JArray()) v3.m_hiddenCategories.Add(new ElementId(CategoryId(c)));
                     foreach (JToken c in o["hiddenElements"] ?? new JArray()) v3.m_hiddenElements.Add(Id(c));
                     foreach (JToken c in o["tempHidden"] ?? new JArray()) v3.m_tempHidden.Add(Id(c));
@@ -179,11 +173,8 @@ namespace Autodesk.Revit.DB
                     new JProperty(en.Schema.GUID.ToString(), new JObject(en.m_values.Select(kv => new JProperty(kv.Key, kv.Value))))));
                 if (e is GlobalParameter g)
                 {
-                    o["name"] = g.Name;
                     o["parameterType"] = g.GetDefinition().ParameterType.ToString();
-                    object v = g.GetValue() is IntegerParameterValue iv ? iv.Value : g.GetValue() is DoubleParameterValue dv
-                        ? dv.Value : (object)(g.GetValue() as StringParameterValue)?.Value;
-                    o["value"] = new JValue(v);
+                    o["value"] = new JValue(g.GetValue().m_value);
                 }
                 elements.Add(o);
             }
@@ -198,7 +189,7 @@ namespace Autodesk.Revit.DB
             }
             var schemas = new JArray(doc.Elements.SelectMany(e => e.m_entities.Values).Select(en => en.Schema).Distinct().Select(s => new JObject
             {
-                ["guid"] = s.GUID.ToString(), ["name"] = s.SchemaName, ["fields"] = new JArray(s.m_fields.Select(f => f.FieldName)),
+                ["guid"] = s.GUID.ToString(), ["name"] = s.SchemaName, ["fields"] = new JArray(s.m_fields),
             }));
             var root = new JObject
             {
@@ -210,10 +201,8 @@ namespace Autodesk.Revit.DB
 
         private static JObject Def(Definition d, JObject o)
         {
-            o.AddFirst(new JProperty("group", d.ParameterGroup.ToString()));
             o.AddFirst(new JProperty("type", d.ParameterType.ToString()));
             if (d is ExternalDefinition x) o.AddFirst(new JProperty("guid", x.GUID.ToString()));
-            if (d is InternalDefinition i && i.BuiltInParameter != BuiltInParameter.INVALID) o.AddFirst(new JProperty("builtIn", i.BuiltInParameter.ToString()));
             o.AddFirst(new JProperty("name", d.Name));
             return o;
         }
@@ -221,22 +210,17 @@ namespace Autodesk.Revit.DB
         private static Definition Def(Dictionary<string, Definition> defs, JToken p)
         {
             string guid = (string)p["guid"];
-            string key = guid ?? (string)p["name"] + "|" + (string)p["type"] + "|" + (string)p["builtIn"];
+            string key = guid ?? (string)p["name"] + "|" + (string)p["type"];
             Definition d;
             if (!defs.TryGetValue(key, out d))
             {
-                d = guid != null ? new ExternalDefinition { GUID = new Guid(guid) } : (Definition)new InternalDefinition();
+                d = guid != null ? new ExternalDefinition { GUID = new Guid(guid) } : new Definition();
                 d.Name = (string)p["name"];
                 d.ParameterType = p["type"] != null ? (ParameterType)Enum.Parse(typeof(ParameterType), (string)p["type"]) : ParameterType.Text;
-                d.ParameterGroup = Group(p["group"]);
-                if (p["builtIn"] != null) ((InternalDefinition)d).BuiltInParameter = (BuiltInParameter)Enum.Parse(typeof(BuiltInParameter), (string)p["builtIn"]);
                 defs[key] = d;
             }
             return d;
         }
-
-        private static BuiltInParameterGroup Group(JToken t) =>
-            t != null ? (BuiltInParameterGroup)Enum.Parse(typeof(BuiltInParameterGroup), (string)t) : BuiltInParameterGroup.INVALID;
 
         private static object Value(JToken v, StorageType st)
         {
@@ -257,6 +241,8 @@ namespace Autodesk.Revit.DB
         }
 
         private static ElementId Id(JToken t) => t == null || t.Type == JTokenType.Null ? ElementId.InvalidElementId : new ElementId((int)t);
+
+        private static Color Rgb(JToken t) => new Color((byte)t[0], (byte)t[1], (byte)t[2]);
 
         private static XYZ P(JToken t) => new XYZ((double)t[0], (double)t[1], (double)t[2]);
 

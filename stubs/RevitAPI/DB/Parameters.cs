@@ -19,7 +19,7 @@ namespace Autodesk.Revit.DB
             StorageType = storageType;
         }
 
-        public Element Element { get; }
+        internal Element Element { get; }
         public Definition Definition { get; }
         public StorageType StorageType { get; }
         public bool IsReadOnly { get; internal set; }
@@ -57,7 +57,6 @@ namespace Autodesk.Revit.DB
         public bool Set(int value) => SetValue(StorageType == StorageType.Double ? (object)(double)value : value);
         public bool Set(double value) => SetValue(StorageType == StorageType.Integer ? (object)(int)value : value);
         public bool Set(string value) => SetValue(value);
-        public bool Set(ElementId value) => SetValue(value);
 
         private bool SetValue(object value)
         {
@@ -98,17 +97,6 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    public class ParameterSet : IEnumerable<Parameter>
-    {
-        private readonly List<Parameter> m_items;
-        internal ParameterSet(IEnumerable<Parameter> items)
-        {
-            m_items = items.ToList();
-        }
-        public IEnumerator<Parameter> GetEnumerator() => m_items.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => m_items.GetEnumerator();
-    }
-
     public class ParameterMap : IEnumerable<Parameter>
     {
         private readonly List<Parameter> m_items = new List<Parameter>();
@@ -133,16 +121,13 @@ namespace Autodesk.Revit.DB
         IEnumerator IEnumerable.GetEnumerator() => m_items.GetEnumerator();
     }
 
-    public abstract class Definition
+    public class Definition
     {
+        internal Definition()
+        {
+        }
         public string Name { get; internal set; }
         public ParameterType ParameterType { get; internal set; }
-        public BuiltInParameterGroup ParameterGroup { get; internal set; } = BuiltInParameterGroup.INVALID;
-    }
-
-    public class InternalDefinition : Definition
-    {
-        public BuiltInParameter BuiltInParameter { get; internal set; } = BuiltInParameter.INVALID;
     }
 
     public class ExternalDefinition : Definition
@@ -159,7 +144,7 @@ namespace Autodesk.Revit.DB
 
     public class DefinitionGroup
     {
-        public string Name { get; internal set; }
+        internal string Name { get; set; }
         public Definitions Definitions { get; } = new Definitions();
     }
 
@@ -226,12 +211,12 @@ namespace Autodesk.Revit.DB
 
     public abstract class ElementBinding : Binding
     {
-        public CategorySet Categories { get; set; }
+        public CategorySet Categories { get; internal set; }
     }
 
     public class InstanceBinding : ElementBinding
     {
-        public InstanceBinding(CategorySet categories)
+        internal InstanceBinding(CategorySet categories)
         {
             Categories = categories;
         }
@@ -239,7 +224,7 @@ namespace Autodesk.Revit.DB
 
     public class TypeBinding : ElementBinding
     {
-        public TypeBinding(CategorySet categories)
+        internal TypeBinding(CategorySet categories)
         {
             Categories = categories;
         }
@@ -272,7 +257,6 @@ namespace Autodesk.Revit.DB
         public bool Insert(Definition key, Binding item, BuiltInParameterGroup parameterGroup)
         {
             if (Contains(key)) return false;
-            if (key.ParameterGroup == BuiltInParameterGroup.INVALID) key.ParameterGroup = parameterGroup;
             var kv = new KeyValuePair<Definition, Binding>(key, item);
             m_items.Add(kv);
             var added = new List<Parameter>();
@@ -317,7 +301,7 @@ namespace Autodesk.Revit.DB
         public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(m_items.ToList());
     }
 
-    public class DefinitionBindingMapIterator : IEnumerator
+    public class DefinitionBindingMapIterator
     {
         private readonly List<KeyValuePair<Definition, Binding>> m_items;
         private int m_pos = -1;
@@ -326,55 +310,54 @@ namespace Autodesk.Revit.DB
             m_items = items;
         }
         public bool MoveNext() => ++m_pos < m_items.Count;
-        public void Reset() => m_pos = -1;
         public Definition Key => m_items[m_pos].Key;
         public object Current => m_items[m_pos].Value;
     }
 
     public abstract class ParameterValue
     {
+        internal object m_value;
+
+        /// <summary>The value kept in the storage of the type: 0, 0.0 or "" for none.</summary>
+        internal static ParameterValue Of(ParameterType type, object value)
+        {
+            StorageType st = Parameter.StorageOf(type);
+            return st == StorageType.Integer ? new IntegerParameterValue(Convert.ToInt32(value)) : st == StorageType.Double
+                ? new DoubleParameterValue(Convert.ToDouble(value)) : (ParameterValue)new StringParameterValue(Convert.ToString(value));
+        }
     }
 
     public class IntegerParameterValue : ParameterValue
     {
-        public IntegerParameterValue() { }
         public IntegerParameterValue(int value)
         {
-            Value = value;
+            m_value = value;
         }
-        public int Value { get; set; }
+        public int Value => (int)m_value;
     }
 
     public class DoubleParameterValue : ParameterValue
     {
-        public DoubleParameterValue() { }
         public DoubleParameterValue(double value)
         {
-            Value = value;
+            m_value = value;
         }
-        public double Value { get; set; }
+        public double Value => (double)m_value;
     }
 
     public class StringParameterValue : ParameterValue
     {
-        public StringParameterValue() { }
         public StringParameterValue(string value)
         {
-            Value = value;
+            m_value = value;
         }
-        public string Value { get; set; }
+        public string Value => (string)m_value;
     }
 
     public class GlobalParameter : Element
     {
-        internal InternalDefinition m_definition;
+        internal Definition m_definition;
         internal ParameterValue m_value;
-
-        public override string Name
-        {
-            get => m_definition?.Name ?? "";
-            set { if (m_definition != null) m_definition.Name = value; }
-        }
 
         public Definition GetDefinition() => m_definition;
         public ParameterValue GetValue() => m_value;
@@ -388,10 +371,8 @@ namespace Autodesk.Revit.DB
 
         public static GlobalParameter Create(Document document, string name, ParameterType datatype)
         {
-            var gp = new GlobalParameter { m_definition = new InternalDefinition { Name = name, ParameterType = datatype } };
-            StorageType st = Parameter.StorageOf(datatype);
-            gp.m_value = st == StorageType.Integer ? new IntegerParameterValue() : st == StorageType.Double
-                ? new DoubleParameterValue() : (ParameterValue)new StringParameterValue("");
+            var gp = new GlobalParameter { Name = name, m_definition = new Definition { Name = name, ParameterType = datatype } };
+            gp.m_value = ParameterValue.Of(datatype, null);
             document.AddElement(gp);
             return gp;
         }

@@ -5,31 +5,20 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB.ExtensibleStorage
 {
-    public class Field
-    {
-        public string FieldName { get; internal set; }
-    }
-
-    public class FieldBuilder
-    {
-    }
-
     /// <summary>Schemas live for the session, as in Revit: a GUID can be built only once.</summary>
     public class Schema
     {
         internal static readonly Dictionary<Guid, Schema> s_schemas = new Dictionary<Guid, Schema>();
-        internal readonly List<Field> m_fields = new List<Field>();
+        internal readonly List<string> m_fields = new List<string>();
 
-        public Guid GUID { get; internal set; }
-        public string SchemaName { get; internal set; }
+        internal Guid GUID { get; set; }
+        internal string SchemaName { get; set; }
 
         public static Schema Lookup(Guid guid)
         {
             Schema s;
             return s_schemas.TryGetValue(guid, out s) ? s : null;
         }
-
-        public Field GetField(string name) => m_fields.FirstOrDefault(f => f.FieldName == name);
     }
 
     public class SchemaBuilder
@@ -45,16 +34,14 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             m_schema = new Schema { GUID = guid };
         }
 
-        public SchemaBuilder SetSchemaName(string name)
+        public void SetSchemaName(string name)
         {
             m_schema.SchemaName = name;
-            return this;
         }
 
-        public FieldBuilder AddSimpleField(string fieldName, Type fieldType)
+        public void AddSimpleField(string fieldName, Type fieldType)
         {
-            m_schema.m_fields.Add(new Field { FieldName = fieldName });
-            return new FieldBuilder();
+            m_schema.m_fields.Add(fieldName);
         }
 
         public Schema Finish()
@@ -68,20 +55,20 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
     {
         internal readonly Dictionary<string, object> m_values = new Dictionary<string, object>();
 
-        public Entity() { }
+        internal Entity() { }
 
         public Entity(Schema schema)
         {
             Schema = schema;
         }
 
-        public Schema Schema { get; }
+        internal Schema Schema { get; }
 
         public bool IsValid() => Schema != null;
 
         public void Set<FieldType>(string fieldName, FieldType value)
         {
-            if (Schema.GetField(fieldName) == null)
+            if (!Schema.m_fields.Contains(fieldName))
             {
                 throw new Autodesk.Revit.Exceptions.ArgumentException("No field " + fieldName);
             }
@@ -100,7 +87,7 @@ namespace Autodesk.Revit.DB.Visual
 {
     public enum AssetPropertyType
     {
-        Unknown, Boolean, Enumeration, Integer, Float, Double1, Double4, String, Asset, Reference,
+        String, Asset,
     }
 
     public class AssetProperty
@@ -135,34 +122,17 @@ namespace Autodesk.Revit.DB
 
     public class LinePatternSegment
     {
-        public LinePatternSegment(LinePatternSegmentType type, double length)
+        internal LinePatternSegment(double length)
         {
-            Type = type;
             Length = length;
         }
-        public LinePatternSegmentType Type { get; set; }
-        public double Length { get; set; }
-    }
-
-    public enum LinePatternSegmentType
-    {
-        Dash, Space, Dot,
+        public double Length { get; }
     }
 
     public class LinePattern
     {
-        private readonly List<LinePatternSegment> m_segments = new List<LinePatternSegment>();
-        public LinePattern(string name)
-        {
-            Name = name;
-        }
-        public string Name { get; set; }
+        internal List<LinePatternSegment> m_segments;
         public IList<LinePatternSegment> GetSegments() => m_segments.ToList();
-        public void SetSegments(IList<LinePatternSegment> segments)
-        {
-            m_segments.Clear();
-            m_segments.AddRange(segments);
-        }
     }
 
     public class LinePatternElement : Element

@@ -6,7 +6,7 @@ namespace Autodesk.Revit.DB
 {
     public class FormatOptions
     {
-        public FormatOptions(DisplayUnitType displayUnits)
+        internal FormatOptions(DisplayUnitType displayUnits)
         {
             DisplayUnits = displayUnits;
         }
@@ -104,15 +104,11 @@ namespace Autodesk.Revit.DB
 
         public static string GetLabelFor(BuiltInParameterGroup group) => s_groups[group];
 
-        public static string GetLabelFor(ParameterType type)
-        {
-            string s;
-            return s_types.TryGetValue(type, out s) ? s : type.ToString();
-        }
+        public static string GetLabelFor(ParameterType type) => s_types[type];
 
         private static readonly Dictionary<DisplayUnitType, string> s_units = new Dictionary<DisplayUnitType, string>
         {
-            { DisplayUnitType.DUT_UNDEFINED, "无" }, { DisplayUnitType.DUT_GENERAL, "常规" },
+            { DisplayUnitType.DUT_GENERAL, "常规" },
             { DisplayUnitType.DUT_MILLIMETERS, "毫米" }, { DisplayUnitType.DUT_METERS, "米" },
             { DisplayUnitType.DUT_SQUARE_METERS, "平方米" }, { DisplayUnitType.DUT_SQUARE_CENTIMETERS, "平方厘米" },
             { DisplayUnitType.DUT_CUBIC_METERS, "立方米" }, { DisplayUnitType.DUT_LITERS, "升" },

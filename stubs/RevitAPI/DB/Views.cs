@@ -9,18 +9,15 @@ namespace Autodesk.Revit.DB
         internal readonly HashSet<ElementId> m_hiddenElements = new HashSet<ElementId>();
         internal readonly HashSet<ElementId> m_hiddenCategories = new HashSet<ElementId>();
         internal readonly HashSet<ElementId> m_tempHidden = new HashSet<ElementId>();
-        internal ElementId m_genLevelId = ElementId.InvalidElementId;
 
-        public int Scale { get; set; } = 100;
+        public int Scale { get; internal set; }
         public XYZ ViewDirection { get; internal set; } = XYZ.BasisZ;
         public XYZ RightDirection { get; internal set; } = XYZ.BasisX;
         public XYZ UpDirection { get; internal set; } = XYZ.BasisY;
-        public XYZ Origin { get; internal set; } = XYZ.Zero;
-        public virtual ViewType ViewType => ViewType.Undefined;
+        internal XYZ Origin { get; set; } = XYZ.Zero;
         public bool IsTemplate { get; internal set; }
-        public Level GenLevel => Document.GetElement(m_genLevelId) as Level;
-        public bool CropBoxActive { get; set; }
-        public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Medium;
+        public Level GenLevel => Document.GetElement(LevelId) as Level;
+        public bool CropBoxActive { get; internal set; }
 
         public bool IsTemporaryHideIsolateActive() => m_tempHidden.Count > 0;
 
@@ -38,23 +35,19 @@ namespace Autodesk.Revit.DB
 
     public class View3D : View
     {
-        public override ViewType ViewType => ViewType.ThreeD;
-        public bool IsSectionBoxActive { get; set; }
+        public bool IsSectionBoxActive { get; internal set; }
     }
 
     public class ViewPlan : View
     {
-        public override ViewType ViewType => ViewType.FloorPlan;
     }
 
     public class ViewSection : View
     {
-        public override ViewType ViewType => ViewType.Section;
     }
 
     public class ViewSheet : View
     {
-        public override ViewType ViewType => ViewType.DrawingSheet;
         internal override bool Shows(Element e) => e.OwnerViewId == Id;
     }
 
@@ -68,8 +61,11 @@ namespace Autodesk.Revit.DB
     public class SpatialElementBoundaryOptions
     {
     }
+}
 
-    public class SpatialElement : Element
+namespace Autodesk.Revit.DB.Architecture
+{
+    public class Room : Element
     {
         internal List<List<BoundarySegment>> m_boundaries = new List<List<BoundarySegment>>();
         public Level Level => Document.GetElement(LevelId) as Level;
@@ -79,18 +75,10 @@ namespace Autodesk.Revit.DB
     }
 }
 
-namespace Autodesk.Revit.DB.Architecture
-{
-    public class Room : SpatialElement
-    {
-    }
-}
-
 namespace Autodesk.Revit.DB.Structure
 {
     // Named by the add-in's using directive; nothing in it is called.
     public enum StructuralType
     {
-        NonStructural = 0,
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Revit's API (Autodesk.Revit.UI, Autodesk.Revit.UI.Selection): just what the add-in and the example host call.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Imaging;
@@ -8,19 +7,8 @@ using Application = Autodesk.Revit.ApplicationServices.Application;
 
 namespace Autodesk.Revit.DB
 {
-    public class ElementSet : IEnumerable<Element>
+    public class ElementSet
     {
-        private readonly List<Element> m_elements = new List<Element>();
-        public int Size => m_elements.Count;
-        public bool IsEmpty => m_elements.Count == 0;
-        public bool Insert(Element element)
-        {
-            if (m_elements.Contains(element)) return false;
-            m_elements.Add(element);
-            return true;
-        }
-        public IEnumerator<Element> GetEnumerator() => m_elements.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => m_elements.GetEnumerator();
     }
 }
 
@@ -84,16 +72,10 @@ namespace Autodesk.Revit.UI
         }
         public Document Document { get; }
         public Selection.Selection Selection { get; } = new Selection.Selection();
-        /// <summary>The elements last zoomed to, for the host.</summary>
-        internal ICollection<ElementId> ShownElementIds { get; private set; } = new List<ElementId>();
 
         public void ShowElements(ICollection<ElementId> elementIds)
         {
-            ShownElementIds = elementIds.ToList();
-        }
-        public void ShowElements(ElementId elementId)
-        {
-            ShowElements(new List<ElementId> { elementId });
+            // Nothing is drawn by the stand-in, so there is no view to zoom.
         }
         public void RefreshActiveView()
         {
@@ -111,8 +93,6 @@ namespace Autodesk.Revit.UI
 
     public class UIControlledApplication
     {
-        private readonly List<string> m_tabs = new List<string>();
-
         public UIControlledApplication(Application application)
         {
         }
@@ -121,19 +101,11 @@ namespace Autodesk.Revit.UI
 
         public void CreateRibbonTab(string tabName)
         {
-            if (m_tabs.Contains(tabName))
-            {
-                throw new Autodesk.Revit.Exceptions.ArgumentException("Tab " + tabName + " already exists.");
-            }
-            m_tabs.Add(tabName);
+            // The host shows the panels' buttons only.
         }
         public RibbonPanel CreateRibbonPanel(string tabName, string panelName)
         {
-            if (!m_tabs.Contains(tabName))
-            {
-                throw new Autodesk.Revit.Exceptions.ArgumentException("Tab " + tabName + " does not exist.");
-            }
-            var panel = new RibbonPanel(panelName);
+            var panel = new RibbonPanel();
             Panels.Add(panel);
             return panel;
         }
@@ -141,14 +113,12 @@ namespace Autodesk.Revit.UI
 
     public class RibbonPanel
     {
-        internal RibbonPanel(string name)
+        internal RibbonPanel()
         {
-            Name = name;
         }
-        public string Name { get; }
-        public IList<RibbonItem> Items { get; } = new List<RibbonItem>();
+        public IList<PushButton> Items { get; } = new List<PushButton>();
 
-        public RibbonItem AddItem(PushButtonData itemData)
+        public PushButton AddItem(PushButtonData itemData)
         {
             var button = new PushButton(itemData);
             Items.Add(button);
@@ -160,27 +130,20 @@ namespace Autodesk.Revit.UI
     {
         public PushButtonData(string name, string text, string assemblyName, string className)
         {
-            Name = name; Text = text; AssemblyName = assemblyName; ClassName = className;
+            Text = text; AssemblyName = assemblyName; ClassName = className;
         }
-        public string Name { get; }
-        public string Text { get; set; }
-        public string AssemblyName { get; set; }
-        public string ClassName { get; set; }
+        internal string Text { get; }
+        internal string AssemblyName { get; }
+        internal string ClassName { get; }
     }
 
-    public class RibbonItem
-    {
-        public string Name { get; internal set; }
-        public string ItemText { get; set; }
-    }
-
-    public class PushButton : RibbonItem
+    public class PushButton
     {
         internal PushButton(PushButtonData data)
         {
-            Name = data.Name; ItemText = data.Text;
-            AssemblyName = data.AssemblyName; ClassName = data.ClassName;
+            ItemText = data.Text; AssemblyName = data.AssemblyName; ClassName = data.ClassName;
         }
+        public string ItemText { get; }
         public string AssemblyName { get; }
         public string ClassName { get; }
         public BitmapImage LargeImage { get; set; }
