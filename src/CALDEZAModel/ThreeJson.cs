@@ -23,7 +23,6 @@ namespace CALDEZAModel
     {
         public double version { get; set; }
         public string type { get; set; }
-        public string generator { get; set; }
     }
 
     public static class Constant
@@ -31,8 +30,7 @@ namespace CALDEZAModel
         public static readonly MetadataModel Metadata = new MetadataModel()
         {
             version = 4.5,
-            type = "Object",
-            generator = "CALDEZAExporter"
+            type = "Object"
         };
     }
 
