@@ -121,6 +121,7 @@ namespace QuavoRia
             dataGridViewAtt.MouseWheel += dataGridView_MouseWheel;
             buttonConfig.Click += OnButtonConfig;
             comboBoxInCell.TextChanged += combobox_TextChanged;
+            comboBoxInCell.SelectionChangeCommitted += combobox_TextChanged;
             textBoxInCell.KeyPress += textBox_KeyPress;
             textBoxInCell.GotFocus += textBox_Focused;
             textBoxInCell.LostFocus += textBox_LostFocus;
@@ -1039,8 +1040,8 @@ namespace QuavoRia
         }
 
         /// <summary>
-        /// Writes every row except mixed ones, including unchanged values, so no row is removed and
-        /// a forward loop is safe.
+        /// Writes every row except mixed and empty ones (an empty cell has nothing to write),
+        /// including unchanged values, so no row is removed and a forward loop is safe.
         /// </summary>
         private void buttonApply1_Click(object sender, EventArgs e)
         {
@@ -1053,7 +1054,7 @@ namespace QuavoRia
                 string attVal = dataGridViewAtt1.Rows[row].Cells[2].Value as string;
                 // The mixed-value placeholder is skipped so it is never written into every element
                 // of the group.
-                if (attVal == "*多种*")
+                if (string.IsNullOrEmpty(attVal) || attVal == "*多种*")
                 {
                     continue;
                 }

@@ -59,5 +59,46 @@ namespace QuavoRia.Tests
 
             Assert.Equal("二区", door.ParametersMap["防火分区"].AsString());
         }
+
+        [Fact]
+        public void LowerApplyOnATypeNodeSkipsEmptyNumbersAndWritesAPickedYesNo()
+        {
+            var uiapp = TestModel.Open();
+            List<Element> doors = null, walls = null;
+            DialogDriver.Expect<CheckAttributeDialog>(f =>
+            {
+                var grid = DialogDriver.Find<DataGridView>(f, g => g.Name == "dataGridViewAtt1");
+                var typeNodes = DialogDriver.Find<TreeView>(f).Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>())
+                    .Where(n => n.Tag is List<Element>).ToList();
+                Func<Type, List<Element>> click = type =>
+                {
+                    TreeNode node = typeNodes.First(n => ((List<Element>)n.Tag)[0].GetType() == type);
+                    Raise(node.TreeView, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+                    return (List<Element>)node.Tag;
+                };
+                Func<string, int> row = name => grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == name).Index;
+
+                // The doors' type has no 成本 (a number), so its row is empty and must be left alone.
+                doors = click(typeof(FamilyInstance));
+                Assert.Equal("", grid.Rows[row("成本")].Cells[2].Value);
+                Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(2, row("注释")));
+                DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxInCell").Text = "双开";
+                DialogDriver.Click(f, "buttonApply1");
+
+                // Mono's pick of 是: SelectedIndexChanged, then SelectionChangeCommitted, no TextChanged.
+                walls = click(typeof(Wall));
+                Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(2, row("结构")));
+                var combo = DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxInCell");
+                combo.SelectedIndex = 0;
+                Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
+                DialogDriver.Click(f, "buttonApply1");
+                DialogDriver.Click(f, "确定");
+            });
+            TestModel.Run(new CheckAttrCommand(), uiapp);
+
+            Assert.Equal(2, doors.Count);
+            Assert.All(doors, d => Assert.Equal("双开", d.ParametersMap["注释"].AsString()));
+            Assert.All(walls, w => Assert.Equal(1, w.ParametersMap["结构"].AsInteger()));
+        }
     }
 }
