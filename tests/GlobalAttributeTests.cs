@@ -36,6 +36,7 @@ namespace QuavoRia.Tests
                 Get<TextBox>(f, "textBoxBuildingHeight").Text = "12.5";
                 Get<CheckBox>(f, "checkBoxShengguangBaoJing").Checked = true;
                 Get<TextBox>(f, "textBoxClearHeight1").Text = "3.5";
+                Get<TextBox>(f, "textBoxSelfPowerDuration").Text = "1.5";
                 DialogDriver.Click(f, "确定");
             });
             TestModel.Run(new GlobalAttributeCommand(), uiapp);
@@ -57,6 +58,7 @@ namespace QuavoRia.Tests
                 Assert.Equal("12.5", Get<TextBox>(f, "textBoxBuildingHeight").Text);
                 Assert.True(Get<CheckBox>(f, "checkBoxShengguangBaoJing").Checked);
                 Assert.Equal("3.5", Get<TextBox>(f, "textBoxClearHeight1").Text);
+                Assert.Equal("1.5", Get<TextBox>(f, "textBoxSelfPowerDuration").Text);
                 Get<ComboBox>(f, "comboBoxClimateZone").SelectedIndex = 1;
                 Get<CheckBox>(f, "checkBoxShengguangBaoJing").Checked = false;
                 DialogDriver.Click(f, "取消");
@@ -65,6 +67,13 @@ namespace QuavoRia.Tests
 
             Assert.Equal("热带地区", Leaf(BasicAttributeDialog.getGlobalParamtersFromDocument(doc), "气候分区"));
             Assert.Equal(true, Leaf(ElectricDialog.getGlobalParamtersFromDocument(doc), alarm));
+
+            // The duration is entered in hours and kept in seconds: a second 确定 must not multiply it again.
+            DialogDriver.Expect<GlobalAttributeDialog>(f => DialogDriver.Click(f, "确定"));
+            TestModel.Run(new GlobalAttributeCommand(), uiapp);
+            const string duration = "应急疏散照明备用电源持续供电时间";
+            Assert.Equal(5400, ((DoubleParameterValue)Utils.getGlobalParameterByName(doc, duration).GetValue()).Value, 6);
+            Assert.Equal(1.5, (double)Leaf(ElectricDialog.getGlobalParamtersFromDocument(doc), duration), 6);
         }
     }
 }

@@ -165,6 +165,12 @@ namespace QuavoRia.UI.View
                     comboBoxPowerVoltage.SelectedIndex = indexx;
                 }
             }
+            //持续供电时间以秒存储，显示为小时
+            value = Utils.getGlobalParameterValueByName(doc, "应急疏散照明备用电源持续供电时间");
+            if (value.Length > 0)
+            {
+                textBoxSelfPowerDuration.Text = string.Format("{0}", Convert.ToDouble(value) / 3600);
+            }
         }
 
         /// <summary>
@@ -235,7 +241,7 @@ namespace QuavoRia.UI.View
                 powerTimeData.name = "应急疏散照明备用电源持续供电时间";
                 powerTimeData.type = ParameterType.TYPE_TIME;
                 // Entered in hours and stored in seconds: 1.5 × 3600 = 5400. The reverse division
-                // happens in getGlobalParamtersFromDocument.
+                // happens in getGlobalParamtersFromDocument and, for the box, in the constructor.
                 powerTimeData.Val = Convert.ToDouble(this.textBoxSelfPowerDuration.Text) * 3600;
             }
 
