@@ -95,9 +95,9 @@ namespace QuavoRia
             //如果defaultVal的值为布尔类型，则将attDefaultValue的值置为1或0
             if(attType == ParameterType.YesNo)
             {
-               // For YesNo, defaultVal must be a boxed bool, or this cast throws. It is stored as
-               // "1"/"0" because the yes/no key filter accepts only those digits.
-               this.attDefaultValue = (bool)defaultVal == true ? "1" : "0";
+               // For YesNo, defaultVal is an int, a bool or a string ("1"/"0"), so 1, True or "1"
+               // is yes. It is stored as "1"/"0" because the yes/no key filter accepts only those digits.
+               this.attDefaultValue = attDefaultValue == "1" || attDefaultValue == "True" ? "1" : "0";
             }
             //绑定控件
             BindEvent();

@@ -254,11 +254,12 @@ namespace QuavoRia
                     item.SubItems.Add(param.bInstance ? "是" : "否");
                     if (param.defaultValue != null)
                     {
-                        // A string default is parsed as an integer. Zero or text that does not
-                        // parse shows 否, and for example "1" shows 是.
+                        // An int or bool default (added, or loaded from the config) converts to
+                        // 1 or 0, and a string default (edited) is parsed as an integer. Zero or
+                        // text that does not parse shows 否, and 1, true or "1" shows 是.
                         if (param.type == ParameterType.YesNo)
                         {
-                            int p = 0;
+                            int p = param.defaultValue is string ? 0 : Convert.ToInt32(param.defaultValue);
                             if (param.defaultValue is string)
                             {
                                 Int32.TryParse((string)param.defaultValue, out p);

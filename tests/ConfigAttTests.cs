@@ -8,6 +8,19 @@ namespace QuavoRia.Tests
 {
     public class ConfigAttTests
     {
+        // Answers the next 添加属性 dialog: name, type, group 数据 and default value, then 确定.
+        static void ExpectAdd(string name, ParameterType type, string defaultValue)
+        {
+            DialogDriver.Expect<AttributeDialog>(f =>
+            {
+                DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxAttName").Text = name;
+                DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxType").SelectedItem = Utils.typeShowMap[type];
+                DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxGroup").SelectedItem = Utils.typeGroupShowMap[BuiltInParameterGroup.PG_DATA];
+                DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxDefaultValue").Text = defaultValue;
+                DialogDriver.Click(f, "确定");
+            });
+        }
+
         [Fact]
         public void AddEditDeleteAttributeAndCategorySaveTheConfig()
         {
@@ -41,14 +54,7 @@ namespace QuavoRia.Tests
                 Assert.Empty(config.LoadConfigPath());
                 f.Close();
             });
-            DialogDriver.Expect<AttributeDialog>(f =>
-            {
-                DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxAttName").Text = "保温厚度";
-                DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxType").SelectedItem = Utils.typeShowMap[ParameterType.Length];
-                DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxGroup").SelectedItem = Utils.typeGroupShowMap[BuiltInParameterGroup.PG_DATA];
-                DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxDefaultValue").Text = "1.5";
-                DialogDriver.Click(f, "确定");
-            });
+            ExpectAdd("保温厚度", ParameterType.Length, "1.5");
             DialogDriver.Expect<AttributeDialog>(f =>
             {
                 DialogDriver.Find<RadioButton>(f, r => r.Name == "radioButtonFamily").Checked = true;
@@ -58,6 +64,50 @@ namespace QuavoRia.Tests
             DialogDriver.AnswerMessage(DialogResult.Yes);
 
             Assert.Equal(Result.Succeeded, TestModel.Run(new ConfigAttCommand(), uiapp));
+        }
+
+        [Fact]
+        public void YesNoDefaultIsListedAndEditedWhetherAddedEditedOrLoaded()
+        {
+            var uiapp = TestModel.Open();
+            string doors = uiapp.ActiveUIDocument.Document.Settings.Categories[BuiltInCategory.OST_Doors].Name;
+            System.Func<Form, ListView> select = f =>
+            {
+                DialogDriver.Find<ListBox>(f, l => l.Name == "listBoxCategory").SelectedItem = doors;
+                return DialogDriver.Find<ListView>(f);
+            };
+            DialogDriver.Expect<ConfigAttDialog>(f =>
+            {
+                select(f);
+                DialogDriver.Click(f, "添加属性");
+                Assert.Equal("是", select(f).Items[0].SubItems[5].Text);
+                foreach (string shown in new[] { "否", "是" })
+                {
+                    select(f).Items[0].Selected = true;
+                    DialogDriver.Click(f, "编辑属性");
+                    Assert.Equal(shown, select(f).Items[0].SubItems[5].Text);
+                }
+                f.Close();
+            });
+            ExpectAdd("防火门", ParameterType.YesNo, "1");
+            foreach (string[] opensAndSets in new[] { new[] { "1", "0" }, new[] { "0", "1" } })
+            {
+                DialogDriver.Expect<AttributeDialog>(f =>
+                {
+                    var box = DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxDefaultValue");
+                    Assert.Equal(opensAndSets[0], box.Text);
+                    box.Text = opensAndSets[1];
+                    DialogDriver.Click(f, "确定");
+                });
+            }
+            TestModel.Run(new ConfigAttCommand(), uiapp);
+
+            DialogDriver.Expect<ConfigAttDialog>(f =>
+            {
+                Assert.Equal("是", select(f).Items[0].SubItems[5].Text);
+                f.Close();
+            });
+            TestModel.Run(new ConfigAttCommand(), uiapp);
         }
     }
 }
