@@ -241,7 +241,7 @@ namespace QuavoRia.UI.View
                 powerTimeData.name = "应急疏散照明备用电源持续供电时间";
                 powerTimeData.type = ParameterType.TYPE_TIME;
                 // Entered in hours and stored in seconds: 1.5 × 3600 = 5400. The reverse division
-                // happens in getGlobalParamtersFromDocument and, for the box, in the constructor.
+                // happens in getGlobalParamtersFromDocument.
                 powerTimeData.Val = Convert.ToDouble(this.textBoxSelfPowerDuration.Text) * 3600;
             }
 
