@@ -291,9 +291,9 @@ namespace QuavoRia
             ResetCombobox();
             Object obj = e.Node.Tag;
             if (obj == null) return;
-            // The checks use the exact runtime type. Subclasses other than FamilyInstance do not
-            // match the first or last branch.
-            if (obj.GetType() == typeof(Element))
+            // A FamilyInstance takes the last branch; any other element (wall, floor, stair...)
+            // takes the first.
+            if (obj is Element && obj.GetType() != typeof(FamilyInstance))
             {
                 Element ele = obj as Element;
                 HighLightElement(ele, true);
@@ -311,6 +311,10 @@ namespace QuavoRia
                     {
                         FamilySymbol s = (familySymb as FamilyInstance).Symbol;
                         SetDataGrid(s);
+                    }
+                    else
+                    {
+                        dataGridViewAtt.Rows.Clear();
                     }
                     SetDataGrid1(eleLst);
                 }
@@ -792,11 +796,10 @@ namespace QuavoRia
                         mapParamToEle.Add(sName, new List<KeyValuePair<Element, string>>());
                         mapParamToVal.Add(sName, new List<string>());
                     }
-                    // Only the first two values per parameter name are read from instances. Later
-                    // instances are stored with "", which the summary loop below skips. So only
-                    // those first two values, plus any type values, decide between one value and
-                    // "*多种*".
-                    if (mapParamToVal[sName].Count < 2)
+                    // Instance values are read until two different non-empty values are found. Later
+                    // instances are stored with "", which the summary loop below skips; the cell
+                    // then shows "*多种*" either way.
+                    if (mapParamToVal[sName].Where(v => v != "").Distinct().Count() < 2)
                     {
                         string val = getParameterValue(p);
                         mapParamToEle[sName].Add(new KeyValuePair<Element, string>(ele, val));
@@ -993,7 +996,7 @@ namespace QuavoRia
         private void buttonApply_Click(object sender, EventArgs e)
         {
             // A fresh GUID gives each transaction a distinct name.
-            Transaction t = new Transaction(uiDocument.Document, Guid.NewGuid().ToString());
+            using Transaction t = new Transaction(uiDocument.Document, Guid.NewGuid().ToString());
             t.Start();
             // Rows are removed inside the loop, so iterating from the last row down keeps the
             // remaining indices valid.
@@ -1045,7 +1048,7 @@ namespace QuavoRia
         /// </summary>
         private void buttonApply1_Click(object sender, EventArgs e)
         {
-            Transaction t = new Transaction(uiDocument.Document, Guid.NewGuid().ToString());
+            using Transaction t = new Transaction(uiDocument.Document, Guid.NewGuid().ToString());
             t.Start();
             for (int row = 0; row < dataGridViewAtt1.Rows.Count; ++row)
             {
@@ -1086,6 +1089,8 @@ namespace QuavoRia
             comboBoxInCell.Top = dataGrid.Top + rectange.Top;
             comboBoxInCell.Width = rectange.Width;
             comboBoxInCell.Height = rectange.Height + 3;
+            // Filling and preselecting must not write back into the cell and hide the box.
+            comboBoxInCell.TextChanged -= combobox_TextChanged;
             comboBoxInCell.Items.Clear();
             comboBoxInCell.Items.Add("是");
             comboBoxInCell.Items.Add("否");
@@ -1096,6 +1101,7 @@ namespace QuavoRia
             if (text.Equals("是") || text.Equals("1")) comboBoxInCell.SelectedIndex = 0;
             else if (text.Equals("否") || text.Equals("0")) comboBoxInCell.SelectedIndex = 1;
             else comboBoxInCell.SelectedIndex = -1;
+            comboBoxInCell.TextChanged += combobox_TextChanged;
             comboBoxInCell.DroppedDown = true;
         }
         private void SetTextBoxItemInDataGrid(DataGridView dataGrid, int colIndex, int rowIndex)
@@ -1133,7 +1139,7 @@ namespace QuavoRia
                     if (ch == '.')
                     {
                         result += "0.";
-                    }else if((ch >= '0' && ch <= '9'))
+                    }else if((ch >= '0' && ch <= '9') || ch == '-')
                     {
                         result += ch.ToString();
                     }
