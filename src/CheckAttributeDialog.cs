@@ -96,6 +96,8 @@ namespace QuavoRia
         public static extern IntPtr ImmGetContext(IntPtr hWnd);
         [DllImport("Imm32.dll")]
         public static extern IntPtr ImmAssociateContext(IntPtr hWnd, IntPtr hIMC);
+        [DllImport("Imm32.dll")]
+        public static extern bool ImmReleaseContext(IntPtr hWnd, IntPtr hIMC);
         private System.Drawing.Color colorNeccesory;
         public CheckAttributeDialog(UIDocument uidoc)
         {
@@ -274,6 +276,7 @@ namespace QuavoRia
             t.Start();
             ICollection<ElementId> eleIDs = uiDocument.Selection.GetElementIds();
             eleIDs.Clear();
+            uiDocument.Selection.SetElementIds(eleIDs);
             uiDocument.RefreshActiveView();
             t.Commit();
         }
@@ -1172,8 +1175,8 @@ namespace QuavoRia
             if (p == null) return;
             if (p.StorageType == StorageType.Integer)
             {
-                // Integer cells accept digits only.
-                if (key >= '0' && key <= '9') e.Handled = false;
+                // Integer cells accept digits and Backspace only.
+                if ((key >= '0' && key <= '9') || key == 8) e.Handled = false;
                 else e.Handled = true;
             }
             else if (p.StorageType == StorageType.Double)
@@ -1232,6 +1235,9 @@ namespace QuavoRia
             {
                 m_hImc = ImmAssociateContext(textBox.Handle, m_hImc);
             }
+            // Either branch returned the context got above: it is released, and m_hImc keeps its
+            // handle for LostFocus.
+            ImmReleaseContext(textBox.Handle, m_hImc);
         }
         private void textBox_LostFocus(object sender, EventArgs e)
         {

@@ -1,6 +1,6 @@
 /* Stand-in for the Win32 user32/imm32 entry points the add-in calls (SendMessageA with EM_GETRECT and
-   EM_SETRECTNP, ImmGetContext, ImmAssociateContext): a small table per window keeps the formatting
-   rectangle set and the input context associated, and answers with them. */
+   EM_SETRECTNP, ImmGetContext, ImmAssociateContext, ImmReleaseContext): a small table per window keeps
+   the formatting rectangle set and the input context associated, and answers with them. */
 #include <stdint.h>
 #include <stdlib.h>
 
@@ -92,4 +92,10 @@ intptr_t ImmAssociateContext(intptr_t hwnd, intptr_t himc)
     intptr_t previous = e->himc;
     e->himc = himc;
     return previous;
+}
+
+/* Contexts are kept per window, not counted, so releasing one has nothing to free. */
+int ImmReleaseContext(intptr_t hwnd, intptr_t himc)
+{
+    return 1;
 }
