@@ -602,7 +602,7 @@ void main() {
 
                     material = new MaterialModel()
                     {
-                        uuid = e.UniqueId,
+                        uuid = Guid.NewGuid().ToString(),
                         name = e.Name,
                         type = "ShaderMaterial",
                         uniforms = uniforms,

@@ -963,10 +963,10 @@ namespace QuavoRia
             switch (node.VerticalAlignment)
             {
                 case VerticalTextAlignment.Bottom:
-                    pos = pos - node.UpDirection * node.Height * 0.5;
+                    pos = pos + node.UpDirection * node.Height * 0.5;
                     break;
                 case VerticalTextAlignment.Top:
-                    pos = pos + node.UpDirection * node.Height * 0.5;
+                    pos = pos - node.UpDirection * node.Height * 0.5;
                     break;
                 case VerticalTextAlignment.Middle:
                 default: break;

@@ -47,6 +47,28 @@ namespace QuavoRia.Tests
             Assert.Equal(new Dictionary<string, string> { { "点划线", "600,150,100,150,0,0,0,0,0,0 0,0,255" }, { "划线", "300,150,0,0,0,0,0,0,0,0 255,255,255" } }, dashes);
             // Dash phase centred: 12000 mm line with a 1000 cycle starts half a dash in; 8000 mm with a 450 cycle starts mid-gap.
             Assert.Equal(new[] { 300.0, 12300, 200, 8200 }, new[] { 400, 401 }.SelectMany(id => LineDistance(plan, doc.GetElement(new ElementId(id)).UniqueId)));
+            // A left, top aligned text: its centre lies half the width right of and half the height below its point.
+            var text = (JObject)plan["texts"].Single()["point"];
+            Assert.Equal(new[] { 5015.24, -1501.75 }, new[] { Math.Round((double)text["X"], 2), Math.Round((double)text["Y"], 2) });
+        }
+
+        [Fact]
+        public void LinesOfOneDashPatternInTwoColoursKeepTheirOwnColour()
+        {
+            Document doc = TestModel.Open(m =>
+            {
+                var elements = (JArray)m["elements"];
+                elements.Add(JObject.Parse("{'id': 27, 'class': 'GraphicsStyle', 'name': '<红色划线>', 'lineColor': [255, 0, 0], 'linePattern': 20}"));
+                elements.Add(JObject.Parse("{'id': 408, 'class': 'DetailLine', 'category': 'OST_Lines', 'view': 300, 'lineStyle': 27, 'curve': [[0, 2, 0], [30, 2, 0]]}"));
+            }).ActiveUIDocument.Document;
+            CustomJsonContext2D.ResetFileIndex();
+            JObject plan = JObject.Parse(File.ReadAllText(Utils.Export2DModle(doc, (View)doc.GetElement(new ElementId(300)), Path.GetDirectoryName(doc.PathName))));
+            var colours = new[] { 401, 408 }.Select(id =>
+            {
+                string material = (string)plan["object"]["children"].Single(o => (string)o["uuid"] == doc.GetElement(new ElementId(id)).UniqueId)["children"].Single()["material"];
+                return string.Join(",", plan["materials"].Single(m => (string)m["uuid"] == material)["uniforms"]["diffuse"]["value"]);
+            });
+            Assert.Equal(new[] { "255,255,255", "255,0,0" }, colours);
         }
 
         static IEnumerable<double> LineDistance(JObject json, string uniqueId)
