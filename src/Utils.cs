@@ -542,12 +542,11 @@ namespace QuavoRia
                 FamilyParameterSet parameters = fmMgr.Parameters;
                 foreach (FamilyType type in types)
                 {
+                    familyParameters.Clear();
 
                     foreach (FamilyParameter parameter in parameters)
                     {
-                        // The second and third terms make this pass for almost any parameter
-                        // whenever one of the flags differs.
-                        if (instancechecked == true && typechecked == true || parameter.IsInstance == instancechecked || parameter.IsInstance != typechecked)
+                        if (parameter.IsInstance == true && instancechecked == true || parameter.IsInstance == false && typechecked == true)
                         {
                             if (!familyParameters.Exists(x => x.Definition.Name == parameter.Definition.Name))
                             {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using GlobalParamModel = CALDEZAModel.GlobalParamModel;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace QuavoRia.Tests
@@ -25,6 +26,14 @@ namespace QuavoRia.Tests
             doc.GetUnits().GetFormatOptions(unitType).DisplayUnits = unit;
             Utils.InitMap();
             Assert.Equal(internalValue, Utils.ConvertDoubleValue(doc, shown, type), 6);
+        }
+
+        [Fact]
+        public void FamilyUserDataHoldsTheValuesOfEveryType()
+        {
+            Document doc = TestModel.Open(m => m["family"] = JObject.Parse("{'parameters': [{'name': '宽度'}, {'name': '材质', 'instance': true}], 'types': [{'name': 'A', 'values': {'宽度': '600', '材质': '木'}}, {'name': 'B', 'values': {'宽度': '900', '材质': '钢'}}]}")).ActiveUIDocument.Document;
+            var data = Utils.GetUserData(false, true, true, doc.GetElement(new ElementId(100)));
+            Assert.Equal(new Dictionary<string, string> { { "A-Type 宽度", "600" }, { "A- 材质", "木" }, { "B-Type 宽度", "900" }, { "B- 材质", "钢" } }, data);
         }
 
         [Fact]

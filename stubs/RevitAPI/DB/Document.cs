@@ -36,7 +36,7 @@ namespace Autodesk.Revit.DB
         public BindingMap ParameterBindings { get; }
         public View ActiveView { get; internal set; }
         public Family OwnerFamily => null;
-        public FamilyManager FamilyManager => null;
+        public FamilyManager FamilyManager { get; internal set; }
 
         public Units GetUnits() => m_units;
 
@@ -187,7 +187,7 @@ namespace Autodesk.Revit.DB
         }
     }
 
-    // A project document has no family manager; these only give the family-document branch its types.
+    // A family document's types and parameters (a project document has none), read from the model file.
     public class FamilyManager
     {
         public FamilyTypeSet Types { get; } = new FamilyTypeSet();
@@ -197,8 +197,9 @@ namespace Autodesk.Revit.DB
     public class FamilyType
     {
         public string Name { get; internal set; } = "";
-        public string AsString(FamilyParameter familyParameter) => null;
-        public string AsValueString(FamilyParameter familyParameter) => null;
+        internal readonly Dictionary<string, string> m_values = new Dictionary<string, string>();
+        public string AsString(FamilyParameter familyParameter) => m_values.TryGetValue(familyParameter.Definition.Name, out var v) ? v : null;
+        public string AsValueString(FamilyParameter familyParameter) => AsString(familyParameter);
     }
 
     public class FamilyParameter
@@ -210,11 +211,13 @@ namespace Autodesk.Revit.DB
 
     public class FamilyTypeSet : IEnumerable
     {
-        public IEnumerator GetEnumerator() => new List<FamilyType>().GetEnumerator();
+        internal readonly List<FamilyType> m_types = new List<FamilyType>();
+        public IEnumerator GetEnumerator() => m_types.GetEnumerator();
     }
 
     public class FamilyParameterSet : IEnumerable
     {
-        public IEnumerator GetEnumerator() => new List<FamilyParameter>().GetEnumerator();
+        internal readonly List<FamilyParameter> m_parameters = new List<FamilyParameter>();
+        public IEnumerator GetEnumerator() => m_parameters.GetEnumerator();
     }
 }

@@ -14,7 +14,8 @@ namespace Autodesk.Revit.DB
     /// "parameters": [ { "name", "type", "storage", "guid", "readOnly", "value" } ], "point", "rotation",
     /// "curve": [p0, p1(, pointOnArc)], "profiles": [[p…]…], "direction", "height", "material", "boundaries": [[{ "element",
     /// "curve" }…]…], class-specific keys … } ], "bindings": [ { "name", "type", "guid", "typeBinding",
-    /// "categories" } ], "schemas": [ { "guid", "name", "fields": [names] } ] }. Lengths in feet, points [x, y, z].
+    /// "categories" } ], "schemas": [ { "guid", "name", "fields": [names] } ], "family": { "parameters": [ { "name",
+    /// "instance" } ], "types": [ { "name", "values": { name: text } } ] } }. Lengths in feet, points [x, y, z].
     /// </summary>
     internal static class ModelFile
     {
@@ -81,6 +82,18 @@ namespace Autodesk.Revit.DB
                 foreach (JToken c in b["categories"]) cats.Insert(doc.Settings.Categories.Find(new ElementId(CategoryId(c))));
                 Binding binding = (bool?)b["typeBinding"] == true ? (Binding)new TypeBinding(cats) : new InstanceBinding(cats);
                 doc.ParameterBindings.Insert(Def(defs, b), binding, BuiltInParameterGroup.INVALID);
+            }
+            if (root["family"] is JObject family)
+            {
+                doc.FamilyManager = new FamilyManager();
+                foreach (JObject p in family["parameters"])
+                    doc.FamilyManager.Parameters.m_parameters.Add(new FamilyParameter { Definition = new Definition { Name = (string)p["name"] }, IsInstance = (bool?)p["instance"] ?? false, StorageType = StorageType.String });
+                foreach (JObject t in family["types"])
+                {
+                    var type = new FamilyType { Name = (string)t["name"] };
+                    foreach (var v in (JObject)t["values"]) type.m_values[v.Key] = (string)v.Value;
+                    doc.FamilyManager.Types.m_types.Add(type);
+                }
             }
             doc.ActiveView = doc.GetElement(Id(root["activeView"])) as View;
             return doc;
