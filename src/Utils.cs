@@ -611,8 +611,7 @@ namespace QuavoRia
                 if (go is Solid)
                 {
                     Solid solid = go as Solid;
-                    // Volume >= 0 holds for empty solids too, so in practice any Solid counts.
-                    if ((null != solid.Faces && solid.Faces.Size >= 1) || solid.Volume >= 0)
+                    if ((null != solid.Faces && solid.Faces.Size >= 1) || solid.Volume > 0)
                     {
                         return true;
                     }
