@@ -83,8 +83,8 @@ namespace QuavoRia
                     Room room = ele as Room;
                     IList<IList<BoundarySegment>> boundaries = room.GetBoundarySegments(bndCalculator);
 
-                    // One obj serves every loop of the room. releatedObj keeps growing, so a later
-                    // loop's JSON also lists elements from earlier loops.
+                    // One obj serves every loop of the room; releatedObj is refilled per loop, so
+                    // each loop's JSON lists the elements bounding that loop.
                     ObjectModel obj = new ObjectModel()
                     {
                         userData = Utils.GetUserData(true, true, true, ele),
@@ -94,6 +94,7 @@ namespace QuavoRia
 
                     foreach (IList<BoundarySegment> seg in boundaries)
                     {
+                        obj.releatedObj.Clear();
                         List<ElementId> lstRelId = new List<ElementId>();
                         seg.ToList().ForEach(e => { lstRelId.Add(e.ElementId); });
 
@@ -296,6 +297,9 @@ namespace QuavoRia
                 }
                 catch (System.Exception)
                 {
+                    // A loop that cannot be built gives no solid, and nothing made of it is kept.
+                    t.RollBack();
+                    return null;
                 }
 
                 t.Commit();
