@@ -75,5 +75,32 @@ namespace QuavoRia.Tests
             Assert.Equal(5400, ((DoubleParameterValue)Utils.getGlobalParameterByName(doc, duration).GetValue()).Value, 6);
             Assert.Equal(1.5, (double)Leaf(ElectricDialog.getGlobalParamtersFromDocument(doc), duration), 6);
         }
+
+        [Fact]
+        public void OkLeavesOutNumberBoxesThatDoNotParseAndTheThunderstormDaysBoxTakesNoPoint()
+        {
+            var uiapp = TestModel.Open();
+            Document doc = uiapp.ActiveUIDocument.Document;
+            string days = null;
+            DialogDriver.Expect<GlobalAttributeDialog>(f =>
+            {
+                // A lone point over the stored 6000, pasted words, and "30." typed key by key.
+                Get<TextBox>(f, "textBoxBuildingHeight").Text = ".";
+                Get<TextBox>(f, "textBoxOverGroundLevels").Text = "abc";
+                Get<TextBox>(f, "textBoxClearHeight2").Text = ".";
+                var box = Get<TextBox>(f, "textBoxPingJunLeiBao");
+                foreach (char key in "30.")
+                    box.Text = KeyPressTests.Press(box, key, KeyPressTests.Raise);
+                days = box.Text;
+                DialogDriver.Click(f, "确定");
+            });
+            Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, TestModel.Run(new GlobalAttributeCommand(), uiapp));
+
+            Assert.Equal("30", days);
+            Assert.Equal(30, Leaf(ElectricDialog.getGlobalParamtersFromDocument(doc), "平均雷暴日(d/a)"));
+            Assert.Equal(6000, (double)Leaf(BasicAttributeDialog.getGlobalParamtersFromDocument(doc), "建筑高度"), 6);
+            Assert.Null(Utils.getGlobalParameterByName(doc, "地上总层数"));
+            Assert.Null(Utils.getGlobalParameterByName(doc, "闷顶/吊顶_净高(m)"));
+        }
     }
 }

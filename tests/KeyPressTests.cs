@@ -73,13 +73,13 @@ namespace QuavoRia.Tests
             Assert.Equal(new[] { "", "1.", "1.", "1" }, typed);
         }
 
-        static void Raise(object box, KeyPressEventArgs e)
+        internal static void Raise(object box, KeyPressEventArgs e)
         {
             typeof(Control).GetMethod("OnKeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { e });
         }
 
         // Text the box would hold after the key: the filter's Handled decides, backspace removes the last character.
-        static string Press(TextBox box, char key, KeyPressEventHandler filter)
+        internal static string Press(TextBox box, char key, KeyPressEventHandler filter)
         {
             var e = new KeyPressEventArgs(key);
             filter(box, e);

@@ -493,10 +493,9 @@ namespace QuavoRia.UI.View
             lifeSpan.type = XLBIMModel.ParameterType.String;
             lifeSpan.Val = comboBoxLifeSpan.Text;
 
-            // An empty box is left out. Non-empty text must parse: Convert.ToInt32 throws
-            // FormatException on text that is not an integer. It throws OverflowException beyond
-            // Int32 range, for example 3000000000.
-            if (textBoxTotalFloorLevels.Text.Length > 0)
+            // A box is left out when its text does not parse as Convert reads it: empty, a lone
+            // point, pasted words, or an integer beyond Int32 range such as 3000000000.
+            if (int.TryParse(textBoxTotalFloorLevels.Text, out _))
             {
                 XLBIMModel.GlobalParamModel totalFloor = new XLBIMModel.GlobalParamModel(basicInfo);
                 basicInfovallist.Add(totalFloor);
@@ -506,7 +505,7 @@ namespace QuavoRia.UI.View
 
             }
 
-            if (textBoxOverGroundLevels.Text.Length > 0)
+            if (int.TryParse(textBoxOverGroundLevels.Text, out _))
             {
                 XLBIMModel.GlobalParamModel topFloor = new XLBIMModel.GlobalParamModel(basicInfo);
                 basicInfovallist.Add(topFloor);
@@ -515,7 +514,7 @@ namespace QuavoRia.UI.View
                 topFloor.Val = Convert.ToInt32(textBoxOverGroundLevels.Text);
             }
 
-            if (textBoxBelowGroundLevels.Text.Length > 0)
+            if (int.TryParse(textBoxBelowGroundLevels.Text, out _))
             {
                 XLBIMModel.GlobalParamModel bomFloor = new XLBIMModel.GlobalParamModel(basicInfo);
                 basicInfovallist.Add(bomFloor);
@@ -526,7 +525,7 @@ namespace QuavoRia.UI.View
 
 
 
-            if (textBoxTotalBuildingArea.Text.Length > 0)
+            if (double.TryParse(textBoxTotalBuildingArea.Text, out _))
             {
                 XLBIMModel.GlobalParamModel buildingArea = new XLBIMModel.GlobalParamModel(basicInfo);
                 basicInfovallist.Add(buildingArea);
@@ -535,7 +534,7 @@ namespace QuavoRia.UI.View
                 buildingArea.Val = Convert.ToDouble(textBoxTotalBuildingArea.Text);
             }
 
-            if (textBoxMaxClearHeight.Text.Length > 0)
+            if (double.TryParse(textBoxMaxClearHeight.Text, out _))
             {
                 XLBIMModel.GlobalParamModel minHeight = new XLBIMModel.GlobalParamModel(basicInfo);
                 basicInfovallist.Add(minHeight);
@@ -544,7 +543,7 @@ namespace QuavoRia.UI.View
                 minHeight.Val = Convert.ToDouble(textBoxMaxClearHeight.Text);
             }
 
-            if (textBoxMaxLevelArea.Text.Length > 0)
+            if (double.TryParse(textBoxMaxLevelArea.Text, out _))
             {
                 XLBIMModel.GlobalParamModel maxFloorArea = new XLBIMModel.GlobalParamModel(basicInfo);
                 basicInfovallist.Add(maxFloorArea);
@@ -553,7 +552,7 @@ namespace QuavoRia.UI.View
                 maxFloorArea.Val = Convert.ToDouble(textBoxMaxLevelArea.Text);
             }
 
-            if (textBoxBuildingHeight.Text.Length > 0)
+            if (double.TryParse(textBoxBuildingHeight.Text, out _))
             {
                 XLBIMModel.GlobalParamModel tiall = new XLBIMModel.GlobalParamModel(basicInfo);
                 basicInfovallist.Add(tiall);

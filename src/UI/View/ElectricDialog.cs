@@ -43,7 +43,7 @@ namespace QuavoRia.UI.View
             mapControls.Add("闷顶/吊顶_净高(m)", this.textBoxClearHeight2);
             this.textBoxSelfPowerDuration.KeyPress += new KeyPressEventHandler(ControlUtil.KeyPressDecimalTextBox);
             this.textBoxNianLeiJiCiShu.KeyPress += new KeyPressEventHandler(ControlUtil.KeyPressDecimalTextBox);
-            this.textBoxPingJunLeiBao.KeyPress += new KeyPressEventHandler(ControlUtil.KeyPressDecimalTextBox);
+            this.textBoxPingJunLeiBao.KeyPress += new KeyPressEventHandler(ControlUtil.KeyPressNumberTextBox);
             this.textBoxClearHeight1.KeyPress += new KeyPressEventHandler(ControlUtil.KeyPressDecimalTextBox);
             this.textBoxClearHeight2.KeyPress += new KeyPressEventHandler(ControlUtil.KeyPressDecimalTextBox);
 
@@ -181,7 +181,8 @@ namespace QuavoRia.UI.View
             // Builds the export tree from the current state of the controls. A group node's Val is
             // the list of its children, and a leaf's Val is a scalar. Each child is given its
             // parent in the constructor and is also added to the parent's list. Check boxes and
-            // combo boxes are always exported; text boxes only when non-empty.
+            // combo boxes are always exported; text boxes only when their text parses as a number
+            // (年预计雷击次数, kept as text, when non-empty).
             GlobalParamModel electricData = new GlobalParamModel();
             electricData.name = "电气";
             List<GlobalParamModel> electricList = new List<GlobalParamModel>();
@@ -234,7 +235,7 @@ namespace QuavoRia.UI.View
                 selfPowerData.Val = true;
             }
             //-应急疏散照明备用电源持续供电时间
-            if (this.textBoxSelfPowerDuration.Text.Length > 0)
+            if (double.TryParse(this.textBoxSelfPowerDuration.Text, out _))
             {
                 GlobalParamModel powerTimeData = new GlobalParamModel(powerStatusData);
                 powerStatusList.Add(powerTimeData);
@@ -348,15 +349,15 @@ namespace QuavoRia.UI.View
             // Exported even when empty, because this combo box is given no default index.
             leihaishigudData.Val = this.comboBoxLightningStrokeNumber.Text;
             //-平均雷暴日(d/a)
-            if (this.textBoxPingJunLeiBao.Text.Length > 0)
+            if (int.TryParse(this.textBoxPingJunLeiBao.Text, out _))
             {
                 GlobalParamModel averageLightningData = new GlobalParamModel(buildLightningData);
                 buildLightningList.Add(averageLightningData);
                 averageLightningData.name = "平均雷暴日(d/a)";
                 //bug  DYT-19726  double值改为int
                 averageLightningData.type = ParameterType.TYPE_INTERGER;
-                // Convert.ToInt32 on a string accepts only whole numbers. Text such as "12.5"
-                // throws FormatException, so this box must hold an integer.
+                // Convert.ToInt32 on a string accepts only whole numbers, so the box takes digits
+                // only and text such as a pasted "12.5" is left out above.
                 averageLightningData.Val = Convert.ToInt32(this.textBoxPingJunLeiBao.Text);
             }
 
@@ -375,7 +376,7 @@ namespace QuavoRia.UI.View
             keranwuData.Val = this.checkBoxKeRanWu1.Checked;
 
             //-净高(m)
-            if (this.textBoxClearHeight1.Text.Length > 0)
+            if (double.TryParse(this.textBoxClearHeight1.Text, out _))
             {
                 GlobalParamModel clearHeightData = new GlobalParamModel(jishuJiaCengData);
                 jishuJiaCengList.Add(clearHeightData);
@@ -405,7 +406,7 @@ namespace QuavoRia.UI.View
             keranwu2Data.Val = this.checkBoxKeRanWu2.Checked;
 
             //-净高(m)
-            if (this.textBoxClearHeight2.Text.Length > 0)
+            if (double.TryParse(this.textBoxClearHeight2.Text, out _))
             {
                 GlobalParamModel clearHeight2Data = new GlobalParamModel(menDingData);
                 menDingList.Add(clearHeight2Data);
