@@ -22,8 +22,8 @@ namespace QuavoRia
                 throw new FileNotFoundException("The specified file " + sourceFile + " could not be found.");
             }
             string fileName = Path.GetFileName(sourceFile);
-            FileStream fs = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
-            ZipOutputStream zipStream = new ZipOutputStream(File.Create(zipedFile));
+            using FileStream fs = new FileStream(sourceFile, FileMode.Open, FileAccess.Read);
+            using ZipOutputStream zipStream = new ZipOutputStream(File.Create(zipedFile));
             ZipEntry entry = new ZipEntry(fileName);
             // Stores the entry name as UTF-8 so non-ASCII file names survive in the archive.
             entry.IsUnicodeText = true;
@@ -59,7 +59,7 @@ namespace QuavoRia
         /// </summary>
         public static void ZipFiles(string zipfile, string[] filenames, string password = "")
         {
-            ZipOutputStream s = new ZipOutputStream(File.Create(zipfile));
+            using ZipOutputStream s = new ZipOutputStream(File.Create(zipfile));
             s.SetLevel(6);
             if (password != "")
             {             
@@ -70,7 +70,7 @@ namespace QuavoRia
           
             foreach (var file in filenames)
             {
-                FileStream fs = File.OpenRead(file);
+                using FileStream fs = File.OpenRead(file);
                 byte[] data = new byte[fs.Length];
                 fs.Read(data, 0, data.Length);
                 ZipEntry entry = new ZipEntry(Path.GetFileName(file));
@@ -91,10 +91,10 @@ namespace QuavoRia
         }
 
         /// <summary>
-        /// async void: the caller cannot await completion or observe errors; failures are only
-        /// written to the console.
+        /// A failure is written to the console and rethrown, so the returned task faults and a
+        /// caller that awaits it learns the archive is incomplete.
         /// </summary>
-        public static async void ZipFilesAsync(string zipfile, string[] filenames)
+        public static async Task ZipFilesAsync(string zipfile, string[] filenames)
         {
             await Task.Run(() =>
            {
@@ -108,7 +108,7 @@ namespace QuavoRia
                    foreach (var file in filenames)
                    {
                        //读取文件
-                       FileStream fs = File.OpenRead(file);
+                       using FileStream fs = File.OpenRead(file);
                        //创建实例
                        ZipEntry entry = new ZipEntry(Path.GetFileName(file));
                        //赋值参数
@@ -143,6 +143,7 @@ namespace QuavoRia
                catch (Exception ex)
                {
                    Console.WriteLine("异步压缩文件出错：" + ex.Message);
+                   throw;
                }
                finally
                {
@@ -163,7 +164,7 @@ namespace QuavoRia
         }
 
         //文件夹压缩
-        public static async void ZipFolderAsync(string zipfile, string sourceFolder, string[] filenames)
+        public static async Task ZipFolderAsync(string zipfile, string sourceFolder, string[] filenames)
         {
             await Task.Run(() =>
             {
@@ -180,6 +181,7 @@ namespace QuavoRia
                 catch (Exception ex)
                 {
                     Console.WriteLine("异步压缩文件出错：" + ex.Message);
+                    throw;
                 }
                 finally
                 {
@@ -213,9 +215,9 @@ namespace QuavoRia
                 {
                     using (FileStream fs = File.OpenRead(file))
                     {
-                        // Entry name is the full path with parentPath removed, e.g.
-                        // C:\out\a\b.json under C:\out gives \a\b.json.
-                        ZipEntry entry = new ZipEntry(file.Replace(parentPath, ""));
+                        // Entry name is the path below parentPath with '/' separators, e.g.
+                        // C:\out\a\b.json under C:\out gives a/b.json.
+                        ZipEntry entry = new ZipEntry(ZipEntry.CleanName(file.Substring(parentPath.Length)));
                         entry.IsUnicodeText = true;
                         entry.DateTime = DateTime.Now;
                         entry.Size = fs.Length;
@@ -257,14 +259,14 @@ namespace QuavoRia
                 }
                 DirectoryInfo directory = new DirectoryInfo(sourceFolder);
                 FileInfo[] fileList = directory.GetFiles();
-                // With no files at the top level, only the first subfolder is checked, so files
-                // deeper down or in later subfolders count as empty.
+                // With no files at the top level, the files of every subfolder, at any depth, are
+                // counted.
                 if (fileList.Length == 0)
                 {
                     DirectoryInfo[] subDirectoryInfos = directory.GetDirectories();
                     if (subDirectoryInfos.Length > 0)
                     {
-                        fileList = subDirectoryInfos[0].GetFiles();
+                        fileList = directory.GetFiles("*", SearchOption.AllDirectories);
                     }
                 }
                 if (fileList.Length == 0)

@@ -95,6 +95,17 @@ namespace QuavoRia.Tests
             Assert.Equal("b", Encoding.UTF8.GetString(all["b.txt"]));
         }
 
+        [Fact]
+        public void ZipFolderPacksAFolderWhoseFilesSitTwoFoldersDown()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "QuavoRiaTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "src", "a", "b"));
+            File.WriteAllText(Path.Combine(dir, "src", "a", "b", "模型.json"), "{}");
+            string zip = Path.Combine(dir, "out.zip");
+            Assert.Equal("", ZipUtil.ZipFolder(Path.Combine(dir, "src"), zip));
+            Assert.Equal("{}", Encoding.UTF8.GetString(Assert.Single(Read(zip)).Value));
+        }
+
         static Dictionary<string, byte[]> Read(string zip)
         {
             using (var file = new ICSharpCode.SharpZipLib.Zip.ZipFile(zip))
