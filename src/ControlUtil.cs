@@ -25,7 +25,8 @@ namespace QuavoRia
                 e.DrawFocusRectangle();
                 // The text is offset by half the spare height so it sits vertically centred in
                 // each fixed-height row.
-                e.Graphics.DrawString(comBox.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds.X, e.Bounds.Y + (itemHeight - e.Font.Height) / 2);
+                using SolidBrush brush = new SolidBrush(e.ForeColor);
+                e.Graphics.DrawString(comBox.Items[e.Index].ToString(), e.Font, brush, e.Bounds.X, e.Bounds.Y + (itemHeight - e.Font.Height) / 2);
             };
         }
 
