@@ -31,8 +31,8 @@ namespace QuavoRia
             // The level takes effect for this entry because it is set before any data is written.
             zipStream.SetLevel(compressionLevel);
             byte[] buffer = new byte[blockSize];
-            int size = fs.Read(buffer, 0, buffer.Length);
-            zipStream.Write(buffer, 0, size);
+            long size = fs.Read(buffer, 0, buffer.Length);
+            zipStream.Write(buffer, 0, (int)size);
             try
             {
                 // Loops until the byte count reaches the file length; a file shorter than
@@ -119,8 +119,7 @@ namespace QuavoRia
 
                        int sizeRead = 0;
                        long blockSize = 1024 * 50;
-                       int fileLen = (int)(fs.Length);
-                       // fileLen is a narrowing cast of the length, so files of 2 GB or more wrap.
+                       long fileLen = fs.Length;
                        // Files above 1 GB get a 1 GB buffer, otherwise 50 KB.
                        if (fileLen > (1024 * 1024 * 1024))
                        {
@@ -128,7 +127,7 @@ namespace QuavoRia
                        }
                        byte[] buffer = new byte[blockSize];
                        fileLen = fs.Read(buffer, 0, buffer.Length);
-                       s.Write(buffer, 0, fileLen);
+                       s.Write(buffer, 0, (int)fileLen);
                        while (fileLen < fs.Length)
                        {
                            sizeRead = fs.Read(buffer, 0, buffer.Length);
@@ -224,14 +223,14 @@ namespace QuavoRia
                         s.PutNextEntry(entry);
                         int sizeRead = 0;
                         long blockSize = 1024 * 50;
-                        int fileLen = (int)(fs.Length);
+                        long fileLen = fs.Length;
                         if (fileLen > (1024 * 1024 * 1024))
                         {
                             blockSize = 1024 * 1024 * 1024;
                         }
                         byte[] buffer = new byte[blockSize];
                         fileLen = fs.Read(buffer, 0, buffer.Length);
-                        s.Write(buffer, 0, fileLen);
+                        s.Write(buffer, 0, (int)fileLen);
                         while (fileLen < fs.Length)
                         {
                             sizeRead = fs.Read(buffer, 0, buffer.Length);
