@@ -13,8 +13,8 @@ namespace QuavoRia
     {
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            // Removes every binding whose definition is not an ExternalDefinition, which leaves
-            // the shared-parameter bindings in place.
+            // Removes every binding whose parameter element is not a SharedParameterElement, which
+            // leaves the shared-parameter bindings in place.
             Document doc = commandData.Application.ActiveUIDocument.Document;
             Transaction tDel = new Transaction(doc, "delete params");
             tDel.Start();
@@ -28,7 +28,7 @@ namespace QuavoRia
                 Definition c1 = iterator.Key;
                 if (c1 != null)
                 {
-                    if (!(c1 is ExternalDefinition)) {
+                    if (!(doc.GetElement(((InternalDefinition)c1).Id) is SharedParameterElement)) {
                         excludeDefinitions.Add(c1);
                     }
                 }

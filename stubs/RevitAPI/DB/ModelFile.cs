@@ -169,7 +169,8 @@ namespace Autodesk.Revit.DB
         internal static void Write(Document doc, string path)
         {
             var elements = new JArray();
-            foreach (Element e in doc.Elements)
+            // Parameter elements are not written: the bindings make them again.
+            foreach (Element e in doc.Elements.Where(x => !(x is ParameterElement)))
             {
                 var o = e.m_source != null ? (JObject)e.m_source.DeepClone() : new JObject
                 {

@@ -135,6 +135,21 @@ namespace Autodesk.Revit.DB
         public Guid GUID { get; internal set; }
     }
 
+    /// <summary>The document's definition of a bound parameter, shared or not, as the binding map hands out its keys.</summary>
+    public class InternalDefinition : Definition
+    {
+        internal Definition m_source;
+        public ElementId Id { get; internal set; }
+    }
+
+    public class ParameterElement : Element
+    {
+    }
+
+    public class SharedParameterElement : ParameterElement
+    {
+    }
+
     public class Definitions : IEnumerable<Definition>
     {
         internal readonly List<Definition> m_items = new List<Definition>();
@@ -248,6 +263,8 @@ namespace Autodesk.Revit.DB
 
         private static bool Same(Definition a, Definition b)
         {
+            a = (a as InternalDefinition)?.m_source ?? a;
+            b = (b as InternalDefinition)?.m_source ?? b;
             if (a is ExternalDefinition ea && b is ExternalDefinition eb) return ea.GUID == eb.GUID;
             return a == b || (!(a is ExternalDefinition) && !(b is ExternalDefinition) && a.Name == b.Name);
         }
@@ -298,7 +315,21 @@ namespace Autodesk.Revit.DB
             return true;
         }
 
-        public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(m_items.ToList());
+        /// <summary>Hands out each key as the document's definition, whose parameter element (shared or not) is made once.</summary>
+        public DefinitionBindingMapIterator ForwardIterator() => new DefinitionBindingMapIterator(m_items.Select(kv =>
+            new KeyValuePair<Definition, Binding>(Internal(kv.Key), kv.Value)).ToList());
+
+        private readonly Dictionary<Definition, InternalDefinition> m_internal = new Dictionary<Definition, InternalDefinition>();
+
+        private InternalDefinition Internal(Definition d)
+        {
+            InternalDefinition i;
+            if (m_internal.TryGetValue(d, out i) && m_doc.GetElement(i.Id) != null) return i;
+            Element pe = d is ExternalDefinition ? new SharedParameterElement() : new ParameterElement();
+            pe.Name = d.Name;
+            m_doc.AddElement(pe);
+            return m_internal[d] = new InternalDefinition { Name = d.Name, ParameterType = d.ParameterType, m_source = d, Id = pe.Id };
+        }
     }
 
     public class DefinitionBindingMapIterator
