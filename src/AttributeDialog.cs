@@ -95,7 +95,7 @@ namespace QuavoRia
             //如果defaultVal的值为布尔类型，则将attDefaultValue的值置为1或0
             if(attType == ParameterType.YesNo)
             {
-               // For YesNo, defaultVal is an int, a bool or a string ("1"/"0"), so 1, True or "1"
+               // For YesNo, defaultVal is an int (added) or a bool (loaded or edited), so 1 or True
                // is yes. It is stored as "1"/"0" because the yes/no key filter accepts only those digits.
                this.attDefaultValue = attDefaultValue == "1" || attDefaultValue == "True" ? "1" : "0";
             }
@@ -353,7 +353,8 @@ namespace QuavoRia
                 e.DrawFocusRectangle(); //绘制获得焦点时外围的虚线框
                 // Centres the text vertically. For example, with itemHeight 22 and a font height
                 // of 12, the text is drawn (22 - 12) / 2 = 5 px below the item top.
-                e.Graphics.DrawString(comBox.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds.X, e.Bounds.Y + (itemHeight - e.Font.Height) / 2);
+                using(var brush = new SolidBrush(e.ForeColor))
+                    e.Graphics.DrawString(comBox.Items[e.Index].ToString(), e.Font, brush, e.Bounds.X, e.Bounds.Y + (itemHeight - e.Font.Height) / 2);
             }; //开启ItemHeight的控制权
         }
         /// <summary>

@@ -254,8 +254,8 @@ namespace QuavoRia
                     item.SubItems.Add(param.bInstance ? "是" : "否");
                     if (param.defaultValue != null)
                     {
-                        // An int or bool default (added, or loaded from the config) converts to
-                        // 1 or 0, and a string default (edited) is parsed as an integer. Zero or
+                        // An int or bool default (added, or loaded from the config, or edited)
+                        // converts to 1 or 0, and a string default is parsed as an integer. Zero or
                         // text that does not parse shows 否, and 1, true or "1" shows 是.
                         if (param.type == ParameterType.YesNo)
                         {
@@ -289,6 +289,8 @@ namespace QuavoRia
             }
             AttributeDialog dlg = new AttributeDialog(document);
             dlg.ShowDialog();
+            // Only the dialog's results are read after this.
+            dlg.Dispose();
             if (dlg.DialogResult == DialogResult.OK)
             {
                 // The selection is read after the attribute dialog closes. With nothing selected,
@@ -440,23 +442,31 @@ namespace QuavoRia
             AttributeDialog dlg = new AttributeDialog(document, param.attName, param.type,
                 param.groupType, param.bNecessary, param.bInstance, param.defaultValue);
             DialogResult res = dlg.ShowDialog();
+            dlg.Dispose();
             if (res == DialogResult.OK)
             {
+                // As when adding, a name another attribute of the category has is rejected before
+                // anything is changed or saved.
+                if (model.attList.Exists(item => item != param && dlg.attName.Equals(item.attName)))
+                {
+                    MessageBox.Show("此属性已存在，请不要重复添加", "提示", System.Windows.Forms.MessageBoxButtons.OK);
+                    return;
+                }
                 param.attName = dlg.attName;
                 param.type = dlg.attType;
                 param.bNecessary = dlg.bNecessary;
                 param.bInstance = dlg.bInstanceType;
                 param.groupType = dlg.attGroupType;
 
-                if (param.type.Equals("int"))
+                if (AttributeDialog.arrIntType.Contains(param.type))
                 {
-                    param.defaultValue = Convert.ToInt32(dlg.attDefaultValue);
+                    param.defaultValue = dlg.attDefaultValue.Equals("") ? 0 : Convert.ToInt32(dlg.attDefaultValue);
                 }
-                else if (param.type.Equals("float"))
+                else if (AttributeDialog.arrDoubleType.Contains(param.type))
                 {
-                    param.defaultValue = Convert.ToDouble(dlg.attDefaultValue);
+                    param.defaultValue = dlg.attDefaultValue.Equals("") ? 0.0 : Convert.ToDouble(dlg.attDefaultValue);
                 }
-                else if (param.type.Equals("bool"))
+                else if (AttributeDialog.arrBoolType.Contains(param.type))
                 {
                     param.defaultValue = dlg.attDefaultValue.Equals("1") ? true : false;
                 }
@@ -497,14 +507,17 @@ namespace QuavoRia
         {
             // Fill the background first so the selection highlight covers the whole row. Index -1,
             // which occurs on an empty list, draws only the background.
-            e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+            using (SolidBrush brush = new SolidBrush(e.BackColor))
+                e.Graphics.FillRectangle(brush, e.Bounds);
             if (e.Index >= 0)
             {
                 StringFormat sf = new StringFormat();
                 // Centre the text vertically in the row, which is taller than the font after
                 // MeasureItem.
                 sf.LineAlignment = StringAlignment.Center; //使文字垂直居中
-                e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds, sf);
+                using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                    e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font, brush, e.Bounds, sf);
+                sf.Dispose();
             }
         }
 

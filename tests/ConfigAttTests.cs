@@ -109,5 +109,36 @@ namespace QuavoRia.Tests
             });
             TestModel.Run(new ConfigAttCommand(), uiapp);
         }
+
+        [Fact]
+        public void EditedNumberDefaultIsStoredAsANumber()
+        {
+            var uiapp = TestModel.Open();
+            string doors = uiapp.ActiveUIDocument.Document.Settings.Categories[BuiltInCategory.OST_Doors].Name;
+            DialogDriver.Expect<ConfigAttDialog>(f =>
+            {
+                DialogDriver.Find<ListBox>(f, l => l.Name == "listBoxCategory").SelectedItem = doors;
+                var list = DialogDriver.Find<ListView>(f);
+                DialogDriver.Click(f, "添加属性");
+                foreach (string shown in new[] { "7", "0" })
+                {
+                    list.Items[0].Selected = true;
+                    DialogDriver.Click(f, "编辑属性");
+                    Assert.Equal(shown, list.Items[0].SubItems[5].Text);
+                }
+                f.Close();
+            });
+            ExpectAdd("樘数", ParameterType.Integer, "5");
+            foreach (string typed in new[] { "007", "" })
+            {
+                DialogDriver.Expect<AttributeDialog>(f =>
+                {
+                    DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxDefaultValue").Text = typed;
+                    DialogDriver.Click(f, "确定");
+                });
+            }
+
+            Assert.Equal(Result.Succeeded, TestModel.Run(new ConfigAttCommand(), uiapp));
+        }
     }
 }
