@@ -27,15 +27,14 @@ namespace QuavoRia.Models
             bInstance = false;
         }
         /// <summary>
-        /// The copy keeps the same uuid, so it replaces rather than adds beside the original. The
-        /// group is reset to PG_MATERIALS instead of being copied.
+        /// The copy keeps the same uuid, so it replaces rather than adds beside the original.
         /// </summary>
         public ParamterModel(ParamterModel m)
         {
             uuid = m.uuid;
             attName = m.attName;
             type = m.type;
-            groupType = BuiltInParameterGroup.PG_MATERIALS;
+            groupType = m.groupType;
             defaultValue = m.defaultValue;
             bNecessary = m.bNecessary;
             bInstance = m.bInstance;
