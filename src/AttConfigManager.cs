@@ -195,11 +195,8 @@ namespace QuavoRia
         {
             String sharedFilePath;
             sharedFilePath = Path.GetTempPath();
-            // TrimEnd returns a new string that is discarded here, so the trailing separator stays
-            // and GetParent sees the temp path unchanged.
-            sharedFilePath.TrimEnd(new char[] { '\\' }); //末尾不能有\，否则会出错
-            // With the separator kept, GetParent of "...\Temp\" gives "...\Temp", so the folder
-            // ends up inside the temp directory.
+            sharedFilePath = sharedFilePath.TrimEnd(new char[] { '\\' }); //末尾不能有\，否则会出错
+            // Without the separator, GetParent of "...\Temp" gives the folder above Temp.
             sharedFilePath = Directory.GetParent(sharedFilePath).FullName;
             sharedFilePath = sharedFilePath + "\\CALDEZA";
             if (!Directory.Exists(sharedFilePath))

@@ -24,6 +24,7 @@ namespace QuavoRia
             using (MemoryStream stream = new MemoryStream())
             {
                 ImageNew.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                ImageNew.Dispose();
                 image.BeginInit();
                 image.StreamSource = stream;
                 // OnLoad decodes the whole stream during EndInit, which is why the stream can be

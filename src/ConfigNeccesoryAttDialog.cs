@@ -284,12 +284,15 @@ namespace QuavoRia
         private void listBox_DrawItem(object sender, DrawItemEventArgs e)
         {
             // The background is filled even when Index is -1, which happens for an empty list.
-            e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+            using (SolidBrush brush = new SolidBrush(e.BackColor))
+                e.Graphics.FillRectangle(brush, e.Bounds);
             if (e.Index >= 0)
             {
                 StringFormat strFmt = new StringFormat();
                 strFmt.LineAlignment = StringAlignment.Center;
-                e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), e.Bounds, strFmt);
+                using (SolidBrush brush = new SolidBrush(e.ForeColor))
+                    e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font, brush, e.Bounds, strFmt);
+                strFmt.Dispose();
             }
         }
 

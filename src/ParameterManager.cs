@@ -45,7 +45,7 @@ namespace QuavoRia
                 return mapParams;
             }
 
-            TextReader textReader = File.OpenText(strConfigPath);
+            TextReader textReader = new StringReader(File.ReadAllText(strConfigPath));
             var mJsonArray = JArray.Load(new JsonTextReader(textReader));
             int nCount = mJsonArray.Count;
             for (int i = 0; i < nCount; i++)
