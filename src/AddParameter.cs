@@ -53,7 +53,7 @@ namespace QuavoRia
             foreach (var config in categorizes)
             {
                 // 创建共享参数文件
-                var file = CreateSharedParamterFile(app.SharedParametersFilename, index, config.categoryName);
+                using var file = CreateSharedParamterFile(app.SharedParametersFilename, index, config.categoryName);
                 CategorySet categorySet = new CategorySet();
                 KeyValuePair<BuiltInCategory, String> Keyvalue = Utils.categoryMap.First(c => { return c.Value.Equals(config.categoryName); });;
                 Category category = doc.Settings.Categories[Keyvalue.Key];
@@ -98,7 +98,7 @@ namespace QuavoRia
             tSet.Start();
             foreach (var config in categorizes)
             {
-                var file = CreateSharedParamterFile(app.SharedParametersFilename, index, config.categoryName);
+                using var file = CreateSharedParamterFile(app.SharedParametersFilename, index, config.categoryName);
                 CategorySet categorySet = new CategorySet();
                 KeyValuePair<BuiltInCategory, string> kv = Utils.categoryMap.First(
                    c => { return c.Value.Equals(config.categoryName); }); ;
@@ -229,7 +229,7 @@ namespace QuavoRia
             int index = 1;
             foreach (var config in configList)
             {
-                var file = CreateSharedParamterFile(app.SharedParametersFilename, index, config.categoryName);
+                using var file = CreateSharedParamterFile(app.SharedParametersFilename, index, config.categoryName);
                 CategorySet categorySet = new CategorySet();
                 KeyValuePair<BuiltInCategory, String> Keyvalue = Utils.categoryMap.First(c => { return c.Value.Equals(config.categoryName); });
                 Category category = doc.Settings.Categories[Keyvalue.Key];

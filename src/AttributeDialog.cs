@@ -34,6 +34,8 @@ namespace QuavoRia
         public static extern IntPtr ImmGetContext(IntPtr hWnd);
         [DllImport("Imm32.dll")]
         public static extern IntPtr ImmAssociateContext(IntPtr hWnd, IntPtr hIMC);
+        [DllImport("Imm32.dll")]
+        public static extern bool ImmReleaseContext(IntPtr hWnd, IntPtr hIMC);
         /// <summary>
         /// Input context detached in textBox_Focused, kept so textBox_LostFocus can restore it.
         /// </summary>
@@ -550,6 +552,9 @@ namespace QuavoRia
                 // textBox_LostFocus to reattach.
                 m_hImc = ImmAssociateContext(tb.Handle, IntPtr.Zero);
             }
+            // Either branch returned the context got above: it is released, and m_hImc keeps its
+            // handle for textBox_LostFocus.
+            ImmReleaseContext(tb.Handle, m_hImc);
         }
 
         private void textBox_LostFocus(object sender, EventArgs e)

@@ -272,6 +272,11 @@ namespace QuavoRia
                         }
                         
                     }
+                    else
+                    {
+                        // An empty default cell keeps the unit under its own column.
+                        item.SubItems.Add("");
+                    }
                     string unit = AttributeDialog.GetUnitNameByParameterType(document, param.type);
                     item.SubItems.Add(unit);
                 }    
