@@ -57,8 +57,9 @@ namespace QuavoRia
             Utils.InitMap();
             bInstanceType = true;
             bNecessary = true;
-            // Set before InitComboBox so the Integer entry is the one preselected.
+            // Set before InitComboBox so the Integer and 数据 entries are the ones preselected.
             attType = ParameterType.Integer;
+            attGroupType = BuiltInParameterGroup.PG_DATA;
             //绑定控件
             BindEvent();
             InitComboBox();
@@ -388,8 +389,8 @@ namespace QuavoRia
                     while(iter.MoveNext())
                     {
                         this.comboBoxGroup.Items.Add(iter.Current.Value);
-                        // In the create constructor attGroupType is still its default enum value,
-                        // so a group is preselected only if a key equals that value.
+                        // The create constructor sets attGroupType to PG_DATA, so a group is
+                        // preselected there too.
                         if(iter.Current.Key == attGroupType)
                         {
                             this.comboBoxGroup.SelectedIndex = index;

@@ -8,14 +8,15 @@ namespace QuavoRia.Tests
 {
     public class ConfigAttTests
     {
-        // Answers the next 添加属性 dialog: name, type, group 数据 and default value, then 确定.
-        static void ExpectAdd(string name, ParameterType type, string defaultValue)
+        // Answers the next 添加属性 dialog: name, type, group 数据 (else the preselected group) and default value, then 确定.
+        static void ExpectAdd(string name, ParameterType type, string defaultValue, bool pickGroup = true)
         {
             DialogDriver.Expect<AttributeDialog>(f =>
             {
                 DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxAttName").Text = name;
                 DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxType").SelectedItem = Utils.typeShowMap[type];
-                DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxGroup").SelectedItem = Utils.typeGroupShowMap[BuiltInParameterGroup.PG_DATA];
+                if (pickGroup)
+                    DialogDriver.Find<ComboBox>(f, c => c.Name == "comboBoxGroup").SelectedItem = Utils.typeGroupShowMap[BuiltInParameterGroup.PG_DATA];
                 DialogDriver.Find<TextBox>(f, t => t.Name == "textBoxDefaultValue").Text = defaultValue;
                 DialogDriver.Click(f, "确定");
             });
@@ -120,6 +121,7 @@ namespace QuavoRia.Tests
                 DialogDriver.Find<ListBox>(f, l => l.Name == "listBoxCategory").SelectedItem = doors;
                 var list = DialogDriver.Find<ListView>(f);
                 DialogDriver.Click(f, "添加属性");
+                Assert.Equal("数据", list.Items[0].SubItems[2].Text);
                 foreach (string shown in new[] { "7", "0" })
                 {
                     list.Items[0].Selected = true;
@@ -128,7 +130,7 @@ namespace QuavoRia.Tests
                 }
                 f.Close();
             });
-            ExpectAdd("樘数", ParameterType.Integer, "5");
+            ExpectAdd("樘数", ParameterType.Integer, "5", false);
             foreach (string typed in new[] { "007", "" })
             {
                 DialogDriver.Expect<AttributeDialog>(f =>
