@@ -155,23 +155,22 @@ namespace QuavoRia
             listCates.Add(BuiltInCategory.OST_Doors); // 门
             listCates.Add(BuiltInCategory.OST_Windows); // 窗
             listCates.Add(BuiltInCategory.OST_Stairs); // 楼梯
-            // The remaining categories are given by numeric id and cast as they stand.
-            listCates.Add((BuiltInCategory)(-2000126));
-            listCates.Add((BuiltInCategory)(-2000240));
-            listCates.Add((BuiltInCategory)(-2000180));
-            listCates.Add((BuiltInCategory)(-2001330));
-            listCates.Add((BuiltInCategory)(-2001350));
-            listCates.Add((BuiltInCategory)(-2000160));
-            listCates.Add((BuiltInCategory)(-2008044));
-            listCates.Add((BuiltInCategory)(-2008055));
-            listCates.Add((BuiltInCategory)(-2001160));
-            listCates.Add((BuiltInCategory)(-2001140));
-            listCates.Add((BuiltInCategory)(-2008099));
-            listCates.Add((BuiltInCategory)(-2008013));
-            listCates.Add((BuiltInCategory)(-2001120));
-            listCates.Add((BuiltInCategory)(-2001060));
-            listCates.Add((BuiltInCategory)(-2008085));
-            listCates.Add((BuiltInCategory)(-2001040));
+            listCates.Add(BuiltInCategory.OST_StairsRailing);
+            listCates.Add(BuiltInCategory.OST_Levels);
+            listCates.Add(BuiltInCategory.OST_Ramps);
+            listCates.Add(BuiltInCategory.OST_StructuralColumns);
+            listCates.Add(BuiltInCategory.OST_SpecialityEquipment);
+            listCates.Add(BuiltInCategory.OST_Rooms);
+            listCates.Add(BuiltInCategory.OST_PipeCurves);
+            listCates.Add(BuiltInCategory.OST_PipeAccessory);
+            listCates.Add(BuiltInCategory.OST_PlumbingFixtures);
+            listCates.Add(BuiltInCategory.OST_MechanicalEquipment);
+            listCates.Add(BuiltInCategory.OST_Sprinklers);
+            listCates.Add(BuiltInCategory.OST_DuctTerminal);
+            listCates.Add(BuiltInCategory.OST_LightingFixtures);
+            listCates.Add(BuiltInCategory.OST_ElectricalFixtures);
+            listCates.Add(BuiltInCategory.OST_FireAlarmDevices);
+            listCates.Add(BuiltInCategory.OST_ElectricalEquipment);
             mapElements = new Dictionary<string, List<Element>>();
             Dictionary<string, TreeNode> parentMap = new Dictionary<string, TreeNode>();
             foreach (BuiltInCategory cate in listCates)

@@ -15,9 +15,19 @@ namespace Autodesk.Revit.DB
         OST_Ramps = -2000180,
         OST_Levels = -2000240,
         OST_TextNotes = -2000300,
+        OST_ElectricalEquipment = -2001040,
+        OST_ElectricalFixtures = -2001060,
+        OST_LightingFixtures = -2001120,
+        OST_MechanicalEquipment = -2001140,
+        OST_PlumbingFixtures = -2001160,
         OST_StructuralColumns = -2001330,
         OST_SpecialityEquipment = -2001350,
         OST_DetailComponents = -2002000,
+        OST_DuctTerminal = -2008013,
+        OST_PipeCurves = -2008044,
+        OST_PipeAccessory = -2008055,
+        OST_FireAlarmDevices = -2008085,
+        OST_Sprinklers = -2008099,
     }
 
     public enum CategoryType
