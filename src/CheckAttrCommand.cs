@@ -16,8 +16,8 @@ namespace QuavoRia
         {
             // The dialog is modal, so the command returns only after the user closes it; Succeeded
             // is returned whatever happens inside.
-            CheckAttributeDialog pmSettingDialog = new CheckAttributeDialog(commandData.Application.ActiveUIDocument);
-            pmSettingDialog.ShowDialog();
+            CheckAttributeDialog dialog = new CheckAttributeDialog(commandData.Application.ActiveUIDocument);
+            dialog.ShowDialog();
             return Autodesk.Revit.UI.Result.Succeeded;
         }
 

@@ -25,19 +25,19 @@ namespace QuavoRia
             List<Definition> excludeDefinitions = new List<Definition>();
             while (iterator.MoveNext())
             {
-                Definition c1 = iterator.Key;
-                if (c1 != null)
+                Definition definition = iterator.Key;
+                if (definition != null)
                 {
-                    if (!(doc.GetElement(((InternalDefinition)c1).Id) is SharedParameterElement)) {
-                        excludeDefinitions.Add(c1);
+                    if (!(doc.GetElement(((InternalDefinition)definition).Id) is SharedParameterElement)) {
+                        excludeDefinitions.Add(definition);
                     }
                 }
             }
-            foreach (Definition externalDefinition in excludeDefinitions)
+            foreach (Definition definition in excludeDefinitions)
             {
                 // Runs inside the open transaction; a failure before Commit leaves the transaction
                 // uncommitted.
-                bindings.Remove(externalDefinition);
+                bindings.Remove(definition);
             }
             tDel.Commit();
 

@@ -87,16 +87,15 @@ namespace QuavoRia
                 }
             }
 
-            List<ElementId> selectViewIds = new List<ElementId>();
-            Select2DViewDialog selec2DView = new Select2DViewDialog(doc);
-            if(selec2DView.ShowDialog() != DialogResult.OK)
+            Select2DViewDialog select2DViewDialog = new Select2DViewDialog(doc);
+            if(select2DViewDialog.ShowDialog() != DialogResult.OK)
             {
                 return Result.Failed;
             }
-            selectViewIds = selec2DView.GetSelecteView();
+            List<ElementId> selectViewIds = select2DViewDialog.GetSelecteView();
 
-            bool needOpenTypeMapping = true;
-            bool mergeModel = true;
+            bool instanceChecked = true;
+            bool typeChecked = true;
 
             // The filter has no pattern after the bar, so the extension comes only from the
             // default file name.
@@ -107,10 +106,10 @@ namespace QuavoRia
                 return Result.Failed;
             }
 
-            string exportPath = saveFileDlg.FileName.ToString(); //获取保存路径
+            string exportPath = saveFileDlg.FileName; //获取保存路径
 
-            ExportingDialog progre = new ExportingDialog();
-            progre.Show();
+            ExportingDialog progressDialog = new ExportingDialog();
+            progressDialog.Show();
             try
             {
                 // The group is always rolled back, so temporary geometry or edits made while
@@ -121,7 +120,7 @@ namespace QuavoRia
                     // Runs in the Revit API thread; progress is pushed to the modeless dialog
                     // through the callback, which is why it was shown with Show rather than
                     // ShowDialog.
-                    Utils.ExportModle(doc, v, selectViewIds, exportPath, needOpenTypeMapping, mergeModel, progre.UpdateProgressValue); 
+                    Utils.ExportModle(doc, v, selectViewIds, exportPath, instanceChecked, typeChecked, progressDialog.UpdateProgressValue); 
                     
                     transactionGroup.RollBack();
                 }
@@ -131,10 +130,10 @@ namespace QuavoRia
                 
                 // The progress window is closed before rethrowing so it does not stay open after a
                 // failed export.
-                progre.Close();
+                progressDialog.Close();
                 throw ex;
             }
-            progre.Close();
+            progressDialog.Close();
             MessageBox.Show("导出已完成", "提示");
             return Result.Succeeded;
         }
@@ -167,7 +166,7 @@ namespace QuavoRia
                 // affect the export.
                 if(cat.CategoryType == CategoryType.Model && view.GetCategoryHidden(cat.Id))
                 {
-                    (HiddenCat).Add(cat);
+                    HiddenCat.Add(cat);
                 }
             }
             if (HiddenCat.Count > 0)

@@ -18,19 +18,19 @@ namespace QuavoRia
         {
             // The file name is preset to the internal config name so an export can be imported
             // again unchanged.
-            SaveFileDialog openFileDialog1 = new SaveFileDialog();
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
             string desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-            openFileDialog1.InitialDirectory = desktopPath;
-            openFileDialog1.Filter = "XML文件 (*.xml)|*.xml";
-            openFileDialog1.FilterIndex = 0;
-            openFileDialog1.FileName = "revitElementAttConfig.xml";
-            if (openFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            saveFileDialog.InitialDirectory = desktopPath;
+            saveFileDialog.Filter = "XML文件 (*.xml)|*.xml";
+            saveFileDialog.FilterIndex = 0;
+            saveFileDialog.FileName = "revitElementAttConfig.xml";
+            if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 Document doc = commandData.Application.ActiveUIDocument.Document;
                 AttConfigManager m = new AttConfigManager(doc);
                 // Overwrites an existing target file; it throws FileNotFoundException if no config
                 // has been saved yet.
-                File.Copy(m.strConfigPath, openFileDialog1.FileName,true);
+                File.Copy(m.strConfigPath, saveFileDialog.FileName,true);
             }
             return Autodesk.Revit.UI.Result.Succeeded;
         }

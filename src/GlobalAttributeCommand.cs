@@ -16,9 +16,9 @@ namespace QuavoRia
             // The maps are initialised before the dialog opens, because the dialog relies on them
             // when it builds.
             Utils.InitMap();
-            GlobalAttributeDialog v = new GlobalAttributeDialog(commandData.Application.ActiveUIDocument.Document);
+            GlobalAttributeDialog dialog = new GlobalAttributeDialog(commandData.Application.ActiveUIDocument.Document);
             // Modal; the command reports success regardless of what the dialog did.
-            v.ShowDialog();
+            dialog.ShowDialog();
             return Autodesk.Revit.UI.Result.Succeeded;
         }
     }

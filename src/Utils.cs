@@ -792,7 +792,7 @@ namespace QuavoRia
         public static bool ExportModle(Document doc, View view,
               List<ElementId> lst2DViewId,
               string outputpath,
-              bool instancechecked, bool typecheced,
+              bool instancechecked, bool typechecked,
               Action<int, string> actionUpdate
               )
         {
@@ -823,7 +823,7 @@ namespace QuavoRia
 
             bool isrvt = doc.OwnerFamily == null;
             string thePath = Path.Combine(strTempPath, Path.GetFileName(outputpath));
-            CustomJsonContext context = new CustomJsonContext(doc, thePath, isrvt, instancechecked, typecheced, actionUpdate);
+            CustomJsonContext context = new CustomJsonContext(doc, thePath, isrvt, instancechecked, typechecked, actionUpdate);
             CustomExporter exporter = new CustomExporter(doc, context);
             exporter.ShouldStopOnError = false;
             // The view is cast with as, so a view that is not a View3D is passed on as null.
