@@ -46,7 +46,7 @@ namespace QuavoRia
             app.SharedParametersFilename = AttConfigManager.GetSharedFilePath();
 
             // 加载参数配置数据: 元素id 参数uuid 参数名 参数类型 参数组类型 是否实例参数 默认值为空 
-            List<ElementConfigModel> categorizes = mg.LoadConfigPath();
+            List<ElementConfigModel> categorizes = mg.LoadConfig();
             Transaction tAdd = new Transaction(doc, System.Guid.NewGuid().GetHashCode().ToString());
             tAdd.Start();
             int index = 1;

@@ -22,7 +22,7 @@ namespace QuavoRia
         public String strSharedParamFile;    // 共享参数临时文件
 
         /// <summary>
-        /// Both lookup maps are initialised here because LoadConfigPath resolves the type and group
+        /// Both lookup maps are initialised here because LoadConfig resolves the type and group
         /// attribute strings through them.
         /// </summary>
         public AttConfigManager(Document document)
@@ -37,7 +37,7 @@ namespace QuavoRia
         /// <summary>
         ///     加载图元属性的配置文件
         /// </summary>
-        public List<ElementConfigModel> LoadConfigPath()
+        public List<ElementConfigModel> LoadConfig()
         {
             List<ElementConfigModel> elementConfigList = new List<ElementConfigModel>();
             // A missing config file yields an empty list rather than null, so callers can iterate
@@ -169,7 +169,7 @@ namespace QuavoRia
                         records.SetAttribute("instance", baseParams.bInstance ? "1" : "0");
                         records.SetAttribute("necessary", baseParams.bNecessary ? "1" : "0");
                         // Convert.ToString uses the current culture, so doubles round-trip through
-                        // LoadConfigPath only under the same culture.
+                        // LoadConfig only under the same culture.
                         records.SetAttribute("defaultvalue", baseParams.defaultValue is bool b ? (b ? "1" : "0") : Convert.ToString(baseParams.defaultValue));
                         el.AppendChild(records);
                     }

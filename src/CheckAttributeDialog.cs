@@ -421,7 +421,7 @@ namespace QuavoRia
         {
             AttConfigManager attConfigManager = new AttConfigManager(uiDocument.Document);
             ParameterManager parameterManager = new ParameterManager();
-            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfigPath();
+            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             // The check box is checked and hidden by default, so this filtered branch is the
             // normal path.
@@ -608,7 +608,7 @@ namespace QuavoRia
         {
             AttConfigManager attConfigManager = new AttConfigManager(uiDocument.Document);
             ParameterManager parameterManager = new ParameterManager();
-            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfigPath();
+            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = e.Category.Name;
             ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
@@ -658,7 +658,7 @@ namespace QuavoRia
         {
             AttConfigManager attConfigManager = new AttConfigManager(uiDocument.Document);
             ParameterManager parameterManager = new ParameterManager();
-            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfigPath();
+            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = e.Category.Name;
             ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
@@ -716,7 +716,7 @@ namespace QuavoRia
             dataGridViewAtt.Rows.Clear();
             AttConfigManager attConfigManager = new AttConfigManager(uiDocument.Document);
             ParameterManager parameterManager = new ParameterManager();
-            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfigPath();
+            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = e.Category.Name;
             ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
@@ -745,7 +745,7 @@ namespace QuavoRia
             if (arrEle.Count <= 0) return;
             AttConfigManager attConfigManager = new AttConfigManager(uiDocument.Document);
             ParameterManager parameterManager = new ParameterManager();
-            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfigPath();
+            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = arrEle[0].Category.Name;
             ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
@@ -777,7 +777,7 @@ namespace QuavoRia
             if (arrEle.Count <= 0) return;
             AttConfigManager attConfigManager = new AttConfigManager(uiDocument.Document);
             ParameterManager parameterManager = new ParameterManager();
-            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfigPath();
+            List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = arrEle[0].Category.Name;
             ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));

@@ -99,7 +99,7 @@ namespace QuavoRia
                 attConfigMgr = new AttConfigManager(doc);
                 // A null result means there is no saved configuration yet, and it is treated as an
                 // empty list.
-                elementConfigList = attConfigMgr.LoadConfigPath();
+                elementConfigList = attConfigMgr.LoadConfig();
                 if (elementConfigList == null)
                 {
                     elementConfigList = new List<ElementConfigModel>();

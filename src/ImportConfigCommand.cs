@@ -27,7 +27,7 @@ namespace QuavoRia
                 Document doc = commandData.Application.ActiveUIDocument.Document;
                 AttConfigManager m = new AttConfigManager(doc);
                 // Replaces the shared config outright with no validation; a malformed file only
-                // fails later, when LoadConfigPath parses it.
+                // fails later, when LoadConfig parses it.
                 File.Copy(openFileDialog.FileName, m.strConfigPath, true);
             }
             return Autodesk.Revit.UI.Result.Succeeded;

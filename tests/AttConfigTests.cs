@@ -12,7 +12,7 @@ namespace QuavoRia.Tests
         public void SavedConfigLoadsBackWithTypedDefaults()
         {
             var manager = new AttConfigManager(TestModel.Open().ActiveUIDocument.Document);
-            Assert.Empty(manager.LoadConfigPath());
+            Assert.Empty(manager.LoadConfig());
 
             var walls = new ElementConfigModel { categoryName = "墙" };
             walls.AddAttribute(Param(ParameterType.YesNo, BuiltInParameterGroup.PG_DATA, true, false, true));
@@ -25,7 +25,7 @@ namespace QuavoRia.Tests
             doors.AddAttribute(Param(ParameterType.Area, BuiltInParameterGroup.PG_DATA, true, true, null));
             manager.SaveConfig(new List<ElementConfigModel> { walls, doors, new ElementConfigModel { categoryName = "窗", attList = null } });
 
-            var loaded = manager.LoadConfigPath();
+            var loaded = manager.LoadConfig();
             Assert.Equal(new[] { "墙", "门" }, loaded.Select(m => m.categoryName));
             var saved = walls.attList.Concat(doors.attList).ToList();
             var read = loaded.SelectMany(m => m.attList).ToList();

@@ -35,24 +35,24 @@ namespace QuavoRia.Tests
                 search.Modified = true;
                 var list = DialogDriver.Find<ListView>(f);
                 DialogDriver.Click(f, "添加属性");
-                var saved = Assert.Single(Assert.Single(config.LoadConfigPath()).attList);
-                Assert.Equal(columns, config.LoadConfigPath()[0].categoryName);
+                var saved = Assert.Single(Assert.Single(config.LoadConfig()).attList);
+                Assert.Equal(columns, config.LoadConfig()[0].categoryName);
                 Assert.Equal(new object[] { "保温厚度", ParameterType.Length, BuiltInParameterGroup.PG_DATA, true, 1.5 },
                     new object[] { saved.attName, saved.type, saved.groupType, saved.bInstance, saved.defaultValue });
 
                 list.Items[0].Selected = true;
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { System.EventArgs.Empty });
-                saved = config.LoadConfigPath()[0].attList[0];
+                saved = config.LoadConfig()[0].attList[0];
                 Assert.Equal(new object[] { false, 2.5 }, new object[] { saved.bInstance, saved.defaultValue });
 
                 list.Items[0].Selected = true;
                 DialogDriver.Click(f, "删除属性");
-                Assert.Empty(config.LoadConfigPath()[0].attList);
+                Assert.Empty(config.LoadConfig()[0].attList);
 
                 DialogDriver.Find<TabControl>(f).SelectedIndex = 1;
                 DialogDriver.Find<ListBox>(f, l => l.Name == "listBoxCategory2").SelectedIndex = 0;
                 ((ToolStripMenuItem)typeof(ConfigAttDialog).GetField("toolStripMenuItem1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).PerformClick();
-                Assert.Empty(config.LoadConfigPath());
+                Assert.Empty(config.LoadConfig());
                 f.Close();
             });
             ExpectAdd("保温厚度", ParameterType.Length, "1.5");
