@@ -173,9 +173,7 @@ namespace QuavoRia
             {
                 return null;
             }
-            GlobalParameter    gp = doc.GetElement(gpid) as GlobalParameter;
-
-            return gp;
+            return doc.GetElement(gpid) as GlobalParameter;
 
         }
         public static string getGlobalParameterValue(Document doc, GlobalParameter gp)
@@ -274,11 +272,11 @@ namespace QuavoRia
         /// </summary>
         public static void InitData(Document doc, Dictionary<string, Control> mapControls)
         {
-            var enum1 = mapControls.GetEnumerator();
-            while (enum1.MoveNext())
+            var enumerator = mapControls.GetEnumerator();
+            while (enumerator.MoveNext())
             {
-                string strVal = Utils.getGlobalParameterValueByName(doc, enum1.Current.Key);
-                Control ctrl = enum1.Current.Value;
+                string strVal = Utils.getGlobalParameterValueByName(doc, enumerator.Current.Key);
+                Control ctrl = enumerator.Current.Value;
                 if (ctrl is ComboBox)
                 {
                     ComboBox cb = ctrl as ComboBox;
@@ -349,35 +347,28 @@ namespace QuavoRia
         }
         public static string ColorToHex(Color color)
         {
-            int iColor = ColorToInt(color);
-            string strHex = iColor.ToString("X6");
-            string str = "#" + strHex;
-            return str;
+            return "#" + ColorToInt(color).ToString("X6");
         }
         public static int ColorToInt(Color color)
         {
-            int c_color = (color.Red << 16) | (color.Green << 8) | (color.Blue);
-
-            return c_color;
+            return (color.Red << 16) | (color.Green << 8) | (color.Blue);
         }
         public static List<int> ColorToListInt(Color color)
         {
-            List<int> ret = new List<int>() { color.Red, color.Green, color.Blue };
-            return ret;
+            return new List<int>() { color.Red, color.Green, color.Blue };
         }
         public static double FeetToMeter(double val)
         {
-            double dMeter = val * 0.3048;
-            return dMeter;
+            return val * 0.3048;
         }
         // 属性配置的属性值
         public static Parameter ParameterMap_get_item(ParameterMap m, string attName)
         {
             Parameter parameter = null;
-            var enum1 = m.GetEnumerator();
-            while (enum1.MoveNext())
+            var enumerator = m.GetEnumerator();
+            while (enumerator.MoveNext())
             {
-                Parameter p = enum1.Current as Parameter;
+                Parameter p = enumerator.Current as Parameter;
                 if (p.Definition.Name.Equals(attName))
                 {
                     parameter = p;
@@ -691,21 +682,19 @@ namespace QuavoRia
         {
             string str = string.Empty;
             string strIndent = new string(' ', indent * 2);
-            int num = asset.Size;
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < asset.Size; i++)
             {
                 AssetProperty ap = asset[i];
 
 
                 str += strIndent + ap.Name + ", " + ap.Type.ToString() + ", " + GetAssetPropertyValue(ap) + "\n";
-                int num2 = ap.NumberOfConnectedProperties;
-                for (int j = 0; j < num2; j++)
+                for (int j = 0; j < ap.NumberOfConnectedProperties; j++)
                 {
-                    AssetProperty ap2 = ap.GetConnectedProperty(j);
-                    str += strIndent + ap2.Name + ", " + ap2.Type.ToString();
-                    if (ap2 is Asset)
+                    AssetProperty connectedProp = ap.GetConnectedProperty(j);
+                    str += strIndent + connectedProp.Name + ", " + connectedProp.Type.ToString();
+                    if (connectedProp is Asset)
                     {
-                        str = str + GetAllAssetValue(ap2 as Asset, indent + 2) + "\n";
+                        str = str + GetAllAssetValue(connectedProp as Asset, indent + 2) + "\n";
                     }
                 }
             }
@@ -835,10 +824,10 @@ namespace QuavoRia
             List<View> views = new List<View>();
             foreach (var en in lst2DViewId)
             {
-                var view1 = doc.GetElement(en) as View;
-                if (view1 == null || view1.IsTemplate)
+                var view2D = doc.GetElement(en) as View;
+                if (view2D == null || view2D.IsTemplate)
                     continue;
-                views.Add(view1);
+                views.Add(view2D);
             }
 
             // The 2D file index is reset once per export so that file names restart for each
@@ -846,9 +835,9 @@ namespace QuavoRia
             QuavoRia.CustomJsonContext2D.ResetFileIndex();
             for (int i = 0; i < views.Count; i++)
             {
-                var view1 = views[i];
+                var view2D = views[i];
 
-                string file = Utils.Export2DModle(doc, view1, strTempPath);
+                string file = Utils.Export2DModle(doc, view2D, strTempPath);
                 // An empty result means the view is not a plan, sheet or section. Duplicate files
                 // are skipped so the same file is not zipped twice.
                 if (file == "" || context.jsonFiles.Contains(file))
@@ -864,7 +853,6 @@ namespace QuavoRia
             if (actionUpdate != null) actionUpdate(80, "数据压缩...");
             AddTimeToLog("Start Zip");
 
-            string path = outputpath;
             List<string> textures = new List<string>(context.TextureImage);
             textures.Add(strThumbnailPath);
             List<string> srcJsons = context.jsonFiles;
@@ -900,7 +888,7 @@ namespace QuavoRia
             }
             // The package takes the textures, the thumbnail and the compressed JSON. Afterwards
             // every listed file is deleted, including texture copies that lie in the temp folder.
-            QuavoRia.ZipUtil.ZipFiles(path, textures.ToArray());
+            QuavoRia.ZipUtil.ZipFiles(outputpath, textures.ToArray());
 
             foreach (string file in textures)
             {
@@ -1110,19 +1098,19 @@ namespace QuavoRia
             {
                 var elem = lst[i];
                 // GetRampLocation opens and rolls back its own transaction, so it has to run
-                // before t1 is started, not inside it.
+                // before this one is started, not inside it.
                 CALDEZAModel.Location lc = GetRampLocation(elem, doc);
                 if (lc != null)
                 {
                     string strJson = Newtonsoft.Json.JsonConvert.SerializeObject(lc, s_JsonSetting);
 
-                    Autodesk.Revit.DB.ExtensibleStorage.Entity entity2 = new Autodesk.Revit.DB.ExtensibleStorage.Entity(schema);
-                    entity2.Set("dataLocation", strJson);
-                    using (Transaction t1 = new Transaction(doc, "Add Custom Data"))
+                    Autodesk.Revit.DB.ExtensibleStorage.Entity entity = new Autodesk.Revit.DB.ExtensibleStorage.Entity(schema);
+                    entity.Set("dataLocation", strJson);
+                    using (Transaction transaction = new Transaction(doc, "Add Custom Data"))
                     {
-                        t1.Start();
-                        elem.SetEntity(entity2);
-                        t1.Commit();
+                        transaction.Start();
+                        elem.SetEntity(entity);
+                        transaction.Commit();
                     }
                 }
             }
@@ -1140,12 +1128,12 @@ namespace QuavoRia
             // elements can still be looked up after the rollback. Non-ModelLine ids are skipped
             // below, so only the boundary lines are kept.
             ICollection<ElementId> modelLines = null;
-            using (Transaction tran1 = new Transaction(doc, "Add Custom Data"))
+            using (Transaction transaction = new Transaction(doc, "Add Custom Data"))
             {
-                tran1.Start();
+                transaction.Start();
                 modelLines = doc.Delete(ramp.Id);
                
-                tran1.RollBack();
+                transaction.RollBack();
             }
             // Null here means the delete returned nothing, and the ramp gets no location.
             if (modelLines == null) return null;
@@ -1172,25 +1160,25 @@ namespace QuavoRia
             double dTop = 0;
             // The indexer finds the parameters by their display names, so it depends on the UI
             // language. On a host with another language the keys are absent and the lookup throws.
-            Parameter p1 = ramp.ParametersMap["底部标高"];
-            Parameter p2 = ramp.ParametersMap["顶部标高"];
-            Parameter p3 = ramp.ParametersMap["底部偏移"];
-            Parameter p4 = ramp.ParametersMap["顶部偏移"];            
-            ElementId id1 = p1.AsElementId();
-            ElementId id2 = p2.AsElementId();
+            Parameter pBottomLevel = ramp.ParametersMap["底部标高"];
+            Parameter pTopLevel = ramp.ParametersMap["顶部标高"];
+            Parameter pBottomOffset = ramp.ParametersMap["底部偏移"];
+            Parameter pTopOffset = ramp.ParametersMap["顶部偏移"];            
+            ElementId bottomLevelId = pBottomLevel.AsElementId();
+            ElementId topLevelId = pTopLevel.AsElementId();
             // If a level cannot be resolved, that elevation stays 0 and the slope below is worked
             // out from 0.
-            if(id1 != null && id2 != null)
+            if(bottomLevelId != null && topLevelId != null)
             {
-                Level l1 = doc.GetElement(id1) as Level;
-                if(l1 != null)
+                Level bottomLevel = doc.GetElement(bottomLevelId) as Level;
+                if(bottomLevel != null)
                 {
-                    dBottom = l1.Elevation + p3.AsDouble();
+                    dBottom = bottomLevel.Elevation + pBottomOffset.AsDouble();
                 }
-                Level l2 = doc.GetElement(id2) as Level;
-                if (l2 != null)
+                Level topLevel = doc.GetElement(topLevelId) as Level;
+                if (topLevel != null)
                 {
-                    dTop = l2.Elevation + p4.AsDouble();
+                    dTop = topLevel.Elevation + pTopOffset.AsDouble();
                 }
             }
             // Only odd-to-previous segments are summed (points 0→1, 2→3, …), so the sloped runs
@@ -1253,28 +1241,28 @@ namespace QuavoRia
             if (lstCurves == null || lstCurves.Count == 0)
                 return new List<Curve>();
             List<Curve> lstSorted = new List<Curve>();
-            Curve lhsCurve = lstCurves[0];
-            Curve rhsCurve = lstCurves[0];
+            Curve tailCurve = lstCurves[0];
+            Curve headCurve = lstCurves[0];
             lstCurves.RemoveAt(0);
-            lstSorted.Add(lhsCurve);
+            lstSorted.Add(tailCurve);
             while (lstCurves.Count > 0)
             {
                 bool bFind = false;
                 for (int i = 0; i < lstCurves.Count; i++)
                 {
-                    if (rhsCurve.GetEndPoint(0).IsAlmostEqualTo(lstCurves[i].GetEndPoint(1)))
+                    if (headCurve.GetEndPoint(0).IsAlmostEqualTo(lstCurves[i].GetEndPoint(1)))
                     {
-                        rhsCurve = lstCurves[i];
+                        headCurve = lstCurves[i];
                         lstCurves.RemoveAt(i);
-                        lstSorted.Insert(0, rhsCurve);
+                        lstSorted.Insert(0, headCurve);
                         bFind = true;
                         break;
                     }
-                    else if (lhsCurve.GetEndPoint(1).IsAlmostEqualTo(lstCurves[i].GetEndPoint(0)))
+                    else if (tailCurve.GetEndPoint(1).IsAlmostEqualTo(lstCurves[i].GetEndPoint(0)))
                     {
-                        lhsCurve = lstCurves[i];
+                        tailCurve = lstCurves[i];
                         lstCurves.RemoveAt(i);
-                        lstSorted.Add(lhsCurve);
+                        lstSorted.Add(tailCurve);
                         bFind = true;
                         break;
                     }
