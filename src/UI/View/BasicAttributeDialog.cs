@@ -462,11 +462,11 @@ namespace QuavoRia.UI.View
             List<XLBIMModel.GlobalParamModel> basicInfovallist = new List<XLBIMModel.GlobalParamModel>();
             basicInfo.Val = basicInfovallist;
 
-            XLBIMModel.GlobalParamModel popleClass = new XLBIMModel.GlobalParamModel(basicInfo);
-            basicInfovallist.Add(popleClass);
-            popleClass.name = "民用建筑分类";
-            popleClass.type = XLBIMModel.ParameterType.String;
-            popleClass.Val = comboBoxMinYongType.Text;
+            XLBIMModel.GlobalParamModel civilClass = new XLBIMModel.GlobalParamModel(basicInfo);
+            basicInfovallist.Add(civilClass);
+            civilClass.name = "民用建筑分类";
+            civilClass.type = XLBIMModel.ParameterType.String;
+            civilClass.Val = comboBoxMinYongType.Text;
 
             XLBIMModel.GlobalParamModel fireLevelUp = new XLBIMModel.GlobalParamModel(basicInfo);
             basicInfovallist.Add(fireLevelUp);
@@ -507,20 +507,20 @@ namespace QuavoRia.UI.View
 
             if (int.TryParse(textBoxOverGroundLevels.Text, out _))
             {
-                XLBIMModel.GlobalParamModel topFloor = new XLBIMModel.GlobalParamModel(basicInfo);
-                basicInfovallist.Add(topFloor);
-                topFloor.name = "地上总层数";
-                topFloor.type = XLBIMModel.ParameterType.Int;
-                topFloor.Val = Convert.ToInt32(textBoxOverGroundLevels.Text);
+                XLBIMModel.GlobalParamModel overGroundFloors = new XLBIMModel.GlobalParamModel(basicInfo);
+                basicInfovallist.Add(overGroundFloors);
+                overGroundFloors.name = "地上总层数";
+                overGroundFloors.type = XLBIMModel.ParameterType.Int;
+                overGroundFloors.Val = Convert.ToInt32(textBoxOverGroundLevels.Text);
             }
 
             if (int.TryParse(textBoxBelowGroundLevels.Text, out _))
             {
-                XLBIMModel.GlobalParamModel bomFloor = new XLBIMModel.GlobalParamModel(basicInfo);
-                basicInfovallist.Add(bomFloor);
-                bomFloor.name = "地下总层数";
-                bomFloor.type = XLBIMModel.ParameterType.Int;
-                bomFloor.Val = Convert.ToInt32(textBoxBelowGroundLevels.Text);
+                XLBIMModel.GlobalParamModel belowGroundFloors = new XLBIMModel.GlobalParamModel(basicInfo);
+                basicInfovallist.Add(belowGroundFloors);
+                belowGroundFloors.name = "地下总层数";
+                belowGroundFloors.type = XLBIMModel.ParameterType.Int;
+                belowGroundFloors.Val = Convert.ToInt32(textBoxBelowGroundLevels.Text);
             }
 
 
@@ -536,11 +536,11 @@ namespace QuavoRia.UI.View
 
             if (double.TryParse(textBoxMaxClearHeight.Text, out _))
             {
-                XLBIMModel.GlobalParamModel minHeight = new XLBIMModel.GlobalParamModel(basicInfo);
-                basicInfovallist.Add(minHeight);
-                minHeight.name = "最大净层高";
-                minHeight.type = XLBIMModel.ParameterType.Height;
-                minHeight.Val = Convert.ToDouble(textBoxMaxClearHeight.Text);
+                XLBIMModel.GlobalParamModel maxClearHeight = new XLBIMModel.GlobalParamModel(basicInfo);
+                basicInfovallist.Add(maxClearHeight);
+                maxClearHeight.name = "最大净层高";
+                maxClearHeight.type = XLBIMModel.ParameterType.Height;
+                maxClearHeight.Val = Convert.ToDouble(textBoxMaxClearHeight.Text);
             }
 
             if (double.TryParse(textBoxMaxLevelArea.Text, out _))
@@ -554,11 +554,11 @@ namespace QuavoRia.UI.View
 
             if (double.TryParse(textBoxBuildingHeight.Text, out _))
             {
-                XLBIMModel.GlobalParamModel tiall = new XLBIMModel.GlobalParamModel(basicInfo);
-                basicInfovallist.Add(tiall);
-                tiall.name = "建筑高度";
-                tiall.type = XLBIMModel.ParameterType.Height;
-                tiall.Val = Convert.ToDouble(textBoxBuildingHeight.Text);
+                XLBIMModel.GlobalParamModel buildingHeight = new XLBIMModel.GlobalParamModel(basicInfo);
+                basicInfovallist.Add(buildingHeight);
+                buildingHeight.name = "建筑高度";
+                buildingHeight.type = XLBIMModel.ParameterType.Height;
+                buildingHeight.Val = Convert.ToDouble(textBoxBuildingHeight.Text);
             }
             #endregion
             return paramset;

@@ -119,10 +119,10 @@ namespace QuavoRia.UI.View
             {
                 for (int i = 0; i < box.Controls.Count; i++)
                 {
-                    Control crtl = box.Controls[i];
+                    Control ctrl = box.Controls[i];
                     // Only check boxes are registered in this loop. Text boxes and combo boxes in
                     // the same groups are registered explicitly above.
-                    if (crtl is CheckBox)
+                    if (ctrl is CheckBox)
                     {
                         if (box == groupBox4 || box == groupBox5)
                         {
@@ -131,15 +131,15 @@ namespace QuavoRia.UI.View
                             // throws ArgumentException on a duplicate key. The result, e.g.
                             // "技术夹层_有较多可燃物", must equal the key read back in
                             // getGlobalParamtersFromDocument.
-                            string name = string.Format(box.Text + "_" + crtl.Text);
-                            this.mapControls.Add(name, crtl as CheckBox);
+                            string name = string.Format(box.Text + "_" + ctrl.Text);
+                            this.mapControls.Add(name, ctrl);
                         }
                         else
                         {
                             // Check boxes in the other three groups are keyed by their bare text.
                             // These texts must stay unique across the whole map, and renaming one
                             // changes the key it is stored under.
-                            this.mapControls.Add((crtl.Text), crtl as CheckBox);
+                            this.mapControls.Add(ctrl.Text, ctrl);
                         }
                     }
                     
@@ -154,15 +154,15 @@ namespace QuavoRia.UI.View
             //220V 显示为动态更新后的类型
             if(value.Length>0)
             {
-                int ss = Convert.ToInt32(Convert.ToDouble(value));
-                value = string.Format("{0} V", ss);
+                int volts = Convert.ToInt32(Convert.ToDouble(value));
+                value = string.Format("{0} V", volts);
 
-                int indexx = comboBoxPowerVoltage.Items.IndexOf(value);
+                int index = comboBoxPowerVoltage.Items.IndexOf(value);
                 // When the stored voltage has no matching item, the current selection is left as
                 // it is.
-                if(indexx>=0)
+                if(index>=0)
                 {
-                    comboBoxPowerVoltage.SelectedIndex = indexx;
+                    comboBoxPowerVoltage.SelectedIndex = index;
                 }
             }
             //持续供电时间以秒存储，显示为小时
@@ -435,7 +435,7 @@ namespace QuavoRia.UI.View
             // tree.
             bool boolValue = false;
             int intValue = 0;
-            double doubleVluae = 0;
+            double doubleValue = 0;
             string strValue = "";
 
             // Builds the same tree as getGlobalParamters, but from values stored in the document
@@ -482,30 +482,30 @@ namespace QuavoRia.UI.View
             powerVoltageData.type = ParameterType.TYPE_ELECTRICAL_POTENTIAL;
             // This overload reports whether the parameter was found. The value is written to
             // intValue, and the node is attached only on success.
-            bool flag = Utils.getGlobalParameterValueByName(doc, powerVoltageData.name, ref intValue);
+            bool hasPowerVoltage = Utils.getGlobalParameterValueByName(doc, powerVoltageData.name, ref intValue);
             powerVoltageData.Val = intValue;
             // The unit is set only on the tree read back from the document. The tree built from
             // the controls carries no unit names.
             powerVoltageData.unitname = "V";
-            if (flag) powerStatusList.Add(powerVoltageData);
+            if (hasPowerVoltage) powerStatusList.Add(powerVoltageData);
 
             //-是否设置自备电源
             GlobalParamModel isSelfPowerData = new GlobalParamModel(powerStatusData);
             isSelfPowerData.name = "是否设置自备电源";
             isSelfPowerData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag1 = Utils.getGlobalParameterValueByName(doc, isSelfPowerData.name, ref boolValue);
+            bool hasSelfPower = Utils.getGlobalParameterValueByName(doc, isSelfPowerData.name, ref boolValue);
             isSelfPowerData.Val = boolValue;
-            if (flag1) powerStatusList.Add(isSelfPowerData);
+            if (hasSelfPower) powerStatusList.Add(isSelfPowerData);
 
             //-应急疏散照明备用电源持续供电时间
             GlobalParamModel powerTimeData = new GlobalParamModel(powerStatusData);
             powerTimeData.name = "应急疏散照明备用电源持续供电时间";
             powerTimeData.type = ParameterType.TYPE_TIME;
-            bool flag2 = Utils.getGlobalParameterValueByName(doc, powerTimeData.name, ref doubleVluae);
+            bool hasPowerTime = Utils.getGlobalParameterValueByName(doc, powerTimeData.name, ref doubleValue);
             // Stored in seconds and shown in hours: 5400 / 3600 = 1.5.
-            powerTimeData.Val = doubleVluae / 3600;
+            powerTimeData.Val = doubleValue / 3600;
             powerTimeData.unitname = "小时";
-            if (flag2) powerStatusList.Add(powerTimeData);
+            if (hasPowerTime) powerStatusList.Add(powerTimeData);
 
             //电气系统
             GlobalParamModel electricSystemData = new GlobalParamModel(electricData);
@@ -516,49 +516,49 @@ namespace QuavoRia.UI.View
             GlobalParamModel fireAutoAlarmData = new GlobalParamModel(electricSystemData);
             fireAutoAlarmData.name = "火灾自动报警系统";
             fireAutoAlarmData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag3 = Utils.getGlobalParameterValueByName(doc, fireAutoAlarmData.name, ref boolValue);
+            bool hasFireAutoAlarm = Utils.getGlobalParameterValueByName(doc, fireAutoAlarmData.name, ref boolValue);
             fireAutoAlarmData.Val = boolValue;
-            if (flag3) electricSystemList.Add(fireAutoAlarmData);
+            if (hasFireAutoAlarm) electricSystemList.Add(fireAutoAlarmData);
 
             //-集中报警系统
             GlobalParamModel concentrateAlarmData = new GlobalParamModel(electricSystemData);
             concentrateAlarmData.name = "集中报警系统";
             concentrateAlarmData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag4 = Utils.getGlobalParameterValueByName(doc, concentrateAlarmData.name, ref boolValue);
+            bool hasConcentrateAlarm = Utils.getGlobalParameterValueByName(doc, concentrateAlarmData.name, ref boolValue);
             concentrateAlarmData.Val = boolValue;
-            if (flag4) electricSystemList.Add(concentrateAlarmData);
+            if (hasConcentrateAlarm) electricSystemList.Add(concentrateAlarmData);
 
             //-控制中心报警系统
             GlobalParamModel controlCenterAlarmData = new GlobalParamModel(electricSystemData);
             controlCenterAlarmData.name = "控制中心报警系统";
             controlCenterAlarmData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag5 = Utils.getGlobalParameterValueByName(doc, controlCenterAlarmData.name, ref boolValue);
+            bool hasControlCenterAlarm = Utils.getGlobalParameterValueByName(doc, controlCenterAlarmData.name, ref boolValue);
             controlCenterAlarmData.Val = boolValue;
-            if (flag5) electricSystemList.Add(controlCenterAlarmData);
+            if (hasControlCenterAlarm) electricSystemList.Add(controlCenterAlarmData);
 
             //-照明供电系统
             GlobalParamModel lightSupplySystemData = new GlobalParamModel(electricSystemData);
             lightSupplySystemData.name = "照明供电系统";
             lightSupplySystemData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag6 = Utils.getGlobalParameterValueByName(doc, lightSupplySystemData.name, ref boolValue);
+            bool hasLightSupplySystem = Utils.getGlobalParameterValueByName(doc, lightSupplySystemData.name, ref boolValue);
             lightSupplySystemData.Val = boolValue;
-            if (flag6) electricSystemList.Add(lightSupplySystemData);
+            if (hasLightSupplySystem) electricSystemList.Add(lightSupplySystemData);
 
             //商店营业厅是否需装设重点照明
             GlobalParamModel importantIlluminationData = new GlobalParamModel(electricData);
             importantIlluminationData.name = "商店营业厅是否需装设重点照明";
             importantIlluminationData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag7 = Utils.getGlobalParameterValueByName(doc, importantIlluminationData.name, ref boolValue);
+            bool hasImportantIllumination = Utils.getGlobalParameterValueByName(doc, importantIlluminationData.name, ref boolValue);
             importantIlluminationData.Val = boolValue;
-            if (flag7) electricList.Add(importantIlluminationData);
+            if (hasImportantIllumination) electricList.Add(importantIlluminationData);
 
             //再确认火灾后启动建筑内的所有火灾声光报警器
             GlobalParamModel qrhzhqdData = new GlobalParamModel(electricData);
             qrhzhqdData.name = "再确认火灾后启动建筑内的所有火灾声光报警器";
             qrhzhqdData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag8 = Utils.getGlobalParameterValueByName(doc, qrhzhqdData.name, ref boolValue);
+            bool hasShengguangBaoJing = Utils.getGlobalParameterValueByName(doc, qrhzhqdData.name, ref boolValue);
             qrhzhqdData.Val = boolValue;
-            if (flag8) electricList.Add(qrhzhqdData);
+            if (hasShengguangBaoJing) electricList.Add(qrhzhqdData);
 
             //接地系统类型
             GlobalParamModel GroundingSystemTypeData = new GlobalParamModel(electricData);
@@ -593,25 +593,25 @@ namespace QuavoRia.UI.View
             GlobalParamModel heightestBuildingData = new GlobalParamModel(buildLightningData);
             heightestBuildingData.name = "建筑群中最高建筑物";
             heightestBuildingData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag9 = Utils.getGlobalParameterValueByName(doc, heightestBuildingData.name, ref boolValue);
+            bool hasHeightestBuilding = Utils.getGlobalParameterValueByName(doc, heightestBuildingData.name, ref boolValue);
             heightestBuildingData.Val = boolValue;
-            if (flag9) buildLightningList.Add(heightestBuildingData);
+            if (hasHeightestBuilding) buildLightningList.Add(heightestBuildingData);
 
             //-位于建筑群边缘
             GlobalParamModel marginBuildingData = new GlobalParamModel(buildLightningData);
             marginBuildingData.name = "位于建筑群边缘";
             marginBuildingData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag10 = Utils.getGlobalParameterValueByName(doc, marginBuildingData.name, ref boolValue);
+            bool hasMarginBuilding = Utils.getGlobalParameterValueByName(doc, marginBuildingData.name, ref boolValue);
             marginBuildingData.Val = boolValue;
-            if (flag10) buildLightningList.Add(marginBuildingData);
+            if (hasMarginBuilding) buildLightningList.Add(marginBuildingData);
 
             //-是否为通过调查确认当地遭受过雷击灾害的类似建筑物
             GlobalParamModel zaoShouLeiJiData = new GlobalParamModel(buildLightningData);
             zaoShouLeiJiData.name = "是否为通过调查确认当地遭受过雷击灾害的类似建筑物";
             zaoShouLeiJiData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag11 = Utils.getGlobalParameterValueByName(doc, zaoShouLeiJiData.name, ref boolValue);
+            bool hasZaoShouLeiJi = Utils.getGlobalParameterValueByName(doc, zaoShouLeiJiData.name, ref boolValue);
             zaoShouLeiJiData.Val = boolValue;
-            if (flag11) buildLightningList.Add(zaoShouLeiJiData);
+            if (hasZaoShouLeiJi) buildLightningList.Add(zaoShouLeiJiData);
 
             //-历史上雷害事故
             GlobalParamModel leihaishigudData = new GlobalParamModel(buildLightningData);
@@ -625,10 +625,10 @@ namespace QuavoRia.UI.View
             GlobalParamModel averageLightningData = new GlobalParamModel(buildLightningData);
             averageLightningData.name = "平均雷暴日(d/a)";
             averageLightningData.type = ParameterType.TYPE_INTERGER;
-            bool flag12 = Utils.getGlobalParameterValueByName(doc, averageLightningData.name, ref intValue);
+            bool hasAverageLightning = Utils.getGlobalParameterValueByName(doc, averageLightningData.name, ref intValue);
             averageLightningData.Val = intValue;
             averageLightningData.unitname = "d/a";
-            if (flag12) buildLightningList.Add(averageLightningData);
+            if (hasAverageLightning) buildLightningList.Add(averageLightningData);
 
             //技术夹层
             GlobalParamModel jishuJiaCengData = new GlobalParamModel(electricData);
@@ -641,26 +641,26 @@ namespace QuavoRia.UI.View
             keranwuData.type = ParameterType.TYPE_BOOLEAN;
             // Sub-items of 技术夹层 and 闷顶/吊顶 are stored under "<group>_<item>", matching the keys
             // built from groupBox4 and groupBox5 in the constructor.
-            bool flag13 = Utils.getGlobalParameterValueByName(doc, jishuJiaCengData.name + "_" + keranwuData.name, ref boolValue);
+            bool hasKeranwu = Utils.getGlobalParameterValueByName(doc, jishuJiaCengData.name + "_" + keranwuData.name, ref boolValue);
             keranwuData.Val = boolValue;
-            if (flag13) jishuJiaCengList.Add(keranwuData);
+            if (hasKeranwu) jishuJiaCengList.Add(keranwuData);
 
             //-净高(m)
             GlobalParamModel clearHeightData = new GlobalParamModel(jishuJiaCengData);
             clearHeightData.name = "净高(m)";
             clearHeightData.type = ParameterType.TYPE_LENGTH;
-            bool flag14 = Utils.getGlobalParameterValueByName(doc, jishuJiaCengData.name + "_" + clearHeightData.name, ref doubleVluae);
-            clearHeightData.Val = doubleVluae;
+            bool hasClearHeight = Utils.getGlobalParameterValueByName(doc, jishuJiaCengData.name + "_" + clearHeightData.name, ref doubleValue);
+            clearHeightData.Val = doubleValue;
             clearHeightData.unitname = "米";
-            if (flag14) jishuJiaCengList.Add(clearHeightData);
+            if (hasClearHeight) jishuJiaCengList.Add(clearHeightData);
 
             //-是否设置火灾自动报警系统
             GlobalParamModel setFireAutoAlarmData = new GlobalParamModel(jishuJiaCengData);
             setFireAutoAlarmData.name = "是否设置火灾自动报警系统";
             setFireAutoAlarmData.type = ParameterType.TYPE_BOOLEAN;
-            bool flag15 = Utils.getGlobalParameterValueByName(doc, jishuJiaCengData.name + "_" + setFireAutoAlarmData.name, ref boolValue);
+            bool hasSetFireAutoAlarm = Utils.getGlobalParameterValueByName(doc, jishuJiaCengData.name + "_" + setFireAutoAlarmData.name, ref boolValue);
             setFireAutoAlarmData.Val = boolValue;
-            if (flag15) jishuJiaCengList.Add(setFireAutoAlarmData);
+            if (hasSetFireAutoAlarm) jishuJiaCengList.Add(setFireAutoAlarmData);
 
             //闷顶/吊顶
             GlobalParamModel menDingData = new GlobalParamModel(electricData);
@@ -672,26 +672,26 @@ namespace QuavoRia.UI.View
             GlobalParamModel keranwu2Data = new GlobalParamModel(menDingData);
             keranwu2Data.name = "有较多可燃物";
             keranwu2Data.type = ParameterType.TYPE_BOOLEAN;
-            bool flag16 = Utils.getGlobalParameterValueByName(doc, menDingData.name + "_" + keranwu2Data.name, ref boolValue);
+            bool hasKeranwu2 = Utils.getGlobalParameterValueByName(doc, menDingData.name + "_" + keranwu2Data.name, ref boolValue);
             keranwu2Data.Val = boolValue;
-            if (flag16) menDingList.Add(keranwu2Data);
+            if (hasKeranwu2) menDingList.Add(keranwu2Data);
 
             //-净高(m)
             GlobalParamModel clearHeight2Data = new GlobalParamModel(menDingData);
             clearHeight2Data.name = "净高(m)";
             clearHeight2Data.type = ParameterType.TYPE_LENGTH;
-            bool flag17 = Utils.getGlobalParameterValueByName(doc, menDingData.name + "_" + clearHeight2Data.name, ref doubleVluae);
-            clearHeight2Data.Val = doubleVluae;
+            bool hasClearHeight2 = Utils.getGlobalParameterValueByName(doc, menDingData.name + "_" + clearHeight2Data.name, ref doubleValue);
+            clearHeight2Data.Val = doubleValue;
             clearHeight2Data.unitname = "米";
-            if (flag17) menDingList.Add(clearHeight2Data);
+            if (hasClearHeight2) menDingList.Add(clearHeight2Data);
 
             //-是否设置火灾自动报警系统
             GlobalParamModel setFireAutoAlarm2Data = new GlobalParamModel(menDingData);
             setFireAutoAlarm2Data.name = "是否设置火灾自动报警系统";
             setFireAutoAlarm2Data.type = ParameterType.TYPE_BOOLEAN;
-            bool flag18 = Utils.getGlobalParameterValueByName(doc, menDingData.name + "_" + setFireAutoAlarm2Data.name, ref boolValue);
+            bool hasSetFireAutoAlarm2 = Utils.getGlobalParameterValueByName(doc, menDingData.name + "_" + setFireAutoAlarm2Data.name, ref boolValue);
             setFireAutoAlarm2Data.Val = boolValue;
-            if (flag18) menDingList.Add(setFireAutoAlarm2Data);
+            if (hasSetFireAutoAlarm2) menDingList.Add(setFireAutoAlarm2Data);
 
              // Groups are attached only when they have at least one child, so empty groups are
              // absent. Because they are appended last, the three top-level leaves come before all
