@@ -43,16 +43,16 @@ namespace QuavoRia
                 this.SubKey = "";
                 this.bInstanceType = true;
             }
-            public MyMultiKey(string key1, string key2)
+            public MyMultiKey(string mainKey, string subKey)
             {
-                this.MainKey = key1;
-                this.SubKey = key2;
+                this.MainKey = mainKey;
+                this.SubKey = subKey;
                 this.bInstanceType = true;
             }
-            public MyMultiKey(string key1, string key2, bool bInstance)
+            public MyMultiKey(string mainKey, string subKey, bool bInstance)
             {
-                this.MainKey = key1;
-                this.SubKey = key2;
+                this.MainKey = mainKey;
+                this.SubKey = subKey;
                 this.bInstanceType = bInstance;
             }
             public override Boolean Equals(Object obj)
@@ -117,9 +117,9 @@ namespace QuavoRia
             nRowIndex = -1;
             nColIndex = -1;
             currentDataGrid = null;
-            dataGridViewAtt1 .CellClick += dataGridView1_CellContentClick;
+            dataGridViewAtt1 .CellClick += dataGridView_CellClick;
             dataGridViewAtt1.MouseWheel += dataGridView_MouseWheel;
-            dataGridViewAtt.CellClick += dataGridView1_CellContentClick;
+            dataGridViewAtt.CellClick += dataGridView_CellClick;
             dataGridViewAtt.MouseWheel += dataGridView_MouseWheel;
             buttonConfig.Click += OnButtonConfig;
             comboBoxInCell.TextChanged += combobox_TextChanged;
@@ -191,9 +191,9 @@ namespace QuavoRia
                     // Instances with the same name on the same level share one node. Example: "W1"
                     // on level "L2" gives the key "W1_L2". Elements without a Level are keyed by
                     // name alone.
-                    if (ele.LevelId != null && uiDocument.Document.GetElement(ele.LevelId) is Level l)
+                    if (ele.LevelId != null && uiDocument.Document.GetElement(ele.LevelId) is Level level)
                     {
-                        s = String.Format(ele.Name + "_" + (l as Level).Name);
+                        s = String.Format(ele.Name + "_" + level.Name);
                     }
                     else
                     {
@@ -218,11 +218,11 @@ namespace QuavoRia
             }
             // Runs after all categories are collected, so the count suffix reflects every grouped
             // element. Example: 3 instances give "W1_L2(3)".
-            Dictionary<string, TreeNode>.Enumerator it2 = parentMap.GetEnumerator();
-            while (it2.MoveNext())
+            Dictionary<string, TreeNode>.Enumerator parentIt = parentMap.GetEnumerator();
+            while (parentIt.MoveNext())
             {
-                List<Element> list = mapElements[it2.Current.Key];
-                TreeNode node = it2.Current.Value;
+                List<Element> list = mapElements[parentIt.Current.Key];
+                TreeNode node = parentIt.Current.Value;
                 string t = node.Text;
                 node.Text = String.Format ($"{t}({list.Count})");
                 node.Tag = list;
@@ -302,9 +302,9 @@ namespace QuavoRia
                 SetDataGrid(ele);
                 SetDataGrid1(ele);
             }
-            else if (obj is System.Collections.Generic.List<Element>)
+            else if (obj is List<Element>)
             {
-                System.Collections.Generic.List<Element> eleLst = obj as System.Collections.Generic.List<Element>;
+                List<Element> eleLst = obj as List<Element>;
                 HighLightElement(eleLst, true);
                 if (eleLst.Count > 0)
                 {
@@ -346,7 +346,7 @@ namespace QuavoRia
             Close();
         }
 
-        private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        private void dataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             DataGridView dataGrid = (DataGridView)sender;
             currentDataGrid = dataGrid;
@@ -456,9 +456,9 @@ namespace QuavoRia
                     ParameterMap map = ele.ParametersMap;
                     string cateName = ele.Category.Name;
 
-                    ElementConfigModel eleConfig1 = eleConfigLst.Find(t => cateName.Equals(t.categoryName));
-                    List<string> eleConfig2 = null;
-                    eleConfig.TryGetValue(cateName, out eleConfig2);
+                    ElementConfigModel attConfig = eleConfigLst.Find(t => cateName.Equals(t.categoryName));
+                    List<string> necessaryAtts = null;
+                    eleConfig.TryGetValue(cateName, out necessaryAtts);
                     IEnumerator ie1 = map.GetEnumerator();
                     while (ie1.MoveNext())
                     {
@@ -479,22 +479,22 @@ namespace QuavoRia
                         {
                             string sName = p.Definition.Name;
                             // With the filter off, every empty parameter is reported.
-                            if (!checkBoxOnlyNeccesory.Checked || isNeccesoryParam(sName, eleConfig1, eleConfig2))
+                            if (!checkBoxOnlyNeccesory.Checked || isNeccesoryParam(sName, attConfig, necessaryAtts))
                             {
                                 // Instance keys use bInstanceType true, so the same name missing
                                 // on both instance and type yields two summary rows.
-                                MyMultiKey key1 = new MyMultiKey(cateName, sName);
+                                MyMultiKey instanceKey = new MyMultiKey(cateName, sName);
                                 // Keys compare by value through Equals and GetHashCode, so a
                                 // freshly built key finds the entry added earlier.
-                                if (mapParameterToElements.ContainsKey(key1))
+                                if (mapParameterToElements.ContainsKey(instanceKey))
                                 {
-                                    mapParameterToElements.First(t => t.Key.Equals(key1)).Value.Add(ele);
+                                    mapParameterToElements.First(t => t.Key.Equals(instanceKey)).Value.Add(ele);
                                 }
                                 else
                                 {
-                                    List<Element> list1 = new List<Element>();
-                                    list1.Add(ele);
-                                    mapParameterToElements.Add(key1, list1);
+                                    List<Element> list = new List<Element>();
+                                    list.Add(ele);
+                                    mapParameterToElements.Add(instanceKey, list);
                                 }
                             }
                         }
@@ -519,13 +519,13 @@ namespace QuavoRia
                             }
                             if (val == null || val.Length <= 0)
                             {
-                                if (!checkBoxOnlyNeccesory.Checked || isNeccesoryParam(p.Definition.Name, eleConfig1, eleConfig2))
+                                if (!checkBoxOnlyNeccesory.Checked || isNeccesoryParam(p.Definition.Name, attConfig, necessaryAtts))
                                 {
                                     string sName = p.Definition.Name;
-                                    MyMultiKey key2 = new MyMultiKey(cateName, sName, false);
-                                    if (mapParameterToElements.ContainsKey(key2))
+                                    MyMultiKey typeKey = new MyMultiKey(cateName, sName, false);
+                                    if (mapParameterToElements.ContainsKey(typeKey))
                                     {
-                                        KeyValuePair<MyMultiKey, List<Element>> kp = mapParameterToElements.First(t => t.Key.Equals(key2));
+                                        KeyValuePair<MyMultiKey, List<Element>> kp = mapParameterToElements.First(t => t.Key.Equals(typeKey));
                                         // Type parameters are keyed with bInstanceType false, and
                                         // each FamilySymbol is listed once. The count column then
                                         // counts types, not instances. Example: 10 doors of 2
@@ -537,9 +537,9 @@ namespace QuavoRia
                                     }
                                     else
                                     {
-                                        List<Element> list2 = new List<Element>();
-                                        list2.Add(eleSymbol);
-                                        mapParameterToElements.Add(key2, list2);
+                                        List<Element> list = new List<Element>();
+                                        list.Add(eleSymbol);
+                                        mapParameterToElements.Add(typeKey, list);
                                     }
                                 }
                             }
@@ -548,11 +548,11 @@ namespace QuavoRia
                 }
             }
             listViewAttMissing.Items.Clear();
-            Dictionary<MyMultiKey, List<Element>>.Enumerator e2 = mapParameterToElements.GetEnumerator();
-            while (e2.MoveNext())
+            Dictionary<MyMultiKey, List<Element>>.Enumerator missingIt = mapParameterToElements.GetEnumerator();
+            while (missingIt.MoveNext())
             {
-                MyMultiKey key = (MyMultiKey)e2.Current.Key;
-                System.Collections.Generic.List<Element> list = e2.Current.Value;
+                MyMultiKey key = missingIt.Current.Key;
+                List<Element> list = missingIt.Current.Value;
                 ListViewItem item = listViewAttMissing.Items.Add(key.MainKey);
                 // Gray marks type-level rows.
                 if (!key.bInstanceType)
@@ -594,12 +594,12 @@ namespace QuavoRia
         /// A name is required when it appears in either configuration, by exact match. With both
         /// null, nothing is required.
         /// </summary>
-        private bool isNeccesoryParam(string paramName, ElementConfigModel paramList1, List<string> paramList2)
+        private bool isNeccesoryParam(string paramName, ElementConfigModel attConfig, List<string> necessaryAtts)
         {
-            if (paramList1 != null || paramList2 != null)
+            if (attConfig != null || necessaryAtts != null)
             {
-                if (paramList1 != null && paramList1.attList.Exists(t => t.attName.Equals(paramName))) return true;
-                if (paramList2 != null && paramList2.Contains(paramName)) return true;
+                if (attConfig != null && attConfig.attList.Exists(t => t.attName.Equals(paramName))) return true;
+                if (necessaryAtts != null && necessaryAtts.Contains(paramName)) return true;
                 return false;
             }
             return false;
@@ -611,22 +611,22 @@ namespace QuavoRia
             List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = e.Category.Name;
-            ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
-            List<string> eleConfig2 = null;
+            ElementConfigModel attConfig = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
+            List<string> necessaryAtts = null;
             if (eleConfig != null)
             {
-                eleConfig.TryGetValue(cateName, out eleConfig2);
+                eleConfig.TryGetValue(cateName, out necessaryAtts);
             }
             dataGridViewAtt.Rows.Clear();
-            SetDataGrid(e, eleConfig1, eleConfig2);
+            SetDataGrid(e, attConfig, necessaryAtts);
             if(e.GetType() == typeof(FamilyInstance))
             {
                 FamilyInstance eleIns = e as FamilyInstance;
                 FamilySymbol eleSymbol = eleIns.Symbol;
-                SetDataGrid (eleSymbol, eleConfig1, eleConfig2);
+                SetDataGrid (eleSymbol, attConfig, necessaryAtts);
             }
         }
-        private void SetDataGrid(Element e, ElementConfigModel eleConfig1, List<string> eleConfig2)
+        private void SetDataGrid(Element e, ElementConfigModel attConfig, List<string> necessaryAtts)
         {
             IEnumerator ie1 = e.ParametersMap.GetEnumerator();
             while (ie1.MoveNext())
@@ -638,7 +638,7 @@ namespace QuavoRia
                 string val = getParameterValue(p);
                 if (val == null || val.Length <= 0)
                 {
-                    bool bNeccsoryParam = isNeccesoryParam(p.Definition.Name, eleConfig1, eleConfig2);
+                    bool bNeccsoryParam = isNeccesoryParam(p.Definition.Name, attConfig, necessaryAtts);
                     string paraTypeName = "";
                     if (p.Definition.ParameterType != ParameterType.Invalid)
                     {
@@ -661,25 +661,25 @@ namespace QuavoRia
             List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = e.Category.Name;
-            ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
-            List<string> eleConfig2 = null;
+            ElementConfigModel attConfig = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
+            List<string> necessaryAtts = null;
             if (eleConfig != null)
             {
-                eleConfig.TryGetValue(cateName, out eleConfig2);
+                eleConfig.TryGetValue(cateName, out necessaryAtts);
             }
             this.objectBindtoDataGrid1 = e;
             dataGridViewAtt1.Rows.Clear();
             ParameterMap map = e.ParametersMap;
-            SetDataGrid1(e, map, eleConfig1, eleConfig2);
+            SetDataGrid1(e, map, attConfig, necessaryAtts);
             if (e.GetType() == typeof(FamilyInstance))
             {
                 FamilyInstance eleIns = e as FamilyInstance;
                 FamilySymbol eleSymbol = eleIns.Symbol;
                 ParameterMap map2 = eleSymbol.ParametersMap;
-                SetDataGrid1(eleSymbol, map2, eleConfig1, eleConfig2);
+                SetDataGrid1(eleSymbol, map2, attConfig, necessaryAtts);
             }
         }
-        private void SetDataGrid1(Element e, ParameterMap parameterMap, ElementConfigModel eleConfig1, List<string> eleConfig2)
+        private void SetDataGrid1(Element e, ParameterMap parameterMap, ElementConfigModel attConfig, List<string> necessaryAtts)
         {
             IEnumerator ie1 = parameterMap.GetEnumerator();
             while (ie1.MoveNext())
@@ -689,7 +689,7 @@ namespace QuavoRia
                 string val = getParameterValue(p);
                 if (val != null && val.Length > 0)
                 {
-                    bool bNeccsoryParam = isNeccesoryParam(p.Definition.Name, eleConfig1, eleConfig2);
+                    bool bNeccsoryParam = isNeccesoryParam(p.Definition.Name, attConfig, necessaryAtts);
                     // Numeric display strings carry units and are trimmed to a bare number before
                     // editing and writing back.
                     if (p.StorageType == StorageType.Double || p.StorageType == StorageType.Integer)
@@ -719,9 +719,9 @@ namespace QuavoRia
             List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = e.Category.Name;
-            ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
-            List<string> eleConfig2 = null;
-            eleConfig.TryGetValue(cateName, out eleConfig2);
+            ElementConfigModel attConfig = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
+            List<string> necessaryAtts = null;
+            eleConfig.TryGetValue(cateName, out necessaryAtts);
             string paraTypeName = "";
             if (p.Definition.ParameterType != ParameterType.Invalid)
             {
@@ -730,7 +730,7 @@ namespace QuavoRia
             string[] info = new string[4] { p.Definition.Name, paraTypeName, "", AttributeDialog.GetUnitNameByParameterType(uiDocument.Document, p.Definition.ParameterType) };
             int rowIndex = this.dataGridViewAtt.Rows.Add(info);
             this.dataGridViewAtt.Rows[rowIndex].Tag = e;
-            if (isNeccesoryParam(p.Definition.Name, eleConfig1, eleConfig2))
+            if (isNeccesoryParam(p.Definition.Name, attConfig, necessaryAtts))
             {
                 dataGridViewAtt.Rows[rowIndex].DefaultCellStyle.BackColor = colorNeccesory;
             }
@@ -748,9 +748,9 @@ namespace QuavoRia
             List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = arrEle[0].Category.Name;
-            ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
-            List<string> eleConfig2 = null;
-            eleConfig.TryGetValue(cateName, out eleConfig2);
+            ElementConfigModel attConfig = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
+            List<string> necessaryAtts = null;
+            eleConfig.TryGetValue(cateName, out necessaryAtts);
             string paraTypeName = "";
             if (p.Definition.ParameterType != ParameterType.Invalid)
             {
@@ -760,7 +760,7 @@ namespace QuavoRia
             string[] info = new string[4] { p.Definition.Name, paraTypeName, val, AttributeDialog.GetUnitNameByParameterType(uiDocument.Document, p.Definition.ParameterType) };
             int rowIndex = this.dataGridViewAtt.Rows.Add(info);
             this.dataGridViewAtt.Rows[rowIndex].Tag = arrEle;
-            if (isNeccesoryParam(p.Definition.Name, eleConfig1, eleConfig2))
+            if (isNeccesoryParam(p.Definition.Name, attConfig, necessaryAtts))
             {
                 dataGridViewAtt.Rows[rowIndex].DefaultCellStyle.BackColor = colorNeccesory;
             }
@@ -780,9 +780,9 @@ namespace QuavoRia
             List<ElementConfigModel> eleConfigLst = attConfigManager.LoadConfig();
             Dictionary<string, List<string>> eleConfig = parameterManager.LoadConfig();
             string cateName = arrEle[0].Category.Name;
-            ElementConfigModel eleConfig1 = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
-            List<string> eleConfig2 = null;
-            eleConfig.TryGetValue(cateName, out eleConfig2);
+            ElementConfigModel attConfig = eleConfigLst.Find(t => t.categoryName.Equals(cateName));
+            List<string> necessaryAtts = null;
+            eleConfig.TryGetValue(cateName, out necessaryAtts);
             Dictionary<string, List<KeyValuePair<Element, string>>> mapParamToEle = new Dictionary<string, List<KeyValuePair<Element, string>>>();
             Dictionary<string, List<string>> mapParamToVal = new Dictionary<string, List<string>>();
             foreach (Element ele in arrEle)
@@ -840,7 +840,7 @@ namespace QuavoRia
             IEnumerator<KeyValuePair<string, List<KeyValuePair<Element, string>>>> it = mapParamToEle.GetEnumerator();
             while (it.MoveNext())
             {
-                string paramName = (string)it.Current.Key;
+                string paramName = it.Current.Key;
                 List<string> listVals = new List<string>();
                 if (it.Current.Value.Count > 0)
                 {
@@ -879,7 +879,7 @@ namespace QuavoRia
                     }
                     if (p.StorageType != StorageType.ElementId)
                     {
-                        bool bNeccsoryParam = isNeccesoryParam(p.Definition.Name, eleConfig1, eleConfig2);
+                        bool bNeccsoryParam = isNeccesoryParam(p.Definition.Name, attConfig, necessaryAtts);
                         if (p.StorageType == StorageType.Double || p.StorageType == StorageType.Integer)
                         {
                             if (!val.Equals("*多种*"))
@@ -932,10 +932,10 @@ namespace QuavoRia
         protected void OnListViewItemClick(object sender, EventArgs e)
         {
             ResetCombobox();
-            ListView listView1 = sender as ListView;
+            ListView listView = sender as ListView;
             ListViewItem selectedItem = null;
-            if(listView1.SelectedItems.Count > 0)
-            selectedItem = listView1.SelectedItems[0];
+            if(listView.SelectedItems.Count > 0)
+            selectedItem = listView.SelectedItems[0];
             if (selectedItem == null)
             {
                 return;
@@ -1086,11 +1086,11 @@ namespace QuavoRia
             // The grids are added straight to the form, not to the group boxes, so adding
             // dataGrid.Left and Top turns the grid-relative cell rectangle into form coordinates
             // for the overlay.
-            System.Drawing.Rectangle rectange = dataGrid.GetCellDisplayRectangle(colIndex, rowIndex, true);
-            comboBoxInCell.Left = rectange.Left + dataGrid.Left;
-            comboBoxInCell.Top = dataGrid.Top + rectange.Top;
-            comboBoxInCell.Width = rectange.Width;
-            comboBoxInCell.Height = rectange.Height + 3;
+            System.Drawing.Rectangle rectangle = dataGrid.GetCellDisplayRectangle(colIndex, rowIndex, true);
+            comboBoxInCell.Left = rectangle.Left + dataGrid.Left;
+            comboBoxInCell.Top = dataGrid.Top + rectangle.Top;
+            comboBoxInCell.Width = rectangle.Width;
+            comboBoxInCell.Height = rectangle.Height + 3;
             // Filling and preselecting must not write back into the cell and hide the box.
             comboBoxInCell.TextChanged -= combobox_TextChanged;
             comboBoxInCell.Items.Clear();
