@@ -69,14 +69,14 @@ namespace QuavoRia
                 file.Close();
 
                 // 往类别内插入参数
-                var definitions2 = app.OpenSharedParameterFile().Groups[config.categoryName].Definitions;
-                foreach (ExternalDefinition d in definitions2)
+                var definitions = app.OpenSharedParameterFile().Groups[config.categoryName].Definitions;
+                foreach (ExternalDefinition d in definitions)
                 {
-                    ParamterModel pm1 = attList.Find(att => {
+                    ParamterModel pm = attList.Find(att => {
                         return att.attName.Equals(d.Name);
                         });
-                    BuiltInParameterGroup group = pm1.groupType;
-                    bool instance = pm1.bInstance;
+                    BuiltInParameterGroup group = pm.groupType;
+                    bool instance = pm.bInstance;
                     ElementBinding eb = null;
                     if (instance) {
                         eb = app.Create.NewInstanceBinding(categorySet);
@@ -167,8 +167,8 @@ namespace QuavoRia
                                         var typeids = element.GetValidTypes().ToList();
                                         foreach (var typeId in typeids)
                                         {
-                                            var typeElemnet = doc.GetElement(typeId);
-                                            Parameter attribute = typeElemnet.get_Parameter(def);
+                                            var typeElement = doc.GetElement(typeId);
+                                            Parameter attribute = typeElement.get_Parameter(def);
                                             if (attribute != null && !attribute.IsReadOnly)
                                             {
                                                 if (AttributeDialog.arrBoolType.Contains(def.ParameterType))
@@ -246,9 +246,9 @@ namespace QuavoRia
                 var definitions = app.OpenSharedParameterFile().Groups[config.categoryName].Definitions;
                 foreach (ExternalDefinition d in definitions)
                 {
-                    ParamterModel pm1 = attList.Find(att => { return att.attName.Equals(d.Name); });
-                    BuiltInParameterGroup group = pm1.groupType;
-                    bool instance = pm1.bInstance;
+                    ParamterModel pm = attList.Find(att => { return att.attName.Equals(d.Name); });
+                    BuiltInParameterGroup group = pm.groupType;
+                    bool instance = pm.bInstance;
 
                     if (doc.ParameterBindings.Contains(d))
                     {
@@ -292,17 +292,17 @@ namespace QuavoRia
 
         public void AddSharedParameter(StreamWriter file, String guid, String paraName, String dataType, int groupid)
         {
-              String dataType2 = dataType;
-                foreach (String s1 in arrParameterTypePrefix)
+              String formattedType = dataType;
+                foreach (String prefix in arrParameterTypePrefix)
                 {
-                    if (dataType.StartsWith(s1))
+                    if (dataType.StartsWith(prefix))
                     {
-                        dataType2 = String.Format(s1 + "_" + dataType.Substring(s1.Length));
+                        formattedType = String.Format(prefix + "_" + dataType.Substring(prefix.Length));
                         break;
                     }
                 }
-            dataType2 = dataType2.ToUpper();
-            file.WriteLine(String.Format("PARAM\t{0}\t{1}\t{2}\t{3}\t1\t1", guid, paraName, dataType2, groupid));
+            formattedType = formattedType.ToUpper();
+            file.WriteLine(String.Format("PARAM\t{0}\t{1}\t{2}\t{3}\t1\t1", guid, paraName, formattedType, groupid));
         }
 
 
@@ -318,10 +318,10 @@ namespace QuavoRia
             DefinitionBindingMapIterator iterator = m.ForwardIterator();
             while (iterator.MoveNext())
             {
-                Definition definition1 = iterator.Key;
-                if (definition1.Name.Equals(name))
+                Definition key = iterator.Key;
+                if (key.Name.Equals(name))
                 {
-                    definition = definition1;
+                    definition = key;
                 }
             }
             return definition;
@@ -339,10 +339,10 @@ namespace QuavoRia
             DefinitionBindingMapIterator iterator = m.ForwardIterator();
             while (iterator.MoveNext())
             {
-                ExternalDefinition definition1 = iterator.Key as ExternalDefinition;
-                if (definition1 != null && id.Equals(definition1.GUID))
+                ExternalDefinition key = iterator.Key as ExternalDefinition;
+                if (key != null && id.Equals(key.GUID))
                 {
-                    definition = definition1;
+                    definition = key;
                 }
             }
             return definition;

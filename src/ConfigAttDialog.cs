@@ -241,9 +241,7 @@ namespace QuavoRia
             List<ParamterModel> attList = model.attList;
 
             {
-                int i = 0;
-     
-                for (i = 0; i < attList.Count; i++)
+                for (int i = 0; i < attList.Count; i++)
                 {
                     ParamterModel param = attList[i];
                     // The view was just cleared, so inserting at i appends in attList order.
@@ -407,12 +405,12 @@ namespace QuavoRia
             ElementConfigModel model = elementConfigList.Find(t => categoryName.Equals(t.categoryName));
         
             // 读取属性参数
-            var states = listViewAtts.SelectedIndices;
+            var selectedIndices = listViewAtts.SelectedIndices;
             // Remove from the highest selected index down, so each removal does not shift the
             // indices still to be removed.
-            for (int i = states.Count - 1; i >=0; i--)
+            for (int i = selectedIndices.Count - 1; i >=0; i--)
             {
-                model.DeleteAttribute(states[i]);
+                model.DeleteAttribute(selectedIndices[i]);
             }
 
             SetListViewCtrl(model);
@@ -434,12 +432,12 @@ namespace QuavoRia
             }
             String categoryName = (String)lb.Items[index];
             ElementConfigModel model = elementConfigList.Find(t => categoryName.Equals(t.categoryName));
-            var states = listViewAtts.SelectedIndices;
-            if (states == null || states.Count <= 0)
+            var selectedIndices = listViewAtts.SelectedIndices;
+            if (selectedIndices == null || selectedIndices.Count <= 0)
             {
                 return;
             }
-            int selectIndex = states[0];
+            int selectIndex = selectedIndices[0];
 
             // Row indices match attList indices because SetListViewCtrl adds one row per attribute
             // in attList order.
@@ -548,7 +546,7 @@ namespace QuavoRia
                 while (enu.MoveNext())
                 {
                     i++;
-                    listBoxCategory.Items.Add((String)enu.Current.Value);
+                    listBoxCategory.Items.Add(enu.Current.Value);
                     if (i == 0)
                     {
                         listBoxCategory.SelectedIndex = 0;

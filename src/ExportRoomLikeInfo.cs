@@ -51,17 +51,16 @@ namespace QuavoRia
 
             Autodesk.Revit.DB.ExtensibleStorage.Schema schema = Utils.GetCustomSchema();
 
-            BuiltInCategory eBuiltInCategory = BuiltInCategory.OST_Rooms;
-            var eles = new FilteredElementCollector(doc).WherePasses(new ElementCategoryFilter(eBuiltInCategory)).ToList();
+            var eles = new FilteredElementCollector(doc).WherePasses(new ElementCategoryFilter(BuiltInCategory.OST_Rooms)).ToList();
 
-            var filledRegions = new FilteredElementCollector(doc).OfClass(typeof(FilledRegion)).ToList() as List<Element>;
+            var filledRegions = new FilteredElementCollector(doc).OfClass(typeof(FilledRegion)).ToList();
 
             // The percentage is only computed inside the loops, so a count of zero never reaches
             // the division.
             int nAll = eles.Count + filledRegions.Count;
             int nCount = 0;
 
-            SpatialElementBoundaryOptions bndCalculator = new SpatialElementBoundaryOptions();
+            SpatialElementBoundaryOptions boundaryOptions = new SpatialElementBoundaryOptions();
             foreach (Element ele in eles)
             {
                 nCount++;
@@ -81,7 +80,7 @@ namespace QuavoRia
                 if (ele is Room)
                 {
                     Room room = ele as Room;
-                    IList<IList<BoundarySegment>> boundaries = room.GetBoundarySegments(bndCalculator);
+                    IList<IList<BoundarySegment>> boundaries = room.GetBoundarySegments(boundaryOptions);
 
                     // One obj serves every loop of the room; releatedObj is refilled per loop, so
                     // each loop's JSON lists the elements bounding that loop.
@@ -282,15 +281,10 @@ namespace QuavoRia
 
                     CurveLoop cl = CurveLoop.Create(lst);
 
-                    List<CurveLoop> lsClLoop = new List<CurveLoop>();
-                    lsClLoop.Add(cl);
-
                     // Revit works in feet: 10 / 304.8 is 10 mm, about 0.0328 ft.
-                    double dEextenseHeight = 10.0 / 304.8;
+                    double dExtrusionHeight = 10.0 / 304.8;
 
-                    SolidOptions solidOptions = new SolidOptions(ElementId.InvalidElementId, ElementId.InvalidElementId);
-
-                    Solid sol = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop>() { cl }, XYZ.BasisZ, dEextenseHeight);
+                    Solid sol = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop>() { cl }, XYZ.BasisZ, dExtrusionHeight);
 
                     ds = DirectShape.CreateElement(s_doc, new ElementId(BuiltInCategory.OST_GenericModel));
                     ds.SetShape(new GeometryObject[] { sol });

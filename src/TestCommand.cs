@@ -32,7 +32,6 @@ namespace QuavoRia
                 curveLoop.Append(Line.CreateBound(new XYZ(0, 10, 0), new XYZ(0, 0, 0)));
 
                 var height = 5;
-                var solidOps = new SolidOptions(ElementId.InvalidElementId, ElementId.InvalidElementId);
                 // Extrudes the closed 10 by 10 square loop 5 units along +Z; the loop must be
                 // closed and planar or creation throws.
                 var solid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { curveLoop }, XYZ.BasisZ, height);

@@ -65,7 +65,7 @@ namespace QuavoRia
             {             
                // The archive password is the Base64 MD5 digest of the given text, not the text
                // itself, so anyone opening it must supply that digest.
-               s.Password = Md5Help.Encrypt(password);
+               s.Password = Md5Help.Hash(password);
             }
           
             foreach (var file in filenames)
@@ -249,12 +249,12 @@ namespace QuavoRia
         /// <param name="zipFile">输出的压缩包</param>
         public static string ZipFolder(string sourceFolder, string zipFile)
         {
-            string nResult = "";
+            string result = "";
             try
             {
                 if (!Directory.Exists(sourceFolder))
                 {
-                    return nResult = "压缩文件夹不存在";
+                    return result = "压缩文件夹不存在";
                 }
                 DirectoryInfo directory = new DirectoryInfo(sourceFolder);
                 FileInfo[] fileList = directory.GetFiles();
@@ -270,7 +270,7 @@ namespace QuavoRia
                 }
                 if (fileList.Length == 0)
                 {
-                    return nResult = "待压缩文件为空";
+                    return result = "待压缩文件为空";
                 }
                 // CreateFromDirectory throws if zipFile already exists; that message is then
                 // returned instead of thrown.
@@ -279,9 +279,9 @@ namespace QuavoRia
             }
             catch (Exception ex)
             {
-                nResult += "压缩出错：" + ex.Message;
+                result += "压缩出错：" + ex.Message;
             }
-            return nResult;
+            return result;
         }
 
 
@@ -290,11 +290,11 @@ namespace QuavoRia
             /// <summary>
             /// Returns the 24-character Base64 form of the 16-byte MD5 hash of the UTF-8 text.
             /// </summary>
-            public static string Encrypt(string str)
+            public static string Hash(string str)
             {
                 MD5CryptoServiceProvider provider = new MD5CryptoServiceProvider();
-                byte[] xx = provider.ComputeHash(Encoding.UTF8.GetBytes(str));
-                return Convert.ToBase64String(xx);
+                byte[] hash = provider.ComputeHash(Encoding.UTF8.GetBytes(str));
+                return Convert.ToBase64String(hash);
             }
         }
     }
