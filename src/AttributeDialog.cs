@@ -454,9 +454,8 @@ namespace QuavoRia
             int cInput = e.KeyChar;
             if(arrIntType.Contains(this.attType))
             {
-                // 48..57 are the characters '0'..'9' and 8 is backspace. Every other key,
-                // including '.', is swallowed.
-                if((cInput >= 48) && (cInput <= 57) || cInput == 8)
+                // Digits and Backspace pass. Every other key, including '.', is swallowed.
+                if((cInput >= '0') && (cInput <= '9') || cInput == '\b')
                 {
                     e.Handled = false;
                 }
@@ -467,7 +466,7 @@ namespace QuavoRia
             }
             else if(this.attType == ParameterType.YesNo)
             {
-                if(cInput == 48 || cInput == 49 || cInput == 8)
+                if(cInput == '0' || cInput == '1' || cInput == '\b')
                 {
                     e.Handled = false;
                 }
@@ -482,12 +481,12 @@ namespace QuavoRia
             }
             else
             {
-                //12290是句号的char值，转换为'.'
-                if(cInput == 12290)
+                //句号转换为'.'
+                if(cInput == '。')
                 {
                     cInput = e.KeyChar = '.';
                 }
-                if(!((cInput >= 48 && cInput <= 57) || cInput == 8 || cInput == '.'))
+                if(!((cInput >= '0' && cInput <= '9') || cInput == '\b' || cInput == '.'))
                 {
                     e.Handled = true;
                 }

@@ -1175,14 +1175,14 @@ namespace QuavoRia
             if (p.StorageType == StorageType.Integer)
             {
                 // Integer cells accept digits and Backspace only.
-                if ((key >= '0' && key <= '9') || key == 8) e.Handled = false;
+                if ((key >= '0' && key <= '9') || key == '\b') e.Handled = false;
                 else e.Handled = true;
             }
             else if (p.StorageType == StorageType.Double)
             {
                 //  全角 . 避免输入法导致的不兼容
                 if (key == '。') key = e.KeyChar = '.';
-                if ((key < '0' || key > '9') && key != 8 && key != '.')
+                if ((key < '0' || key > '9') && key != '\b' && key != '.')
                 {
                     e.Handled = true;
                 }

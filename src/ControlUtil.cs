@@ -77,16 +77,16 @@ namespace QuavoRia
             int lKeyChar;
             lStrSum = ((TextBox)sender).Text;
             lKeyChar = e.KeyChar;
-            if (lKeyChar == 8) //退格键
+            if (lKeyChar == '\b') //退格键
             {
                 e.Handled = false;
                 return;
             }
-            else if (lStrSum.Length == 0 && lKeyChar == 48)//只能输入非0开头
+            else if (lStrSum.Length == 0 && lKeyChar == '0')//只能输入非0开头
             {
                 e.Handled = true;
             }
-            if ((lKeyChar < 48 || lKeyChar > 57)) //只能输入数字
+            if ((lKeyChar < '0' || lKeyChar > '9')) //只能输入数字
             {
                 e.Handled = true;
             }
@@ -98,26 +98,26 @@ namespace QuavoRia
             TextBox textBox = (TextBox)sender;
             String originalString = textBox.Text;
             int lKeyChar = e.KeyChar;
-            // 12290 is the full-width ideographic full stop; it is rewritten to '.' so both
-            // keyboards give a decimal point.
-            if (lKeyChar == 12290)
+            // The full-width ideographic full stop is rewritten to '.' so both keyboards give a
+            // decimal point.
+            if (lKeyChar == '。')
             {
-                lKeyChar = 46;
+                lKeyChar = '.';
                 e.KeyChar = '.';
             }
-            if (lKeyChar < 48 || lKeyChar > 57)
+            if (lKeyChar < '0' || lKeyChar > '9')
             {
-                if (lKeyChar != 8 && lKeyChar != 46)//(退格键)只能输入数字和小数
+                if (lKeyChar != '\b' && lKeyChar != '.')//(退格键)只能输入数字和小数
                 {
                     e.Handled = true;
                 }
             }
-            if (lKeyChar == 8)
+            if (lKeyChar == '\b')
             {
                 e.Handled = false;
                 return;
             }
-            if (lKeyChar == 46)
+            if (lKeyChar == '.')
             {
                 // Rejects a point as the first character and any second point; only the current
                 // text is checked, not the caret position.
