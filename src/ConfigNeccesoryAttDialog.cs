@@ -166,8 +166,8 @@ namespace QuavoRia
         }
 
         #region 界面事件响应
-        //列出listbox2中的选项
-        protected void SetListBox2()
+        //列出可选属性
+        protected void SetAttList()
         {
             listBoxAttList.Items.Clear();
 
@@ -192,7 +192,7 @@ namespace QuavoRia
             }
         }
 
-        protected void SetListBox3()
+        protected void SetNeccesoryAttList()
         {
             List<String> listAtt = null;
             mapSelectedParams.TryGetValue(listBoxCategory.SelectedItem as String, out listAtt);
@@ -277,7 +277,7 @@ namespace QuavoRia
 
             // The candidate list is rebuilt from mapAllParams, so the removed name returns in its
             // collected position rather than at the end.
-            SetListBox2();
+            SetAttList();
         }
 
         //LsitBox绘制
@@ -308,8 +308,8 @@ namespace QuavoRia
         {
             if (sender == listBoxCategory)
             {
-                SetListBox2();
-                SetListBox3();
+                SetAttList();
+                SetNeccesoryAttList();
 
                 // Both buttons follow the rebuilt lists. A category with no candidates disables
                 // add, and one with no required names disables remove.

@@ -46,11 +46,11 @@ namespace QuavoRia
             }
 
             TextReader textReader = new StringReader(File.ReadAllText(strConfigPath));
-            var mJsonArray = JArray.Load(new JsonTextReader(textReader));
-            int nCount = mJsonArray.Count;
+            var jsonArray = JArray.Load(new JsonTextReader(textReader));
+            int nCount = jsonArray.Count;
             for (int i = 0; i < nCount; i++)
             {
-                foreach (var category in mJsonArray[i].ToObject<JObject>())
+                foreach (var category in jsonArray[i].ToObject<JObject>())
                 {
                     var categoryKey = category.Key;
                     var attributes = category.Value.ToObject<JArray>();
@@ -59,8 +59,7 @@ namespace QuavoRia
                     for (int j = 0; j < nAttributeCount; j++)
                     {
                         // For string tokens ToString returns the raw text without JSON quotes.
-                        string strTemp = attributes[j].ToString();
-                        lstParamNames.Add(strTemp);
+                        lstParamNames.Add(attributes[j].ToString());
                     }
                     mapParams.Add(categoryKey, lstParamNames);
                 }
@@ -80,12 +79,12 @@ namespace QuavoRia
             while (enumerator.MoveNext())
             {
                 JObject obj = new JObject();
-                JArray attriButeArray = new JArray();
+                JArray attributeArray = new JArray();
                 foreach (var strParamName in enumerator.Current.Value)
                 {
-                    attriButeArray.Add(strParamName);
+                    attributeArray.Add(strParamName);
                 }
-                obj[enumerator.Current.Key] = attriButeArray;
+                obj[enumerator.Current.Key] = attributeArray;
                 outputArray.Add(obj);
             }
             outputArray.WriteTo(writer);
