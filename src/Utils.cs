@@ -403,7 +403,7 @@ namespace QuavoRia
         // 获取Element的自定义属性
         public static Dictionary<string, string> GetUserData(bool isrvt, bool instancechecked, bool typechecked, Element elem)
         {
-            Dictionary<string, string> lstLargeData = new Dictionary<string, string>();
+            Dictionary<string, string> userData = new Dictionary<string, string>();
             Document doc = elem.Document;
             if (isrvt)
             {
@@ -431,7 +431,7 @@ namespace QuavoRia
                         }
                         if (!String.IsNullOrEmpty(strAttVal))
                         {
-                            lstLargeData.Add(strAttName, strAttVal);
+                            userData.Add(strAttName, strAttVal);
                         }
                     }
                     ElementId idtype = elem.GetTypeId();
@@ -459,7 +459,7 @@ namespace QuavoRia
                             }
                             if (!string.IsNullOrEmpty(strAttVal))
                             {
-                                lstLargeData.Add(strAttName, strAttVal);
+                                userData.Add(strAttName, strAttVal);
                             }
                         }
                     }
@@ -487,7 +487,7 @@ namespace QuavoRia
                         }
                         if (!string.IsNullOrEmpty(strAttVal))
                         {
-                            lstLargeData.Add(strAttName, strAttVal);
+                            userData.Add(strAttName, strAttVal);
                         }
                     }
                 }
@@ -519,7 +519,7 @@ namespace QuavoRia
                             }
                             if (!string.IsNullOrEmpty(strAttVal))
                             {
-                                lstLargeData.Add(strAttName, strAttVal);
+                                userData.Add(strAttName, strAttVal);
                             }
                         }
                     }
@@ -573,13 +573,13 @@ namespace QuavoRia
                                     str = type.AsValueString(parameter);
                                 }
                                 // Add throws if two different parameters map to the same key.
-                                lstLargeData.Add(strAttName, str);
+                                userData.Add(strAttName, str);
                             }
                         }
                     }
                 }
             }
-            return lstLargeData;
+            return userData;
         }
         // 判断元素是否具有Solid
         public static bool HasSolid(Element element)
